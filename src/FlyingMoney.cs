@@ -1,0 +1,76 @@
+using UnityEngine;
+using DG.Tweening;
+
+/// <summary>
+/// Three phases of animTime: rise (moveUpTimePecent), fly to FinalPosition, and fade (0.1). At 2 s
+/// that is 0.8 s, 1.0 s and 0.2 s.
+/// </summary>
+public class FlyingMoney : MonoBehaviour {
+
+    public Transform targetText;
+    Transform _targetObj;
+    public float animTime=2;
+    public float moveUpDistance=20;
+    public float moveUpTimePecent = 0.4f;
+    float disappearTimepesent = 0.1f;
+    public Ease loopType=Ease.OutExpo;
+
+    // Use this for initialization
+    void Start () {
+	
+	}
+	
+    [ContextMenu("PlayAnim")]
+	public void PlayAnim () {
+        if (targetText)
+        {
+            // Clones targetText so the original stays put; the clone is what moves and is
+            // destroyed.
+            _targetObj = (Transform)Instantiate(targetText, targetText.position, targetText.rotation);
+
+            _targetObj.gameObject.SetActive(true);
+            // The clone keeps its world position but joins the original's parent, so it shares
+            // that UI layout.
+            _targetObj.parent = targetText.parent;
+            _targetObj.localScale = Vector3.one;
+            _targetObj.DOMoveY(_targetObj.position.y + moveUpDistance, animTime* moveUpTimePecent).SetUpdate(true).OnComplete(new TweenCallback(Anim2));
+        }
+    }
+
+  public  void Anim2()
+    {
+        Transform _tar;
+        float _time = animTime * (1 - moveUpTimePecent-disappearTimepesent);
+      
+        // With no FinalPosition the fly phase is skipped and the clone fades in place.
+        if (FindObjectOfType<FinalPosition>() != null)
+        {
+            _tar = FindObjectOfType<FinalPosition>().transform;
+            _targetObj.SetParent(_tar);
+            _targetObj.DOMove(_tar.position, _time).SetUpdate(true).OnComplete(new TweenCallback(Anim3)).SetEase(loopType);
+        }
+        else
+        {
+            Anim3();
+        }
+        
+    }
+
+  public  void Anim3()
+    {
+        if (_targetObj.GetComponent<CanvasGroup>())
+        {
+            _targetObj.GetComponent<CanvasGroup>().DOFade(0, animTime * disappearTimepesent).SetUpdate(true).OnComplete(()=> {
+                Destroy(_targetObj.gameObject);
+            });
+        }
+        else
+        {
+            // A CanvasGroup is added when missing so the whole clone can be faded.
+            _targetObj.gameObject.AddComponent<CanvasGroup>().DOFade(0, animTime * 0.1f).SetUpdate(true).OnComplete(() => {
+                Destroy(_targetObj.gameObject);
+            });
+        }
+      
+    }
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+using UnityEngine.UI;
+using DG.Tweening;
+
+/// <summary>
+/// Removes itself when destroySelf is called, for example from btn.
+/// </summary>
+public class TipLoader : MonoBehaviour {
+    public Button btn;
+    void Start ()
+    {
+    }
+    public void destroySelf()
+    {
+        Destroy(this.gameObject);
+    }
+
+}

@@ -1,0 +1,58 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System.Collections;
+using DG.Tweening;
+using System;
+
+/// <summary>
+/// 虚假的loading界面
+/// </summary>
+public class VirtualLoading : MonoBehaviour
+{
+    public Image loadingImage;
+    public Action action;
+
+    public Transform carImg;
+    public Transform pos1;
+    public Transform pos2;
+    private Vector3 vec1;
+    private Vector3 vec2;
+    private float speed;
+
+    /// <summary>
+    /// The bar fills in 100 steps of 0.01, so the car covers pos1-to-pos2 distance in 100 moves.
+    /// </summary>
+    public void startLoading()
+    {
+        StartCoroutine("loading");
+        vec1 = pos1.position;
+        vec2 = pos2.position;
+        speed = (vec2.x - vec1.x)/100;
+
+    }
+    /// <summary>
+    /// Each step waits at least 0.01 s, so the loading shows for about one second or a little more
+    /// at low frame rates.
+    /// </summary>
+    IEnumerator loading()
+    {
+        Vector3 vec = carImg.transform.position;
+        float yvalue = vec.y;
+        loadingImage.fillAmount = 0;
+        while (loadingImage.fillAmount < 1)
+        {
+            loadingImage.fillAmount += 0.01f;
+
+            carImg.transform.position = new Vector2(carImg.transform.position.x + speed, yvalue);
+
+            yield return new WaitForSeconds(0.01f);
+        }
+
+        if (action != null)
+        { action(); }
+
+        // Runs action before destroying itself, so the callback still sees this object.
+        Destroy(this.gameObject);
+        
+    }
+}
