@@ -1,5 +1,6 @@
 using UnityEngine;
 using EnhancedUI.EnhancedScroller;
+using EnhancedScrollerDemos.SuperSimpleDemo;
 
 namespace EnhancedScrollerDemos.MultipleCellTypesDemo
 {

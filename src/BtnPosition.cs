@@ -1,0 +1,8 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class BtnPosition
+{
+    public Vector3 position;
+}

@@ -1,0 +1,65 @@
+// Stand-in support shared by the library stand-ins: clears their static state on Player.Reset and runs their callbacks on later frames.
+using System;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+
+internal static class Libraries
+{
+    static int generation;
+
+    [ModuleInitializer]
+    internal static void Init()
+    {
+        Player.Resetting += Reset;
+    }
+
+    static void Reset()
+    {
+        generation++;
+        DG.Tweening.DOTween.ResetAll();
+        DarkTonic.MasterAudio.MasterAudio.ResetAll();
+        Heyzap.HeyzapAds.ResetAll();
+        PromotSystem.PromotSystemManagers.Enabled = true;
+        GoogleAnalyticsV4.ResetAll();
+        Billing.Store.ResetAll();
+    }
+
+    // The scene's T, else a new one on a hidden object kept across scene loads.
+    internal static T Single<T>(ref T field) where T : MonoBehaviour
+    {
+        if (field == null)
+            field = UnityEngine.Object.FindObjectOfType<T>();
+        if (field == null)
+        {
+            GameObject go = new GameObject("[" + typeof(T).Name + "]");
+            UnityEngine.Object.DontDestroyOnLoad(go);
+            field = go.AddComponent<T>();
+        }
+        return field;
+    }
+
+    // Runs action at the start of the next frame, unless the world is reset first.
+    internal static void Later(Action action)
+    {
+        int g = generation;
+        Player.Defer(() => { if (g == generation) action(); });
+    }
+
+    // Runs action on the first later frame at which `seconds` of unscaled time have passed.
+    internal static void After(float seconds, Action action)
+    {
+        int g = generation;
+        float due = Time.unscaledTime + seconds;
+        Action step = null;
+        step = () =>
+        {
+            if (g != generation)
+                return;
+            if (Time.unscaledTime >= due - 0.0001f)
+                action();
+            else
+                Player.Defer(step);
+        };
+        Player.Defer(step);
+    }
+}

@@ -1,0 +1,152 @@
+// Stand-in for the Unity engine (UnityEngine): AnimationCurve, Keyframe, LayerMask
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public struct Keyframe
+    {
+        float m_Time, m_Value, m_InTangent, m_OutTangent;
+        int m_TangentMode;
+
+        public Keyframe(float time, float value) { m_Time = time; m_Value = value; m_InTangent = 0f; m_OutTangent = 0f; m_TangentMode = 0; }
+        public Keyframe(float time, float value, float inTangent, float outTangent)
+        {
+            m_Time = time; m_Value = value; m_InTangent = inTangent; m_OutTangent = outTangent; m_TangentMode = 0;
+        }
+
+        public float time { get { return m_Time; } set { m_Time = value; } }
+        public float value { get { return m_Value; } set { m_Value = value; } }
+        public float inTangent { get { return m_InTangent; } set { m_InTangent = value; } }
+        public float outTangent { get { return m_OutTangent; } set { m_OutTangent = value; } }
+        public int tangentMode { get { return m_TangentMode; } set { m_TangentMode = value; } }
+    }
+
+    // Keys sorted by time; Evaluate interpolates linearly between keys and holds the end values outside them.
+    [Serializable]
+    public class AnimationCurve
+    {
+        [SerializeField] List<Keyframe> m_Keys = new List<Keyframe>();
+
+        public AnimationCurve() { }
+        public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
+
+        public Keyframe[] keys
+        {
+            get { return m_Keys.ToArray(); }
+            set
+            {
+                m_Keys.Clear();
+                if (value != null) m_Keys.AddRange(value);
+                m_Keys.Sort((p, q) => p.time.CompareTo(q.time));
+            }
+        }
+
+        public int length { get { return m_Keys.Count; } }
+
+        public Keyframe this[int index] { get { return m_Keys[index]; } }
+
+        public int AddKey(float time, float value) { return AddKey(new Keyframe(time, value)); }
+
+        // As Unity: returns the index of the new key, or -1 when a key already sits at that time.
+        public int AddKey(Keyframe key)
+        {
+            int i = 0;
+            while (i < m_Keys.Count && m_Keys[i].time < key.time) i++;
+            if (i < m_Keys.Count && m_Keys[i].time == key.time) return -1;
+            m_Keys.Insert(i, key);
+            return i;
+        }
+
+        public int MoveKey(int index, Keyframe key)
+        {
+            m_Keys.RemoveAt(index);
+            int i = AddKey(key);
+            return i;
+        }
+
+        public void RemoveKey(int index) { m_Keys.RemoveAt(index); }
+
+        public float Evaluate(float time)
+        {
+            int n = m_Keys.Count;
+            if (n == 0) return 0f;
+            if (time <= m_Keys[0].time) return m_Keys[0].value;
+            if (time >= m_Keys[n - 1].time) return m_Keys[n - 1].value;
+            for (int i = 1; i < n; i++)
+            {
+                Keyframe b = m_Keys[i];
+                if (time <= b.time)
+                {
+                    Keyframe a = m_Keys[i - 1];
+                    float span = b.time - a.time;
+                    if (span <= 0f) return b.value;
+                    return a.value + (b.value - a.value) * ((time - a.time) / span);
+                }
+            }
+            return m_Keys[n - 1].value;
+        }
+
+        public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
+        {
+            return new AnimationCurve(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd));
+        }
+
+        public static AnimationCurve Constant(float timeStart, float timeEnd, float value)
+        {
+            return Linear(timeStart, value, timeEnd, value);
+        }
+    }
+
+    public struct LayerMask
+    {
+        static readonly Dictionary<string, int> s_Layers = new Dictionary<string, int>
+        {
+            { "Default", 0 }, { "TransparentFX", 1 }, { "Ignore Raycast", 2 }, { "Water", 4 }, { "UI", 5 }
+        };
+        static int s_NextUserLayer = 8;
+
+        int m_Mask;
+
+        public int value { get { return m_Mask; } set { m_Mask = value; } }
+
+        public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
+        public static implicit operator LayerMask(int intVal) { LayerMask m = new LayerMask(); m.m_Mask = intVal; return m; }
+
+        // Built-in layers keep Unity's numbers; any other name gets a stable user layer from 8 up.
+        public static int NameToLayer(string layerName)
+        {
+            if (string.IsNullOrEmpty(layerName)) return -1;
+            lock (s_Layers)
+            {
+                int layer;
+                if (s_Layers.TryGetValue(layerName, out layer)) return layer;
+                if (s_NextUserLayer > 31) return -1;
+                layer = s_NextUserLayer++;
+                s_Layers[layerName] = layer;
+                return layer;
+            }
+        }
+
+        public static string LayerToName(int layer)
+        {
+            lock (s_Layers)
+            {
+                foreach (KeyValuePair<string, int> kv in s_Layers) if (kv.Value == layer) return kv.Key;
+            }
+            return "";
+        }
+
+        public static int GetMask(params string[] layerNames)
+        {
+            int mask = 0;
+            if (layerNames == null) return 0;
+            foreach (string n in layerNames)
+            {
+                int l = NameToLayer(n);
+                if (l != -1) mask |= 1 << l;
+            }
+            return mask;
+        }
+    }
+}

@@ -1,0 +1,273 @@
+// Stand-in for the engine's player loop (the host): frames, scene loading, reset, simulated input and physics reports.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public static class Player
+    {
+        public static Action<string> SceneBuilder;
+        public static bool QuitRequested;
+        internal static event Action Resetting;
+
+        static readonly List<GameObject> objects = new List<GameObject>();
+        static readonly List<Action> deferred = new List<Action>();
+        static readonly List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
+        static readonly List<Event> guiEvents = new List<Event>();
+        static readonly List<KeyCode> keysUp = new List<KeyCode>();
+        static Vector3? pendingClick;
+        static bool pendingMouseUp;
+        static float fixedAccumulator;
+        internal static bool inFrame;
+        internal static string pendingLevel;
+
+        // ---- registry ----
+        internal static void Register(GameObject go) { objects.Add(go); }
+
+        internal static GameObject[] SceneObjectsSnapshot()
+        {
+            objects.RemoveAll(g => g.destroyed);
+            return objects.ToArray();
+        }
+
+        internal static IEnumerable<GameObject> SceneObjectsInHierarchyOrder()
+        {
+            List<GameObject> list = new List<GameObject>();
+            foreach (GameObject g in SceneObjectsSnapshot())
+                if (g.transform.parentT == null) list.AddRange(Subtree(g, true));
+            return list;
+        }
+
+        internal static IEnumerable<GameObject> Subtree(GameObject root, bool includeInactive)
+        {
+            List<GameObject> list = new List<GameObject>();
+            AddSubtree(root.transform, includeInactive, list);
+            return list;
+        }
+
+        static void AddSubtree(Transform t, bool includeInactive, List<GameObject> list)
+        {
+            if (!includeInactive && !t.go.active) return;
+            list.Add(t.go);
+            foreach (Transform c in t.children.ToArray()) AddSubtree(c, includeInactive, list);
+        }
+
+        static List<MonoBehaviour> ActiveBehaviours()
+        {
+            List<MonoBehaviour> list = new List<MonoBehaviour>();
+            foreach (GameObject g in SceneObjectsSnapshot())
+            {
+                if (!g.activeInHierarchy) continue;
+                foreach (Component c in g.components) if (c is MonoBehaviour) list.Add((MonoBehaviour)c);
+            }
+            return list;
+        }
+
+        static bool Live(MonoBehaviour b) { return !b.destroyed && b.isEnabled && b.awoken && b.go.activeInHierarchy; }
+
+        static void EnsureStarted(MonoBehaviour b)
+        {
+            if (b.started || !Live(b)) return;
+            b.started = true;
+            Messages.Run(b, "Start");
+        }
+
+        static void RunMessage(List<MonoBehaviour> list, string message, bool startFirst)
+        {
+            foreach (MonoBehaviour b in list)
+            {
+                if (startFirst) EnsureStarted(b);
+                if (b.started && Live(b) && Messages.Has(b, message)) Messages.Run(b, message);
+            }
+        }
+
+        // ---- the frame ----
+        internal static void Defer(Action action) { if (action != null) deferred.Add(action); }
+
+        public static void Frame(float deltaTime = 0.02f)
+        {
+            if (inFrame) throw new InvalidOperationException("Player.Frame called inside a frame");
+            inFrame = true;
+            try
+            {
+                Time.Advance(deltaTime);
+                Input.BeginFrame(pendingClick, pendingMouseUp, keysUp);
+                pendingMouseUp = pendingClick.HasValue;
+                pendingClick = null;
+                keysUp.Clear();
+
+                Action[] acts = deferred.ToArray();
+                deferred.Clear();
+                foreach (Action a in acts)
+                {
+                    try { a(); } catch (Exception ex) { Messages.LogException(ex); }
+                }
+
+                List<MonoBehaviour> list = ActiveBehaviours();
+                foreach (MonoBehaviour b in list) EnsureStarted(b);
+
+                fixedAccumulator += Time.deltaTime;
+                int steps = 0;
+                float dt = Time.deltaTime;
+                while (fixedAccumulator >= Time.fixedDeltaTime - 1e-5f && steps < 10)
+                {
+                    fixedAccumulator -= Time.fixedDeltaTime;
+                    steps++;
+                    Time.deltaTime = Time.fixedDeltaTime;
+                    RunMessage(list, "FixedUpdate", true);
+                    Time.deltaTime = dt;
+                }
+                if (fixedAccumulator < 0f) fixedAccumulator = 0f;
+
+                RunMessage(list, "Update", true);
+                Scheduler.RunInvokes();
+                Scheduler.RunCoroutines();
+                RunMessage(ActiveBehaviours(), "LateUpdate", false);
+
+                if (guiEvents.Count > 0)
+                {
+                    Event[] evs = guiEvents.ToArray();
+                    guiEvents.Clear();
+                    foreach (Event e in evs)
+                    {
+                        Event.current = e;
+                        RunMessage(ActiveBehaviours(), "OnGUI", false);
+                    }
+                    Event.current = null;
+                }
+
+                DestroyDue();
+            }
+            finally
+            {
+                inFrame = false;
+            }
+            if (pendingLevel != null)
+            {
+                string level = pendingLevel;
+                pendingLevel = null;
+                LoadLevelNow(level);
+            }
+        }
+
+        public static void Run(float seconds)
+        {
+            float elapsed = 0f;
+            while (elapsed < seconds - 1e-4f)
+            {
+                Frame(0.02f);
+                elapsed += 0.02f;
+            }
+        }
+
+        internal static void QueueDestroy(Object obj, float t)
+        {
+            destroyQueue.Add(new KeyValuePair<Object, float>(obj, t > 0f ? Time.time + t : float.NegativeInfinity));
+        }
+
+        static void DestroyDue()
+        {
+            for (int guard = 0; guard < 100; guard++)
+            {
+                List<KeyValuePair<Object, float>> due = destroyQueue.FindAll(p => p.Value <= Time.time + 1e-5f);
+                if (due.Count == 0) return;
+                destroyQueue.RemoveAll(p => p.Value <= Time.time + 1e-5f);
+                foreach (KeyValuePair<Object, float> p in due) Lifecycle.DestroyNow(p.Key);
+            }
+        }
+
+        // ---- scenes ----
+        internal static void LoadLevelNow(string name)
+        {
+            foreach (GameObject g in SceneObjectsSnapshot())
+                if (!g.destroyed && g.transform.parentT == null && !g.dontDestroy) Lifecycle.DestroyNow(g);
+            destroyQueue.RemoveAll(p => p.Key.destroyed);
+            Application.loadedLevelName = name;
+            BuildScene(name);
+        }
+
+        public static void BuildScene(string name)
+        {
+            Lifecycle.BeginSuspend();
+            try
+            {
+                if (SceneBuilder != null) SceneBuilder(name);
+                else Debug.LogWarning("Player.SceneBuilder is not set: scene '" + name + "' is empty");
+            }
+            catch (Exception ex) { Messages.LogException(ex); }
+            finally { Lifecycle.EndSuspend(); }
+        }
+
+        // ---- reset ----
+        public static void Reset()
+        {
+            foreach (GameObject g in objects)
+            {
+                g.destroyed = true;
+                foreach (Component c in g.components) c.destroyed = true;
+            }
+            objects.Clear();
+            deferred.Clear();
+            destroyQueue.Clear();
+            guiEvents.Clear();
+            keysUp.Clear();
+            pendingClick = null;
+            pendingMouseUp = false;
+            pendingLevel = null;
+            fixedAccumulator = 0f;
+            inFrame = false;
+            QuitRequested = false;
+            Scheduler.Clear();
+            Lifecycle.Clear();
+            Resources.ClearCache();
+            PlayerPrefs.DeleteAll();
+            Time.Reset();
+            Random.Reset();
+            Input.BeginFrame(null, false, keysUp);
+            Input.mousePosition = new Vector3(0f, 0f, 0f);
+            Event.current = null;
+            Application.loadedLevelName = "";
+            Graphics.lastBlitMaterial = null;
+            RenderSettings.Reset();
+            Action r = Resetting;
+            if (r != null) r();
+        }
+
+        // ---- simulated input ----
+        public static void Click(Vector3 screenPosition) { pendingClick = screenPosition; }
+
+        public static void KeyUp(KeyCode key) { keysUp.Add(key); }
+
+        public static void GuiEvent(EventType type, Vector2 delta)
+        {
+            guiEvents.Add(new Event { type = type, delta = delta, mousePosition = new Vector2(Input.mousePosition.x, Input.mousePosition.y) });
+        }
+
+        // ---- simulated physics reports ----
+        static Collider ColliderOf(GameObject g)
+        {
+            Collider c = g.GetComponent<Collider>();
+            return c != null ? c : g.AddComponent<BoxCollider>();
+        }
+
+        public static void Enter(GameObject trigger, GameObject other)
+        {
+            Collider a = ColliderOf(trigger), b = ColliderOf(other);
+            a.isTrigger = true;
+            trigger.SendMessage("OnTriggerEnter", b, SendMessageOptions.DontRequireReceiver);
+            if (!other.destroyed) other.SendMessage("OnTriggerEnter", a, SendMessageOptions.DontRequireReceiver);
+        }
+
+        public static void Exit(GameObject trigger, GameObject other)
+        {
+            Collider a = ColliderOf(trigger), b = ColliderOf(other);
+            trigger.SendMessage("OnTriggerExit", b, SendMessageOptions.DontRequireReceiver);
+            if (!other.destroyed) other.SendMessage("OnTriggerExit", a, SendMessageOptions.DontRequireReceiver);
+        }
+
+        public static void Collide(GameObject obj, GameObject other)
+        {
+            obj.SendMessage("OnCollisionEnter", new Collision(other, ColliderOf(other)), SendMessageOptions.DontRequireReceiver);
+        }
+    }
+}
