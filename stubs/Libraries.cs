@@ -7,11 +7,13 @@ internal static class Libraries
 {
     static int generation;
 
+#pragma warning disable CA2255 // subscribing to the engine's reset is what a library's initializer is for here
     [ModuleInitializer]
     internal static void Init()
     {
         Player.Resetting += Reset;
     }
+#pragma warning restore CA2255
 
     static void Reset()
     {

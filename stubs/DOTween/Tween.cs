@@ -127,7 +127,7 @@ namespace DG.Tweening
         }
 
         internal override void Begin() { start = get(); }
-        internal override void Apply(float k) { set(k >= 1f ? end : lerp(start, end, k)); }
+        internal override void Apply(float k) { set(k == 1f ? end : lerp(start, end, k)); }
     }
 
     // Waits its duration, then calls OnComplete (DOVirtual.DelayedCall).

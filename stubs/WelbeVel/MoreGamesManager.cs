@@ -1,4 +1,4 @@
-// Stand-in for the publisher's more-games page (WelbeVel MoreGames): no web page; logs what it would open.
+// Stand-in for the publisher's more-games page: no web page; logs what it would open.
 using UnityEngine;
 
 namespace WelbeVel.MoreGames

@@ -1,4 +1,4 @@
-// Stand-in for the publisher's rating prompt (WelbeVel Rateme): no store page; logs the prompt it would show.
+// Stand-in for the publisher's rating prompt: no store page; logs the prompt it would show.
 using UnityEngine;
 
 namespace WelbeVel.Rateme

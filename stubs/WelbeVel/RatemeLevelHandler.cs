@@ -1,4 +1,4 @@
-// Stand-in for the publisher's rating prompt (WelbeVel Rateme): counts finished levels and calls the game back on a later frame.
+// Stand-in for the publisher's rating prompt: counts finished levels and calls the game back on a later frame.
 using UnityEngine;
 using UnityEngine.Events;
 
