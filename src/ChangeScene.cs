@@ -1,9 +1,7 @@
 using DG.Tweening;
 using UnityEngine;
 
-/// <summary>
-/// Loads a scene after a delay in seconds (real time), or at once when the delay is not positive.
-/// </summary>
+// Loads a scene after a delay in seconds (real time), or at once when the delay is not positive.
 public static class ChangeScene
 {
     public static void StartChange(string sceneName, float time)

@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// A colour gradient over the day: keys at times in hours (0..24), sampled with linear
-/// interpolation that wraps from the last key of the day round to the first.
-/// </summary>
+// A colour gradient over the day: keys at times in hours (0..24), sampled with linear
+// interpolation that wraps from the last key of the day round to the first.
 [Serializable]
 public class ColorCurveData
 {
@@ -18,9 +16,7 @@ public class ColorCurveData
 
     public List<ColorKey> keys = new List<ColorKey>();
 
-    /// <summary>
-    /// Adds a key, replacing one at the same time; keys stay sorted by time.
-    /// </summary>
+    // Adds a key, replacing one at the same time; keys stay sorted by time.
     public void AddColor(Color color, float time)
     {
         time = Wrap(time);

@@ -2,13 +2,11 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// Daily-bonus calendar. dayList[i] is the reward of the (i+1)-th day claimed in a row of visits;
-/// each calendar day one reward can be taken, either the normal one or, after a rewarded ad, the ad
-/// one. PlayerPrefs: "NowDay" = day of year of the last visit, "HasGotReward" = today's reward
-/// taken (1), "DailyBonusTaken" = rewards taken so far (the next day item is that count modulo
-/// the list length).
-/// </summary>
+// Daily-bonus calendar. dayList[i] is the reward of the (i+1)-th day claimed in a row of visits;
+// each calendar day one reward can be taken, either the normal one or, after a rewarded ad, the ad
+// one. PlayerPrefs: "NowDay" = day of year of the last visit, "HasGotReward" = today's reward
+// taken (1), "DailyBonusTaken" = rewards taken so far (the next day item is that count modulo
+// the list length).
 public class DailyBonusControl : SDKComponent
 {
     public List<OneDayItem> dayList = new List<OneDayItem>();
@@ -20,10 +18,8 @@ public class DailyBonusControl : SDKComponent
         Fresh();
     }
 
-    /// <summary>
-    /// Starts a new day when the date changed, then marks the items: earlier days taken, today's
-    /// chosen (and taken if so), later days plain.
-    /// </summary>
+    // Starts a new day when the date changed, then marks the items: earlier days taken, today's
+    // chosen (and taken if so), later days plain.
     public void Fresh()
     {
         int today = DateTime.Now.DayOfYear;
@@ -50,9 +46,7 @@ public class DailyBonusControl : SDKComponent
             dayList[todayIndex].SetWatchAds();
     }
 
-    /// <summary>
-    /// Button: take today's normal reward.
-    /// </summary>
+    // Button: take today's normal reward.
     public void GetTodayReward()
     {
         if (!CanTake())
@@ -62,9 +56,7 @@ public class DailyBonusControl : SDKComponent
         item.GetNomalReward(Taken);
     }
 
-    /// <summary>
-    /// Button: watch a rewarded ad instead, for the ad reward.
-    /// </summary>
+    // Button: watch a rewarded ad instead, for the ad reward.
     public void WatchAdReward()
     {
         if (!CanTake())

@@ -1,6 +1,4 @@
-/// <summary>
-/// One saved key/value pair of an EasyPrefabExData component.
-/// </summary>
+// One saved key/value pair of an EasyPrefabExData component.
 [System.Serializable]
 public class EasyPrefabsStringData
 {

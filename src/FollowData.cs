@@ -1,8 +1,6 @@
 using System;
 
-/// <summary>
-/// One view of the follow camera, selected by name through SmoothFollow.
-/// </summary>
+// One view of the follow camera, selected by name through SmoothFollow.
 [Serializable]
 public class FollowData
 {

@@ -1,8 +1,6 @@
 using GameDataEditor;
 
-/// <summary>
-/// Free-mode unlock rule: free mode opens once the stars won over all levels reach NeedUnlockStar.
-/// </summary>
+// Free-mode unlock rule: free mode opens once the stars won over all levels reach NeedUnlockStar.
 public static class GameConfiguration
 {
     public static int NeedUnlockStar = 30;

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-/// <summary>
-/// A saved layout of the station map buttons.
-/// </summary>
+// A saved layout of the station map buttons.
 [Serializable]
 public class MapBtns
 {

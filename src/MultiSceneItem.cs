@@ -1,7 +1,5 @@
-/// <summary>
-/// Root of a loaded map scene and its per-scene data: ModeInfo's saved bus pose and flags, with every
-/// PlayerPrefs key prefixed by the scene name, plus the passengers already seated at start.
-/// </summary>
+// Root of a loaded map scene and its per-scene data: ModeInfo's saved bus pose and flags, with every
+// PlayerPrefs key prefixed by the scene name, plus the passengers already seated at start.
 public class MultiSceneItem : ModeInfo
 {
     public string sceneName;

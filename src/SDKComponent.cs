@@ -1,6 +1,4 @@
-/// <summary>
-/// Callback target of SDKManager: a rewarded video watched (OnRewardAdCompleted) or a purchase paid (BuySucceeded).
-/// </summary>
+// Callback target of SDKManager: a rewarded video watched (OnRewardAdCompleted) or a purchase paid (BuySucceeded).
 public class SDKComponent : ZallalinComponent
 {
     public virtual void BuySucceeded()

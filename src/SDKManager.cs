@@ -1,8 +1,6 @@
 using UnityEngine;
 
-/// <summary>
-/// The game's name for the ad facade (ZallalinSDK), adding in-app purchases through the store.
-/// </summary>
+// The game's name for the ad facade (ZallalinSDK), adding in-app purchases through the store.
 public class SDKManager : ZallalinSDK
 {
     public new enum InterstitialAdsType { InterstitialHouseAd = 0 }

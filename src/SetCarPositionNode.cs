@@ -1,8 +1,6 @@
 using UnityEngine;
 
-/// <summary>
-/// Marker inside a level prefab: its transform is the bus start pose (CarParkGameRule reads it).
-/// </summary>
+// Marker inside a level prefab: its transform is the bus start pose (CarParkGameRule reads it).
 public class SetCarPositionNode : MonoBehaviour
 {
 }

@@ -1,8 +1,6 @@
 using UnityEngine;
 
-/// <summary>
-/// Game time scale: 0 paused, 0.5 slow motion, 1 normal.
-/// </summary>
+// Game time scale: 0 paused, 0.5 slow motion, 1 normal.
 public static class TimeManager
 {
     public static float scale

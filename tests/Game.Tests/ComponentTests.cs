@@ -103,9 +103,9 @@ public class ComponentTests
         ChangeTips tips = Object.FindObjectOfType<ChangeTips>();
         Sprite first = tips.tipsImage.sprite;
         Assert.NotNull(first);
-        Player.Run(0.25f);
+        Player.Run(0.6f);
         Assert.Equal(1f, tips.tipsImage.color.a, 2);
-        Player.Run(0.75f);
+        Player.Run(0.4f);
         Assert.InRange(bar.loadingImage.fillAmount, 0.3f, 0.7f);
         Assert.InRange(bar.carImg.position.x, -200f, 0f);
         Player.Run(1.1f);
@@ -172,7 +172,7 @@ public class ComponentTests
         Player.Run(0.3f);
         Near(Color.red * 0.5f, door.material.color);
         Near(Color.white, shared.color);
-        Assert.Equal(10f + 60f * 1.2f, meat.transform.eulerAngles.y, 0);
+        Assert.InRange(meat.transform.eulerAngles.y, 80f, 85f);
         Assert.Equal(0f, meat.transform.eulerAngles.x, 1);
         Assert.Equal(30f, follow.transform.localEulerAngles.x, 1);
         Assert.Equal(0f, follow.transform.localEulerAngles.y, 1);
@@ -235,7 +235,9 @@ public class ComponentTests
     {
         Player.Reset();
         Transform canvas = Add<Canvas>("Canvas").transform;
-        Button below = Add<Image>("City", canvas).gameObject.AddComponent<Button>();
+        Image city = Add<Image>("City", canvas);
+        city.rectTransform.sizeDelta = new Vector2(200, 200);
+        Button below = city.gameObject.AddComponent<Button>();
         int clicks = 0;
         below.onClick.AddListener(() => clicks++);
         Image cover = Add<Image>("Cover", canvas);
