@@ -33,25 +33,27 @@ public static class Program
             case "wait":
                 Player.Run(words.Length > 1 ? float.Parse(words[1], CultureInfo.InvariantCulture) : 1f);
                 return true;
+            case "click":
+                Player.Click(new Vector3(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture), 0));
+                Player.Frame();
+                return true;
+            case "show":
+                Show(Find(words[1]), "");
+                return true;
             case "enter":
             case "exit":
                 GameObject trigger = Find(words[1]), other = words.Length > 2 ? Find(words[2]) : null;
                 if (trigger == null || other == null)
                     return true;
-                if (words[0] == "enter")
-                    Player.Enter(trigger, other);
-                else
-                    Player.Exit(trigger, other);
+                Player.Defer(() => { if (words[0] == "enter") Player.Enter(trigger, other); else Player.Exit(trigger, other); });
                 Player.Frame();
                 return true;
         }
         GameObject target = Find(words[0]);
         if (target == null || words.Length < 2)
             return true;
-        if (words.Length > 2)
-            target.SendMessage(words[1], Argument(words[2]));
-        else
-            target.SendMessage(words[1]);
+        // A tap comes in during a frame, as the engine's input events do.
+        Player.Defer(() => { if (words.Length > 2) target.SendMessage(words[1], Argument(words[2])); else target.SendMessage(words[1]); });
         Player.Frame();
         return true;
     }
@@ -62,6 +64,17 @@ public static class Program
         if (found == null)
             Debug.Log("No active object named " + name);
         return found;
+    }
+
+    // Prints an object and its children: active state and the texts they show.
+    static void Show(GameObject go, string indent)
+    {
+        if (go == null)
+            return;
+        UnityEngine.UI.Text text = go.GetComponent<UnityEngine.UI.Text>();
+        Console.WriteLine(indent + go.name + (go.activeInHierarchy ? "" : " (hidden)") + (text != null ? ": " + text.text : ""));
+        for (int i = 0; i < go.transform.childCount; i++)
+            Show(go.transform.GetChild(i).gameObject, indent + "  ");
     }
 
     static object Argument(string word)

@@ -7,10 +7,9 @@ public static partial class Scenes
     public static void Cover()
     {
         Transform canvas = Add<Canvas>("Canvas").transform;
-        MoneyDisplay(canvas).gameObject.AddComponent<FinalPosition>();
+        MoneyDisplay(canvas).gameObject.AddComponent<FinalPosition>().transform.position = new Vector3(-300f, 500f, 0f);
         Add<DailyBonusExample>("DailyBonus", canvas);
         Add<Button>("Play", canvas).onClick.AddListener(() => Loading.LoadScene("Garage", "Loading"));
-        Obj("FWindow", canvas);
         RewardResponses rewards = Add<RewardResponses>("Rewards", canvas);
         rewards.cashAnim = Add<GetRewardAnim>("CashAnim", rewards.transform).gameObject;
         rewards.cashAnimText = Label("CashText", rewards.cashAnim.transform);

@@ -33,9 +33,12 @@ public static partial class Scenes
         return t;
     }
 
-    static Button Btn(string name, Transform parent)
+    // A button with its click sound and its OnClick target (as the scene's persistent listener).
+    static Button Btn(string name, Transform parent, UnityEngine.Events.UnityAction click = null)
     {
         Button b = Add<Button>(name, parent);
+        if (click != null)
+            b.onClick.AddListener(click);
         b.gameObject.AddComponent<ButtonSoundOnClick>().click = new AudioClip { name = "Click" };
         return b;
     }
@@ -55,7 +58,7 @@ public static partial class Scenes
         cam.tag = "MainCamera";
         cam.AddComponent<Camera>();
         SmoothFollow follow = cam.AddComponent<SmoothFollow>();
-        float[] views = { 10, 4, 16, 7, -0.5f, 2.2f, 2, 25, 8, 2, 7, 2, 4, 0 };
+        float[] views = { 10, 4, 16, 7, 0.5f, 2.2f, 2, 25, 8, 2, 7, 2, 4, 0 };
         string[] viewNames = { "CarBack", "CarBack2", "FristCamera", "CarTop", "CarSide", "GetOnBus", "UiCamera" };
         for (int i = 0; i < viewNames.Length; i++)
             follow.views.Add(new FollowData { name = viewNames[i], distance = views[2 * i], height = views[2 * i + 1], useShake = i < 2 });
@@ -109,14 +112,22 @@ public static partial class Scenes
         ui.cameraButtons = new TwoStateButton[buttons.Length];
         for (int i = 0; i < buttons.Length; i++)
         {
-            TwoStateButton b = Btn("Camera" + buttons[i], g).gameObject.AddComponent<TwoStateButton>();
+            GameObject go = Btn("Camera" + buttons[i], g).gameObject;
+            go.GetComponent<Button>().onClick.AddListener(() => rule.ChangeCameraByName(go));
+            TwoStateButton b = go.AddComponent<TwoStateButton>();
             b.buttonName = buttons[i];
             b.image = b.GetComponent<Image>();
             ui.cameraButtons[i] = b;
         }
-        Btn("PauseButton", g);
-        Btn("RadioButton", g);
-        ui.skipWalkingAnimationButton = Btn("SkipButton", c);
+        Btn("NextCamera", g, rule.CameraNextChange);
+        Btn("PauseButton", g, rule.ShowPause);
+        Btn("RadioButton", g, () => rule.PlayNextMuisc());
+        Transform settings = Obj("CameraSettings", g).transform;
+        Btn("Far", settings, rule.ChangeBackCameraFar);
+        Btn("Near", settings, rule.ChangeBackCameraNear);
+        Btn("Angle45", settings, rule.ChangeBackCameraAngle45);
+        Btn("Angle0", settings, rule.ChangeBackCameraAngle0);
+        ui.skipWalkingAnimationButton = Btn("SkipButton", c, rule.SkipWalk);
         rule.controlRoot = Obj("ControlRoot", c);
         rule.freeModeShow = Obj("FreeModeShow", g);
         rule.proModeShow = Obj("ProModeShow", g);
@@ -133,10 +144,14 @@ public static partial class Scenes
         Label("Reward", ui.showReward.transform);
 
         ui.pause = Panel("Pause", c, "Pause");
-        foreach (string b in new[] { "Resume", "Menu", "Restart", "Garage" })
-            Btn(b, ui.pause.transform);
+        Btn("Resume", ui.pause.transform, rule.HidePause);
+        Btn("Menu", ui.pause.transform, rule.OnMenu);
+        Btn("Restart", ui.pause.transform, rule.OnReset);
+        Btn("Garage", ui.pause.transform, rule.OnLevelSelect);
         ui.fail = Panel("Fail", c, "Fail");
         ui.OverInfo = Label("OverInfo", ui.fail.transform);
+        Btn("FailRestart", ui.fail.transform, rule.OnReset);
+        Btn("FailMenu", ui.fail.transform, rule.OnMenu);
         ui.win = Panel("Win", c, "win");
         Transform w = ui.win.transform;
         for (int i = 1; i <= 3; i++)
@@ -150,7 +165,10 @@ public static partial class Scenes
         ui.goodInfo = Pair("GoodInfo", w);
         rule.RewordText = Tween(Label("RewardText", w), "RewardTextAnimation", true);
         Panel("WinOver", w, "winOver");
-        Btn("AdditionReward", Panel("WinOverButton", w, "winOverButton").transform);
+        Transform winButtons = Panel("WinOverButton", w, "winOverButton").transform;
+        Button extra = Btn("AdditionReward", winButtons);
+        extra.onClick.AddListener(() => rule.SuccessGetAdditionRewoard(extra.gameObject));
+        Btn("NextLevel", winButtons, rule.OnNextLevel);
 
         // The mission (station) map panel; IngameRoute adds its templates and list parent.
         ui.missionUiControl = Add<MapSelectUIControl>("MissionMap", c);
@@ -177,7 +195,7 @@ public static partial class Scenes
         mini.limits[1].localPosition = new Vector3(0, -80, 0);
         mini.limits[2].localPosition = new Vector3(-80, 0, 0);
         mini.limits[3].localPosition = new Vector3(80, 0, 0);
-        mini.openButton = Btn("OpenMap", mini.transform);
+        mini.openButton = Btn("OpenMap", mini.transform, mini.OpenBigMap);
         mini.closeButton = Btn("CloseMap", mini.transform);
         mini.openFlags = new GameObject[0];
         mini.closeFlags = new GameObject[0];

@@ -41,7 +41,24 @@ public static partial class Scenes
         // The trigger points the editor's "CreatPoint" command lays along the roads and the scene keeps.
         traffic.SendMessage("CreatPoints");
 
-        // Minimap: ground tiles and a depot point (stations and the bus carry their own points).
+        // Minimap: follows the bus, keeps far markers on a circle (radius = RangePoint's height), ground tiles and a depot point
+        // (stations and the bus carry their own points).
+        MiniMap mini = Object.FindObjectOfType<MiniMap>();
+        if (mini != null)
+        {
+            RectTransform frame = mini.GetComponent<RectTransform>();
+            if (frame.sizeDelta == Vector2.zero)
+            {
+                frame.sizeDelta = mini.closeMapSize;
+                frame.anchoredPosition = mini.closeMapAnchorPosition;
+            }
+            if (mini.openButton != null)
+                mini.openButton.onClick.AddListener(mini.OpenBigMap);
+            mini.followPlayer = true;
+            mini.useRange = true;
+            mini.rangePoint = Obj("RangePoint", mini.transform).transform;
+            mini.rangePoint.localPosition = new Vector3(0, 70, 0);
+        }
         Sprite tile = new Sprite { name = "MapTile" };
         for (int i = 0; i < 4; i++)
         {
@@ -60,7 +77,9 @@ public static partial class Scenes
             day = Add<LanvozaDayTimeSystem>("DayTimeSystem");
             day.sun = Add<Light>("Sun", day.transform);
         }
-        DayTimeData data = new DayTimeData { name = "Clear" };
+        if (day.datas.Count == 0)
+            day.datas.Add(new DayTimeData { name = "Clear" });
+        DayTimeData data = day.datas[day.index];
         Color night = new Color(0.1f, 0.1f, 0.3f, 1), dawn = new Color(1, 0.6f, 0.3f, 1), noon = new Color(1, 1, 0.95f, 1);
         foreach (ColorCurveData curve in new[] { data.lightColorCurve, data.skyColorCurve, data.skyBoxColorCurve })
         {
@@ -70,8 +89,6 @@ public static partial class Scenes
             curve.AddColor(dawn, 18);
         }
         data.shadowCurve = new AnimationCurve(new Keyframe(6, 0.2f), new Keyframe(12, 0.8f), new Keyframe(18, 0.2f));
-        day.datas = new List<DayTimeData> { data };
-        day.index = 0;
         DayNightItem lamp = Add<DayNightItem>("StreetLamp");
         lamp.dayItem = new[] { Obj("LampOff", lamp.transform) };
         lamp.nightItem = new[] { Obj("LampOn", lamp.transform) };

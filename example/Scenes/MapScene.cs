@@ -18,6 +18,9 @@ public static partial class Scenes
         GameObject ground = Obj("Ground");
         ground.AddComponent<BoxCollider>().size = new Vector3(1000, 1, 1000);
         ground.transform.position = new Vector3(0, -0.5f, 0);
+        MultiSceneItem item = MultiSceneManage.GetSingle().nowScene;
+        if (item != null)
+            item.nowPeopleNumber = 2; // passengers already on the bus at the start (P6)
         Add<SceneSoundPlay>("Sea").soundName = scene == "scene2" ? "Water_OceanLoop" : "City_Ambience";
     }
 }

@@ -6,20 +6,11 @@ namespace UnityEngine
 {
     public struct Keyframe
     {
-        float m_Time, m_Value, m_InTangent, m_OutTangent;
-        int m_TangentMode;
+        public Keyframe(float time, float value) { this.time = time; this.value = value; tangentMode = 0; }
 
-        public Keyframe(float time, float value) { m_Time = time; m_Value = value; m_InTangent = 0f; m_OutTangent = 0f; m_TangentMode = 0; }
-        public Keyframe(float time, float value, float inTangent, float outTangent)
-        {
-            m_Time = time; m_Value = value; m_InTangent = inTangent; m_OutTangent = outTangent; m_TangentMode = 0;
-        }
-
-        public float time { get { return m_Time; } set { m_Time = value; } }
-        public float value { get { return m_Value; } set { m_Value = value; } }
-        public float inTangent { get { return m_InTangent; } set { m_InTangent = value; } }
-        public float outTangent { get { return m_OutTangent; } set { m_OutTangent = value; } }
-        public int tangentMode { get { return m_TangentMode; } set { m_TangentMode = value; } }
+        public float time { get; set; }
+        public float value { get; set; }
+        public int tangentMode { get; set; }
     }
 
     // Keys sorted by time; Evaluate interpolates linearly between keys and holds the end values outside them.
@@ -42,12 +33,6 @@ namespace UnityEngine
             }
         }
 
-        public int length { get { return m_Keys.Count; } }
-
-        public Keyframe this[int index] { get { return m_Keys[index]; } }
-
-        public int AddKey(float time, float value) { return AddKey(new Keyframe(time, value)); }
-
         // As Unity: returns the index of the new key, or -1 when a key already sits at that time.
         public int AddKey(Keyframe key)
         {
@@ -57,15 +42,6 @@ namespace UnityEngine
             m_Keys.Insert(i, key);
             return i;
         }
-
-        public int MoveKey(int index, Keyframe key)
-        {
-            m_Keys.RemoveAt(index);
-            int i = AddKey(key);
-            return i;
-        }
-
-        public void RemoveKey(int index) { m_Keys.RemoveAt(index); }
 
         public float Evaluate(float time)
         {
@@ -91,11 +67,6 @@ namespace UnityEngine
         {
             return new AnimationCurve(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd));
         }
-
-        public static AnimationCurve Constant(float timeStart, float timeEnd, float value)
-        {
-            return Linear(timeStart, value, timeEnd, value);
-        }
     }
 
     public struct LayerMask
@@ -107,8 +78,6 @@ namespace UnityEngine
         static int s_NextUserLayer = 8;
 
         int m_Mask;
-
-        public int value { get { return m_Mask; } set { m_Mask = value; } }
 
         public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
         public static implicit operator LayerMask(int intVal) { LayerMask m = new LayerMask(); m.m_Mask = intVal; return m; }
@@ -126,15 +95,6 @@ namespace UnityEngine
                 s_Layers[layerName] = layer;
                 return layer;
             }
-        }
-
-        public static string LayerToName(int layer)
-        {
-            lock (s_Layers)
-            {
-                foreach (KeyValuePair<string, int> kv in s_Layers) if (kv.Value == layer) return kv.Key;
-            }
-            return "";
         }
 
         public static int GetMask(params string[] layerNames)

@@ -74,9 +74,7 @@ namespace UnityEngine
                 if (!(trans is RectTransform)) ReplaceTransform(new RectTransform());
                 if (componentType == typeof(RectTransform)) return trans;
             }
-            foreach (RequireComponent rc in componentType.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (Type req in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                    if (req != null && GetComponent(req) == null) AddComponent(req);
+
             Component c = (Component)Activator.CreateInstance(componentType, true);
             c.go = this;
             components.Add(c);

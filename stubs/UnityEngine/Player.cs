@@ -16,12 +16,10 @@ namespace UnityEngine
         static readonly List<Event> guiEvents = new List<Event>();
         static readonly List<KeyCode> keysUp = new List<KeyCode>();
         static Vector3? pendingClick;
-        static bool pendingMouseUp;
         static float fixedAccumulator;
         internal static bool inFrame;
         internal static string pendingLevel;
 
-        // ---- registry ----
         internal static void Register(GameObject go) { objects.Add(go); }
 
         internal static GameObject[] SceneObjectsSnapshot()
@@ -81,8 +79,7 @@ namespace UnityEngine
             }
         }
 
-        // ---- the frame ----
-        internal static void Defer(Action action) { if (action != null) deferred.Add(action); }
+        public static void Defer(Action action) { if (action != null) deferred.Add(action); }
 
         public static void Frame(float deltaTime = 0.02f)
         {
@@ -91,8 +88,7 @@ namespace UnityEngine
             try
             {
                 Time.Advance(deltaTime);
-                Input.BeginFrame(pendingClick, pendingMouseUp, keysUp);
-                pendingMouseUp = pendingClick.HasValue;
+                Input.BeginFrame(pendingClick, keysUp);
                 pendingClick = null;
                 keysUp.Clear();
 
@@ -176,7 +172,6 @@ namespace UnityEngine
             }
         }
 
-        // ---- scenes ----
         internal static void LoadLevelNow(string name)
         {
             foreach (GameObject g in SceneObjectsSnapshot())
@@ -198,7 +193,6 @@ namespace UnityEngine
             finally { Lifecycle.EndSuspend(); }
         }
 
-        // ---- reset ----
         public static void Reset()
         {
             foreach (GameObject g in objects)
@@ -212,7 +206,6 @@ namespace UnityEngine
             guiEvents.Clear();
             keysUp.Clear();
             pendingClick = null;
-            pendingMouseUp = false;
             pendingLevel = null;
             fixedAccumulator = 0f;
             inFrame = false;
@@ -223,7 +216,7 @@ namespace UnityEngine
             PlayerPrefs.DeleteAll();
             Time.Reset();
             Random.Reset();
-            Input.BeginFrame(null, false, keysUp);
+            Input.BeginFrame(null, keysUp);
             Input.mousePosition = new Vector3(0f, 0f, 0f);
             Event.current = null;
             Application.loadedLevelName = "";
@@ -233,7 +226,6 @@ namespace UnityEngine
             if (r != null) r();
         }
 
-        // ---- simulated input ----
         public static void Click(Vector3 screenPosition) { pendingClick = screenPosition; }
 
         public static void KeyUp(KeyCode key) { keysUp.Add(key); }
@@ -243,7 +235,6 @@ namespace UnityEngine
             guiEvents.Add(new Event { type = type, delta = delta, mousePosition = new Vector2(Input.mousePosition.x, Input.mousePosition.y) });
         }
 
-        // ---- simulated physics reports ----
         static Collider ColliderOf(GameObject g)
         {
             Collider c = g.GetComponent<Collider>();

@@ -124,7 +124,7 @@ namespace UnityEngine
                     if (!ce.TryGetProperty("type", out te) || te.ValueKind != JsonValueKind.String) { Debug.LogError("Prefab " + name + ": component without type"); continue; }
                     Type t = FindType(te.GetString());
                     if (t == null || !typeof(Component).IsAssignableFrom(t)) { Debug.LogError("Prefab " + name + ": unknown component type " + te.GetString()); continue; }
-                    Component c = t == typeof(Transform) || t == typeof(RectTransform) ? go.AddComponent(t) : (go.GetComponent(t) != null && t.IsDefined(typeof(DisallowMultipleComponent), true) ? go.GetComponent(t) : go.AddComponent(t));
+                    Component c = go.AddComponent(t);
                     fields.Add(new KeyValuePair<Component, JsonElement>(c, ce));
                 }
             Transform tr = go.transform;

@@ -5,41 +5,74 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
+using static Scenes;
 
 public class ComponentTests
 {
-    static T Add<T>(string name, Transform parent = null) where T : Component { return Scenes.Add<T>(name, parent); }
-
-    static Map Tile(string name, bool easy, bool medium, bool hard, Vector2 exit)
+    static GameObject Tile(string name, int level, float x, float y)
     {
         Map m = Add<Map>(name);
-        m.easy = easy; m.medium = medium; m.hard = hard; m.localOut = exit;
-        return m;
+        m.easy = level == 1; m.medium = level == 2; m.hard = level == 3; m.localOut = new Vector2(x, y);
+        return m.gameObject;
     }
 
     static RoadMapCreator Creator(int easy, int medium, int hard)
     {
         RoadMapCreator c = Add<RoadMapCreator>("RoadMapCreator");
-        c.maps = new[] { Tile("Straight", true, false, false, new Vector2(0, 1)).gameObject, Tile("Right", false, true, false, new Vector2(1, 0)).gameObject, Tile("Left", false, false, true, new Vector2(-1, 0)).gameObject };
-        c.startMap = Tile("Start", false, false, false, Vector2.zero).gameObject;
-        c.endMap = Tile("End", false, false, false, Vector2.zero).gameObject;
+        c.maps = new[] { Tile("Straight", 1, 0, 1), Tile("Right", 2, 1, 0), Tile("Left", 3, -1, 0) };
+        c.startMap = Tile("Start", 0, 0, 0);
+        c.endMap = Tile("End", 0, 0, 0);
         c.easyCount = easy; c.mediumCount = medium; c.hardCount = hard;
         c.mapsName = new List<string>(); c.mapsPosition = new List<Vector3>(); c.mapsAnlge = new List<Vector3>();
         c.autoCreat = false;
         return c;
     }
 
+    static CtrlChoose Chooser(Transform parent)
+    {
+        CtrlChoose c = Add<CtrlChoose>("CtrlChoose", parent);
+        c.yess = new GameObject[3];
+        for (int i = 0; i < 3; i++) c.yess[i] = Obj("Yes" + i, c.transform);
+        return c;
+    }
+
     [Fact]
-    public void TrackBuilderLaysTheBudgetedTilesJoinedByTheirExitsAndRebuildsThem()
+    public void ControlChoiceIsSavedMarkedAndAppliedToTheBusWhenPauseCloses()
+    {
+        Scenes.Start("ingame");
+        Player.Run(1.5f);
+        Transform controls = Object.FindObjectOfType<CarMachineCtrl>().carControlUi;
+        System.Func<string, bool> on = n => controls.Find(n).gameObject.activeSelf;
+        Assert.True(on("Buttons"));
+        CarParkUICtrl ui = Object.FindObjectOfType<CarParkUICtrl>();
+        ui.OpenPause();
+        CtrlChoose choose = Chooser(ui.pause.transform);
+        Player.Frame();
+        Assert.True(choose.yess[0].activeSelf);
+        choose.Choose3();
+        Assert.Equal(2, PlayerPrefs.GetInt("CtrlType"));
+        Assert.True(!choose.yess[0].activeSelf && choose.yess[2].activeSelf);
+        Assert.True(on("Buttons"));
+        ui.ClosePause();
+        Player.Run(0.6f);
+        Assert.False(ui.pause.activeSelf);
+        Assert.True(!on("Buttons") && on("Tilt"));
+        CtrlChoose next = Chooser(null);
+        Player.Frame();
+        Assert.True(next.yess[2].activeSelf && !next.yess[0].activeSelf);
+    }
+
+    [Fact]
+    public void TrackBuilderLaysBudgetedTilesJoinedByExitsAndRebuildsThem()
     {
         Player.Reset();
         Add<SceneChanger>("Weather");
         RoadMapCreator c = Creator(3, 2, 1);
         Player.Frame();
         c.SendMessage("CrearWorld");
-        Assert.Equal(6, c.mapsName.Count);
-        Assert.Equal(3, c.mapsName.FindAll(n => n == "Straight").Count);
-        Assert.Equal(2, c.mapsName.FindAll(n => n == "Right").Count);
+        List<string> kinds = new List<string>(c.mapsName);
+        kinds.Sort();
+        Assert.Equal("Left Right Right Straight Straight Straight", string.Join(" ", kinds));
         Assert.Equal(78f, c.BestTime);
         Assert.Equal(Vector3.zero, c.startMapPosition);
         Vector3 at = Vector3.zero;
@@ -53,20 +86,21 @@ public class ComponentTests
         at += new Vector3(exit.x, 0, exit.y) * 130f;
         Assert.Equal(at, c.endMapPosition);
         Vector3 back = Quaternion.Euler(c.endMapAngle) * Vector3.forward;
-        Assert.Equal(-exit.x, Mathf.Round(back.x));
-        Assert.Equal(-exit.y, Mathf.Round(back.z));
+        Assert.Equal(new Vector2(-exit.x, -exit.y), new Vector2(Mathf.Round(back.x), Mathf.Round(back.z)));
 
         RoadMapCreator again = Creator(0, 0, 0);
         again.mapsName.AddRange(c.mapsName); again.mapsPosition.AddRange(c.mapsPosition); again.mapsAnlge.AddRange(c.mapsAnlge);
+        again.mapsName.Add("Gone"); again.mapsPosition.Add(Vector3.one); again.mapsAnlge.Add(Vector3.one);
         again.startMapPosition = c.startMapPosition; again.endMapPosition = c.endMapPosition; again.endMapAngle = c.endMapAngle;
         again.autoCreat = true;
         Player.Frame();
         Assert.Equal(8, again.transform.childCount);
         for (int i = 0; i < 6; i++)
         {
-            Assert.StartsWith(c.mapsName[i], again.transform.GetChild(i).name);
-            Assert.Equal(c.mapsPosition[i], again.transform.GetChild(i).position);
-            Assert.Equal(c.loadmap[i + 1].transform.rotation * Vector3.right, again.transform.GetChild(i).rotation * Vector3.right);
+            Transform t = again.transform.GetChild(i), was = c.loadmap[i + 1].transform;
+            Assert.StartsWith(was.name, t.name);
+            Assert.Equal(was.position, t.position);
+            Assert.Equal(was.right, t.right);
         }
         Assert.Equal(c.endMapPosition, again.transform.GetChild(7).position);
     }
@@ -76,33 +110,31 @@ public class ComponentTests
     {
         Player.Reset();
         SceneChanger weather = Add<SceneChanger>("Weather");
-        weather.rain = Scenes.Obj("Rain"); weather.smallSnow = Scenes.Obj("SmallSnow"); weather.bigSnow = Scenes.Obj("BigSnow");
+        weather.rain = Obj("Rain"); weather.smallSnow = Obj("SmallSnow"); weather.bigSnow = Obj("BigSnow");
         RoadMapCreator c = Creator(0, 0, 0);
         c.weather = 2;
         Player.Frame();
-        Assert.True(weather.bigSnow.activeSelf);
-        Assert.False(weather.smallSnow.activeSelf);
+        Assert.True(weather.bigSnow.activeSelf && !weather.smallSnow.activeSelf);
         NoRainTrigger shelter = Add<NoRainTrigger>("Shelter");
         shelter.sceneChanger = weather;
-        GameObject bus = Scenes.Obj("Bus");
-        GameObject cube = Scenes.Obj("ParkCube", bus.transform);
-        Player.Enter(shelter.gameObject, bus);
+        GameObject bus = Obj("Bus"), cube = Obj("ParkCube", bus.transform), s = shelter.gameObject;
+        Player.Enter(s, bus);
         Assert.True(weather.rain.activeSelf);
-        Player.Enter(shelter.gameObject, cube);
+        Player.Enter(s, cube);
         Assert.False(weather.rain.activeSelf);
-        Player.Exit(shelter.gameObject, cube);
+        Player.Exit(s, cube);
         Assert.True(weather.rain.activeSelf);
     }
 
     [Fact]
-    public void LoadingSceneFillsTheBarMovesTheCarChangesTipsThenOpensTheTarget()
+    public void LoadingFillsBarMovesCarChangesTipsThenOpensTarget()
     {
         Loading.targetScene = null;
         Scenes.Start("Loading");
         VirtualLoading bar = Object.FindObjectOfType<VirtualLoading>();
         ChangeTips tips = Object.FindObjectOfType<ChangeTips>();
         Sprite first = tips.tipsImage.sprite;
-        Assert.NotNull(first);
+        Assert.True(first != null && tips.tipsImage.color.a < 0.2f);
         Player.Run(0.6f);
         Assert.Equal(1f, tips.tipsImage.color.a, 2);
         Player.Run(0.4f);
@@ -112,7 +144,12 @@ public class ComponentTests
         Assert.NotEqual(first, tips.tipsImage.sprite);
         Player.Run(1f);
         Assert.Equal("Cover", Application.loadedLevelName);
-        Assert.Null(Object.FindObjectOfType<VirtualLoading>());
+        Loading.LoadScene("Garage", "Loading");
+        Player.Run(1.5f);
+        Assert.Equal("Loading", Application.loadedLevelName);
+        Player.Run(1.5f);
+        Assert.Equal("Garage", Application.loadedLevelName);
+        Assert.Null(Loading.targetScene);
     }
 
     [Fact]
@@ -122,15 +159,14 @@ public class ComponentTests
         TipLoader tip = Add<TipLoader>("Tip");
         OilTip oil = Add<OilTip>("OilTip");
         MoreGameAnimation more = Add<MoreGameAnimation>("MoreGame");
-        more.hasObject = Scenes.Obj("Has", more.transform); more.noObject = Scenes.Obj("No", more.transform);
+        more.hasObject = Obj("Has", more.transform); more.noObject = Obj("No", more.transform);
         more.yoAnimation = Add<UiAnimation>("Yo", more.hasObject.transform);
         more.timeDuration = 1f;
         Player.Frame();
         tip.destroySelf();
         Player.Frame();
         Assert.True(tip == null);
-        Assert.True(more.hasObject.activeSelf);
-        Assert.False(more.noObject.activeSelf);
+        Assert.True(more.hasObject.activeSelf && !more.noObject.activeSelf);
         Assert.Equal(1, more.yoAnimation.playCount);
         Player.Run(0.5f);
         Assert.Equal(1, more.yoAnimation.playCount);
@@ -141,14 +177,11 @@ public class ComponentTests
         Assert.True(oil == null);
         PromotSystemManagers.Enabled = false;
         Player.Frame();
-        Assert.False(more.hasObject.activeSelf);
-        Assert.True(more.noObject.activeSelf);
+        Assert.True(!more.hasObject.activeSelf && more.noObject.activeSelf);
     }
 
-    static void Near(Color want, Color got)
-    {
-        Assert.Equal(want.r, got.r, 2); Assert.Equal(want.g, got.g, 2); Assert.Equal(want.b, got.b, 2);
-    }
+    static void Near(Vector3 want, Vector3 got) { Assert.True(Vector3.Distance(want, got) < 0.01f, "" + got); }
+    static void Near(Color want, Color got) { Near(new Vector3(want.r, want.g, want.b), new Vector3(got.r, got.g, got.b)); }
 
     [Fact]
     public void SceneryDoorsLoopTheirColoursAndThingsTurn()
@@ -161,54 +194,47 @@ public class ComponentTests
         RotateMeat meat = Add<RotateMeat>("Meat");
         meat.transform.rotation = Quaternion.Euler(20, 10, 0);
         RotateFollow follow = Add<RotateFollow>("Follow");
-        follow.target = Scenes.Obj("Target").transform;
+        follow.target = Obj("Target").transform;
         follow.target.rotation = Quaternion.Euler(30, 45, 0);
         Player.Run(0.31f);
         Near(Color.red * 0.5f, door.material.color);
-        Player.Run(0.3f);
-        Near(Color.green * 0.5f, door.material.color);
-        Player.Run(0.3f);
-        Near(Color.yellow * 0.5f, door.material.color);
-        Player.Run(0.3f);
-        Near(Color.red * 0.5f, door.material.color);
+        foreach (Color want in new[] { Color.green, Color.yellow, Color.red })
+        {
+            Player.Run(0.3f);
+            Near(want * 0.5f, door.material.color);
+        }
         Near(Color.white, shared.color);
         Assert.InRange(meat.transform.eulerAngles.y, 80f, 85f);
         Assert.Equal(0f, meat.transform.eulerAngles.x, 1);
-        Assert.Equal(30f, follow.transform.localEulerAngles.x, 1);
-        Assert.Equal(0f, follow.transform.localEulerAngles.y, 1);
+        Near(new Vector3(30, 0, 0), follow.transform.localEulerAngles);
     }
 
     [Fact]
-    public void CameraDragsWithinLimitsAndZoomsAndTrashShowsTheWrappedChoice()
+    public void CameraDragsWithinLimitsZoomsAndTrashShowsWrappedChoice()
     {
         Player.Reset();
         CameraRotation cam = Add<CameraRotation>("Camera");
         cam.X = 1;
         Player.GuiEvent(EventType.MouseDrag, new Vector2(-10, 400));
         Player.GuiEvent(EventType.ScrollWheel, new Vector2(0, 3));
-        Player.Frame();
-        Player.Frame();
-        Assert.Equal(359f, cam.X, 3);
-        Assert.Equal(60f, cam.Y);
-        Assert.Equal(359f, cam.transform.eulerAngles.y, 1);
-        Assert.Equal(60f, cam.transform.eulerAngles.x, 1);
+        Player.Run(0.04f);
+        Assert.Equal(new Vector2(359, 60), new Vector2(cam.X, cam.Y));
+        Near(new Vector3(60, 359, 0), cam.transform.eulerAngles);
         Assert.Equal(Mathf.Pow(0.99f, -3), cam.transform.localScale.x, 4);
 
-        TrashRandom inFactory = Add<TrashRandom>("Trash", Scenes.Obj("Factory1").transform);
-        TrashRandom outside = Add<TrashRandom>("Trash", Scenes.Obj("Street").transform);
+        TrashRandom inFactory = Add<TrashRandom>("Trash", Obj("Factory1").transform);
+        TrashRandom outside = Add<TrashRandom>("Trash", Obj("Street").transform);
         foreach (TrashRandom t in new[] { inFactory, outside })
         {
-            for (int i = 0; i < 3; i++) Scenes.Obj("Kind" + i, t.transform).SetActive(false);
+            for (int i = 0; i < 3; i++) Obj("Kind" + i, t.transform).SetActive(false);
             t.trashTypes = new List<GameObject>();
             t.AddTrashTypes();
             t.SetTrashType(7);
         }
-        Assert.True(inFactory.trashTypes[1].activeSelf);
-        Assert.False(inFactory.trashTypes[0].activeSelf);
+        Assert.True(inFactory.trashTypes[1].activeSelf && !inFactory.trashTypes[0].activeSelf);
         Assert.False(outside.trashTypes[1].activeSelf);
         GameObject copy = GameObject.Find("Kind1(Clone)");
-        Assert.Null(copy.transform.parent);
-        Assert.True(copy.activeSelf);
+        Assert.True(copy.transform.parent == null && copy.activeSelf);
     }
 
     [Fact]
@@ -217,16 +243,14 @@ public class ComponentTests
         Player.Reset();
         TwirlEffect twirl = Add<TwirlEffect>("Twirl");
         twirl.angle = 80;
-        VortexEffect vortex = Add<VortexEffect>("Vortex");
         SepiaToneEffect sepia = Add<SepiaToneEffect>("Sepia");
         object[] args = { new RenderTexture(8, 8, 0), new RenderTexture(8, 8, 0) };
-        foreach (MonoBehaviour e in new MonoBehaviour[] { twirl, vortex, sepia })
+        foreach (MonoBehaviour e in new MonoBehaviour[] { twirl, Add<VortexEffect>("Vortex"), sepia })
         {
             e.GetType().GetMethod("OnRenderImage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(e, args);
             Material m = Graphics.lastBlitMaterial;
             Assert.NotNull(m);
-            if (e == twirl) { Assert.Equal(80f, m.GetFloat("_Angle")); Assert.Equal(0.3f, m.GetFloat("_RadiusX")); }
-            if (e == vortex) { Assert.Equal(50f, m.GetFloat("_Angle")); Assert.Equal(0.4f, m.GetFloat("_RadiusY")); }
+            if (e != sepia) Assert.Equal(e == twirl ? "80 0.3" : "50 0.4", m.GetFloat("_Angle") + " " + m.GetFloat("_RadiusY"));
         }
     }
 
@@ -249,9 +273,10 @@ public class ComponentTests
         EventSystem.current.RaycastAll(data, hits);
         Assert.Equal(cover.gameObject, hits[0].gameObject);
         data.pointerCurrentRaycast = hits[0];
-        ExecuteEvents.Execute(hits[0].gameObject, data, ExecuteEvents.pointerDownHandler);
-        ExecuteEvents.Execute(hits[0].gameObject, data, ExecuteEvents.pointerUpHandler);
-        ExecuteEvents.Execute(hits[0].gameObject, data, ExecuteEvents.pointerClickHandler);
+        GameObject top = hits[0].gameObject;
+        ExecuteEvents.Execute(top, data, ExecuteEvents.pointerDownHandler);
+        ExecuteEvents.Execute(top, data, ExecuteEvents.pointerUpHandler);
+        ExecuteEvents.Execute(top, data, ExecuteEvents.pointerClickHandler);
         Assert.Equal(2, clicks);
     }
 }

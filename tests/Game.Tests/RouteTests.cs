@@ -1,25 +1,285 @@
+using Func = System.Func<bool>;
 using System.Collections.Generic;
+using System.Linq;
+using DarkTonic.MasterAudio;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class RouteTests
 {
+    static CarParkGameRule Rule { get { return CarParkGameRule.single; } }
+    static BusRoadInfo Bus { get { return CarParkGameRule.single.busRoadInfo; } }
+    static BusMissionManage Trip { get { return BusMissionManage.single; } }
+
+    // The in-game scene 1.5 s in: the station map is open on the first station.
+    static CarParkUICtrl Begin(int seated = 2)
+    {
+        Scenes.Start("ingame");
+        MultiSceneManage.GetSingle().nowScene.nowPeopleNumber = seated;
+        Player.Run(1.5f);
+        return Rule.uiCtrl;
+    }
+
+    static BusStationMappingButton Row(string station)
+    {
+        return MapSelectCreater.single.mappingBtns.Find(r => r.name == station);
+    }
+
+    static void RunUntil(Func done, float seconds = 40)
+    {
+        for (float t = 0; t < seconds && !done(); t += 0.02f)
+            Player.Frame();
+        Assert.True(done());
+        Player.Frame();
+    }
+
+    static T Node<T>(int station) where T : Component
+    {
+        return BusMissionManage.single.stations[station - 1].GetComponentInChildren<T>();
+    }
+
+    static void Arrive(MissionItem stop)
+    {
+        GameObject trigger = stop.gameObject;
+        Rule.userCar.transform.position = trigger.transform.position + Vector3.up * 3;
+        Player.Enter(trigger, Rule.userCar.transform.Find("ParkCube").gameObject);
+    }
+
+    static List<DancePeople> Seated()
+    {
+        return Bus.seatManager.GetComponentsInChildren<BusSeatPosition>().Select(s => s.people).Where(p => p != null).ToList();
+    }
+
     [Fact]
-    public void Scratch()
+    public void WholeTripGoesFromTheStationMapToTheChosenStopAndBackToTheStationPanel()
+    {
+        CarParkUICtrl ui = Begin();
+        Assert.True(ui.sceneSelectPanel.gameObject.activeSelf);
+        Assert.True(ui.missionUiControl.gameObject.activeSelf);
+        Assert.True(ui.blurEffect.enabled);
+        Assert.True(Rule.userCar.GetComponent<Rigidbody>().isKinematic);
+        Player.Run(1f);
+        // Rows by distance from the first station (focused, its row hidden), with scene 1's rewards.
+        Assert.Equal(new[] { "Harbour", "Market", "Museum" }, MapSelectCreater.single.mappingBtns.Select(r => r.name));
+        Assert.False(Row("Harbour").gameObject.activeSelf);
+        Assert.Equal("4000", Row("Market").rewardText.text);
+        Assert.Equal("4500", Row("Museum").rewardText.text);
+        Assert.Equal(3, Node<GetOnBusNode>(1).getInList.Count);
+
+        Row("Market").OnClick();
+        Row("Museum").OnClick();
+        Assert.Equal(2, MapSelectCreater.single.currentMissionNum);
+        Assert.Equal(4500, Trip.passengeMulti);
+        Assert.True(Row("Museum").clickBg.activeSelf);
+        Assert.True(Row("Museum").mappingNode.selectLook.activeSelf);
+
+        ui.goNextSationEvent();
+        Player.Frame();
+        Assert.False(ui.missionUiControl.gameObject.activeSelf);
+        Assert.False(ui.blurEffect.enabled);
+        Assert.True(Rule.hasPlayAd);
+        RunUntil(() => !Bus.checkFinishActionFlag);
+        Assert.Equal("5", ui.passenge.text);
+        Assert.Equal("Station2--Running...", Trip.nextMission.name);
+        Assert.Equal(3, Node<GetOnBusNode>(2).getInList.Count);
+
+        Arrive(Node<GetOffBusNode>(2));
+        Player.Frame();
+        Assert.True(Bus.checkFinishActionFlag);
+        RunUntil(() => !Bus.checkFinishActionFlag);
+        Assert.Equal("3", ui.passenge.text);
+        Assert.Equal(2, Trip.nowMissionID);
+        Assert.Equal("Station1", Trip.previousMission.name);
+        Assert.True(ui.showReward.isShowing);
+        Assert.False(ui.sceneSelectPanel.gameObject.activeSelf);
+        Player.Run(2.5f);
+        Assert.False(ui.showReward.isShowing);
+        Assert.True(ui.sceneSelectPanel.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void TestPanelRunsTheSameTripOnTheStationClasses()
     {
         Player.Reset();
-        GameObject bus = (GameObject)Object.Instantiate(Resources.Load("Bus/Bus01"));
-        GameObject lvl = (GameObject)Object.Instantiate(Resources.Load("Level/Level_SandBoxMode_scene1"));
-        PeoplePrefabLoader l = PeoplePrefabLoader.GetSington();
+        Object.Instantiate(Resources.Load("Level/Level_SandBoxMode_scene1"));
+        TestUI test = Scenes.Add<TestUI>("TestUI");
+        test.newMissionButton = Scenes.Add<Button>("Play");
+        test.black = Scenes.Obj("Black");
+        test.newMissionID = 3;
+        Scenes.Obj("ParkCube");
+        Player.Run(1.1f);
+        Assert.True(test.black.activeSelf);
+        Assert.Equal("Station1--Running...", BusMissionManage.single.nowMission.name);
+
+        test.newMissionButton.onClick.Invoke();
+        Assert.False(test.black.activeSelf);
+        Player.Run(0.1f);
+        Assert.Equal(BusMissionState.WaitGetOff, BusMissionManage.single.nowMissionState);
+        Assert.Equal(2, Node<GetOnBusNode>(3).getInList.Count);
+        Player.Enter(Node<GetOnBusNode>(3).gameObject, GameObject.Find("ParkCube"));
+        Player.Run(0.1f);
+        Assert.True(test.black.activeSelf);
+        Assert.Equal(3, BusMissionManage.single.nowMissionID);
+        Assert.Equal("Station1", BusMissionManage.single.previousMission.name);
+    }
+
+    [Fact]
+    public void PassengersWalkDoorsAndSeatsWhileTheBusWaitsAndSkipEndsTheWalks()
+    {
+        CarParkUICtrl ui = Begin();
+        List<DancePeople> first = Seated();
+        Assert.Equal(2, first.Count);
+        Assert.All(first, p => Assert.Equal("Sit", p.animationState));
+        Assert.Equal("2", ui.passenge.text);
+        Player.Run(1f);
+        Row("Museum").OnClick();
+        ui.goNextSationEvent();
         Player.Frame();
-        BusRoadInfo r = bus.GetComponentInChildren<BusRoadInfo>();
-        Assert.Equal(2, r.getInPathList.Count);
-        Assert.Equal("I0", r.getInPathList[0].pathPoints[1].name);
-        Assert.Equal(6, r.seatManager.GetSeatPositionList(true, -1).Count);
-        Assert.Equal(MiniMapPoint.MiniPointType.Player, bus.GetComponent<MiniMapPoint>().type);
-        Assert.Equal(3, lvl.GetComponentsInChildren<BusMissionItem>().Length);
-        Assert.Equal(4, l.dancePeoplePrefabList_Student.Count);
-        Assert.NotNull(Resources.Load("Tip2"));
-        Assert.NotNull(Resources.Load("IngameTip2"));
+        Assert.False(Rule.CarControl);
+        Assert.True(Rule.userCar.GetComponent<Rigidbody>().isKinematic);
+        Assert.Equal("GetOnBus", Rule.followCamera.nowFollowData.name);
+        Assert.True(Rule.userCar.transform.Find("Door").gameObject.activeSelf);
+        Assert.False(ui.skipWalkingAnimationButton.gameObject.activeSelf);
+        List<DancePeople> on = Bus.currentMissionGetOnList;
+        Assert.Equal(3, on.Count);
+        // The one on the left of the bus walks round it; later walkers at a door wait longer, sped up for crowds.
+        DancePeople left = on.Single(p => Rule.userCar.transform.InverseTransformPoint(p.transform.position).x < 0);
+        Assert.Equal("L0", left.walkPoints[0].name);
+        for (int i = 1; i < on.Count; i++)
+            if (on[i].doorIndex == on[i - 1].doorIndex)
+                Assert.True(on[i].delayTime / on[i].SpeedScale + on[i].walktime >= on[i - 1].delayTime / on[i].SpeedScale + on[i - 1].walktime + Bus.minInterval - 0.02f);
+        Assert.All(on, p => Assert.InRange(p.SpeedScale, 1f, 1.2f));
+
+        Player.Run(1.1f);
+        Assert.True(ui.skipWalkingAnimationButton.gameObject.activeSelf);
+        Bus.PlayVechileHit();
+        Assert.DoesNotContain("PeopleScream", MasterAudio.PlayedSounds);
+        Rule.SkipWalk();
+        Assert.False(ui.skipWalkingAnimationButton.gameObject.activeSelf);
+        Player.Run(0.6f);
+        Assert.False(Bus.checkFinishActionFlag);
+        Assert.Equal(5, Seated().Count);
+        Assert.All(Seated(), p => Assert.Equal("Sit", p.animationState));
+        Assert.Equal("5", ui.passenge.text);
+        Assert.True(Rule.CarControl);
+        Assert.False(Rule.userCar.GetComponent<Rigidbody>().isKinematic);
+        Assert.Equal("CarBack", Rule.followCamera.nowFollowData.name);
+        Assert.Equal("Wait1--Done", Node<GetOnBusNode>(1).name);
+        Player.Run(1.5f);
+        Assert.False(Rule.userCar.transform.Find("Door").gameObject.activeSelf);
+
+        Bus.PlayVechileHit();
+        Assert.Contains("PeopleScream", MasterAudio.PlayedSounds);
+        Assert.All(Seated(), p => Assert.Equal("Hit", p.animationState));
+
+        // Get off: seat -> door -> a free drop-off spot of the stop.
+        Arrive(Node<GetOffBusNode>(2));
+        Player.Frame();
+        List<DancePeople> off = Bus.currentMissionGetOffList.ToList();
+        Assert.Equal(2, off.Count);
+        RunUntil(() => off.All(p => !p.InActionState()));
+        List<Transform> spots = Node<GetOffBusNode>(2).peoplePositions.usedGetOffPositionList;
+        Assert.All(off, p => Assert.Contains(spots, s => Vector3.Distance(s.position, p.transform.position) < 0.01f));
+        Assert.Equal("3", ui.passenge.text);
+    }
+
+    [Fact]
+    public void HandsGoUpOncePerPassAndTheLoaderDrawsEveryPassengerBeforeRepeating()
+    {
+        Begin();
+        GetOnBusNode wait = Node<GetOnBusNode>(1);
+        GameObject hand = GameObject.Find("Hand1"), cube = Rule.userCar.transform.Find("ParkCube").gameObject;
+        System.Func<int> up = () => wait.getInList.Count(p => p.animationState == "HandUp");
+        Player.Enter(hand, cube);
+        Assert.InRange(up(), 1, 2);
+        Player.Run(2.1f);
+        Player.Enter(hand, cube);
+        Assert.Equal(0, up());
+        Player.Exit(hand, cube);
+        Player.Enter(hand, cube);
+        Assert.InRange(up(), 1, 2);
+
+        PeoplePrefabLoader loader = PeoplePrefabLoader.GetSington();
+        int kinds = loader.dancePeoplePrefabList_Student.Count + loader.usedDancePeoplePrefabList.Count;
+        Assert.True(kinds >= 4);
+        loader.dancePeoplePrefabList_Student.AddRange(loader.usedDancePeoplePrefabList);
+        loader.usedDancePeoplePrefabList.Clear();
+        List<DancePeople> drawn = Enumerable.Range(0, kinds).Select(i => loader.RandomDancePeoplePrefab()).ToList();
+        Assert.Equal(kinds, drawn.Distinct().Count());
+        Assert.NotNull(loader.RandomDancePeoplePrefab());
+    }
+
+    class Watched : MissionItem
+    {
+        public int hidden;
+        public override void HideMission() { hidden++; }
+    }
+
+    [Fact]
+    public void MissionTriggerStartsOnTheBusAndHidesOnlyIfItStaysAway()
+    {
+        Player.Reset();
+        Watched m = Scenes.Add<Watched>("Shop");
+        m.nodeName = "Shop";
+        MissionTrigger trigger = m.gameObject.AddComponent<MissionTrigger>();
+        trigger.targetMissionItem = m;
+        trigger.delayInvokeTime = 2;
+        GameObject cube = Scenes.Obj("ParkCube");
+        Player.Frame();
+        Player.Enter(m.gameObject, Scenes.Obj("Car"));
+        Assert.Equal("Shop", m.name);
+        Player.Enter(m.gameObject, cube);
+        Assert.Equal("Shop--Running...", m.name);
+        Player.Exit(m.gameObject, cube);
+        Player.Run(1f);
+        Player.Enter(m.gameObject, cube);
+        Player.Run(2f);
+        Assert.Equal(0, m.hidden);
+        Player.Exit(m.gameObject, cube);
+        Player.Run(1.9f);
+        Assert.Equal(0, m.hidden);
+        Player.Run(0.2f);
+        Assert.Equal(1, m.hidden);
+        m.MissionComplete();
+        Assert.Equal("Shop--Done", m.name);
+        m.MissionReset();
+        Assert.Equal("Shop", m.name);
+    }
+
+    [Fact]
+    public void AFullBusLeavesTheExtraPassengersWaitingAtTheStop()
+    {
+        CarParkUICtrl ui = Begin(5);
+        Player.Run(1f);
+        Row("Museum").OnClick();
+        ui.goNextSationEvent();
+        RunUntil(() => !Bus.checkFinishActionFlag);
+        Assert.Equal("6", ui.passenge.text);
+        Assert.Equal(6, Seated().Count);
+        Assert.Equal(2, Node<GetOnBusNode>(1).getInList.Count);
+    }
+
+    [Fact]
+    public void AtAStopWherePeopleGetOffAndOnTheBoardersWaitForTheirDoor()
+    {
+        CarParkUICtrl ui = Begin();
+        Player.Run(1f);
+        Row("Market").OnClick();
+        ui.goNextSationEvent();
+        RunUntil(() => !Bus.checkFinishActionFlag);
+        Arrive(Node<GetOnAndOffBusNode>(3));
+        Player.Frame();
+        List<DancePeople> off = Bus.currentMissionGetOffList, on = Bus.currentMissionGetOnList;
+        Assert.Equal(2, off.Count);
+        Assert.Equal(2, on.Count);
+        foreach (DancePeople p in on)
+            foreach (DancePeople q in off.Where(q => q.doorIndex == p.doorIndex))
+                Assert.True(p.delayTime >= q.walktime + q.delayTime + Bus.doorGetOnGetOffMinInterval - 0.01f);
+        RunUntil(() => !Bus.checkFinishActionFlag);
+        Assert.Equal("5", ui.passenge.text);
+        Assert.Equal(3, Trip.nowMissionID);
+        Player.Run(3f);
+        Assert.True(ui.sceneSelectPanel.gameObject.activeSelf);
     }
 }

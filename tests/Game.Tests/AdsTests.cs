@@ -1,0 +1,277 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using Heyzap;
+using UnityEngine;
+using UnityEngine.UI;
+using WelbeVel.MoreGames;
+using WelbeVel.Rateme;
+using Xunit;
+
+public class AdsTests
+{
+    // Player.Reset stands for a new run of the game, and Unity starts each run with the scripts' static
+    // fields fresh: HeyzapAdsManager makes its manager once a run (static firstInit).
+    [ModuleInitializer]
+    internal static void FreshStaticsOnReset()
+    {
+        Action fresh = () =>
+        {
+            foreach (string field in new[] { "firstInit", "isBannerWantShowNow", "bannerLoaded" })
+                typeof(HeyzapAdsManager).GetField(field, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, field == "firstInit");
+            HeyzapAdsManager.preShowOptions = new HZBannerShowOptions();
+            ZallalinDemoScene.count = 0;
+        };
+        typeof(Player).GetEvent("Resetting", BindingFlags.Static | BindingFlags.NonPublic).GetAddMethod(true).Invoke(null, new object[] { fresh });
+    }
+
+    static void Sdk(HeyzapAdsManager m, string listener, string state)
+    {
+        typeof(HeyzapAdsManager).GetMethod(listener, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(m, new object[] { state, "default" });
+    }
+
+    static T Find<T>(string name) where T : Component
+    {
+        return GameObject.Find(name).GetComponent<T>();
+    }
+
+    [Fact]
+    public void ManagerIsMadeOnceFromItsViewStartsTheSdkOnceAndACopyDestroysItself()
+    {
+        Player.Reset();
+        HZIncentivizedAd.SimulateFill = true;
+        HeyzapAdsManager m = HeyzapAdsManager.Instance();
+        Assert.Equal("demo-publisher-0001", m.publisher_id);
+        Assert.Same(m, HeyzapAdsManager.Instance());
+        UnityEngine.Object.Instantiate(Resources.Load("HeyzapAdsManager") as GameObject);
+        Player.Run(1.1f);
+        Assert.Single(UnityEngine.Object.FindObjectsOfType<HeyzapAdsManager>());
+        Assert.Equal(1, HeyzapAds.StartCount);
+        Assert.True(HeyzapAdsManager.IsRewardAdReady());
+    }
+
+    [Fact]
+    public void BannerLoadsHiddenAndLocksHideItUntilTheLastUnlock()
+    {
+        Player.Reset();
+        HZBannerAd.SimulateFill = true;
+        HeyzapAdsManager m = HeyzapAdsManager.Instance();
+        Player.Run(1.1f);
+        Assert.False(HZBannerAd.BannerShown);
+        m.ShowBannerAd();
+        Assert.True(HZBannerAd.BannerShown);
+        GameObject a = new GameObject("PanelA"), b = new GameObject("PanelB");
+        HeyzapAdsManager.LockBanner(a);
+        HeyzapAdsManager.LockBanner(b);
+        Assert.False(HZBannerAd.BannerShown);
+        HeyzapAdsManager.UnLockBanner(a);
+        Assert.False(HZBannerAd.BannerShown);
+        HeyzapAdsManager.UnLockBanner(b);
+        Assert.True(HZBannerAd.BannerShown);
+        HeyzapAdsManager.LockBanner(b);
+        UnityEngine.Object.Destroy(b);
+        Player.Frame();
+        m.ShowBannerAd();
+        Assert.True(HZBannerAd.BannerShown);
+        m.HideBannerAd();
+        HeyzapAdsManager.LockBanner(a);
+        HeyzapAdsManager.UnLockBanner(a);
+        Assert.False(HZBannerAd.BannerShown);
+    }
+
+    [Fact]
+    public void RewardCallbackRunsOnceForACompleteVideoAndNeverForASkippedOne()
+    {
+        Player.Reset();
+        HZIncentivizedAd.SimulateFill = true;
+        HeyzapAdsManager m = HeyzapAdsManager.Instance();
+        int rewards = 0;
+        m.ShowRewardAd(() => rewards++);
+        Player.Run(1.1f);
+        Assert.Equal(0, HZIncentivizedAd.ShowCount);
+        m.ShowRewardAd(() => rewards++);
+        Assert.Equal(0, rewards);
+        Player.Run(0.1f);
+        Assert.Equal(1, rewards);
+        Sdk(m, "RewardAdResultListener", "incentivized_result_complete");
+        Assert.Equal(1, rewards);
+        HZIncentivizedAd.SimulateSkip = true;
+        Player.Run(1.1f);
+        m.ShowRewardAd(() => rewards++);
+        Player.Run(0.1f);
+        Assert.Equal(2, HZIncentivizedAd.ShowCount);
+        Assert.Equal(1, rewards);
+    }
+
+    [Fact]
+    public void FailedFetchIsRetriedOnALaterFrameOnlyWhenAutoRefetchIsOn()
+    {
+        Player.Reset();
+        HeyzapAdsManager m = HeyzapAdsManager.Instance();
+        int failures = 0;
+        m.incentivizedEvent += (state, tag) => { if (state == "fetch_failed") failures++; };
+        Player.Run(1.1f);
+        Assert.Equal(1, failures);
+        HZIncentivizedAd.SimulateFill = true;
+        Player.Run(1.1f);
+        Assert.True(HeyzapAdsManager.IsRewardAdReady());
+
+        Player.Reset();
+        m = HeyzapAdsManager.Instance();
+        m.autoRefetchWhileFetchFail = false;
+        Player.Run(1.1f);
+        HZIncentivizedAd.SimulateFill = true;
+        Player.Run(2f);
+        Assert.False(HeyzapAdsManager.IsRewardAdReady());
+    }
+
+    [Fact]
+    public void FacadeRoutesVideosAndInterstitialsThroughTheManagerAndHidesConflictObjects()
+    {
+        Scenes.Start("AdsTest");
+        HZIncentivizedAd.SimulateFill = true;
+        HZInterstitialAd.SimulateFill = true;
+        Assert.Same(ZallalinSDK.Instance(), SDKManager.Instance());
+        SDKManager.Instance().ShowInterstitialAds(SDKManager.InterstitialAdsType.InterstitialHouseAd);
+        Player.Run(1.1f);
+        Assert.True(SDKManager.Instance().IsRewardAdReady());
+        Assert.Equal(0, HZInterstitialAd.ShowCount);
+        WatchUnityVideoAdItem item = Find<WatchUnityVideoAdItem>("WatchVideoItem");
+        SDKManager.Instance().WatchRewardAd(item);
+        Player.Run(0.1f);
+        Assert.Contains("WatchVideoItem-> OnRewardAdCompleted", item.testInfoText.text);
+        Transform dot = GameObject.Find("Dot").transform;
+        ZallalinSDK.Instance().ShowInterstitialAds(ZallalinSDK.InterstitialAdsType.InterstitialHeyzapAds);
+        Assert.Equal(1, HZInterstitialAd.ShowCount);
+        Assert.Equal(Vector3.zero, dot.localScale);
+    }
+
+    [Fact]
+    public void HideAllConflictObjectsScalesEveryRegisteredObjectAndSkipsDestroyedOnes()
+    {
+        Player.Reset();
+        GameObject panel = new GameObject("Panel"), gone = new GameObject("Gone"), child = new GameObject("Child");
+        child.transform.SetParent(panel.transform);
+        panel.SetActive(false);
+        gone.SetActive(false);
+        InterstitialAdConflictObjects c = panel.AddComponent<InterstitialAdConflictObjects>();
+        c.Reset();
+        c.conflictObjects.Add(child.transform);
+        gone.AddComponent<InterstitialAdConflictObjects>().Reset();
+        panel.SetActive(true);
+        gone.SetActive(true);
+        UnityEngine.Object.Destroy(gone);
+        Player.Frame();
+        InterstitialAdConflictObjects.HideAllConflictObjects();
+        Assert.Equal(Vector3.zero, panel.transform.localScale);
+        Assert.Equal(Vector3.zero, child.transform.localScale);
+    }
+
+    [Fact]
+    public void ConsoleNumbersAndColoursLinesTogglesSetTheFlagsAndRewardButtonFollowsReadiness()
+    {
+        Scenes.Start("AdsTest");
+        HeyzapAdsTestDemo demo = Find<HeyzapAdsTestDemo>("AdsDemo");
+        Assert.True(demo.autoRefetch.isOn);
+        Assert.False(demo.rewardButton.activeSelf);
+        HZIncentivizedAd.SimulateFill = true;
+        Player.Run(1.1f);
+        Assert.StartsWith("0--> INTERSTITIAL: fetch_failed", demo.console.messages[0]);
+        Assert.StartsWith("<color=#00FFFF>0--> ", demo.console.text.text);
+        Assert.True(demo.rewardButton.activeSelf);
+        demo.FetchAds();
+        int last = demo.console.messages.Count - 1;
+        Assert.StartsWith(last + "--> Fetch Ads", demo.console.messages[last]);
+        Assert.EndsWith("<color=#FFFFFF>" + demo.console.messages[last] + "</color>", demo.console.text.text);
+        demo.autoRefetch.OnPointerClick(null);
+        demo.showHouseadWhileNoAds.OnPointerClick(null);
+        Assert.False(demo.manager.autoRefetchWhileFetchFail);
+        Assert.False(ZallalinSDK.Instance().showHouseAdWhileNoInterstitialAds);
+        demo.rewardButton.SendMessage("OnPointerClick", null);
+        Player.Run(0.1f);
+        Assert.False(demo.rewardButton.activeSelf);
+        Assert.Contains(demo.console.messages, s => s.Contains("ShowRewardVideo Finish"));
+    }
+
+    [Fact]
+    public void BannerDropdownsListTheEnumNamesAndAChangeReloadsTheBanner()
+    {
+        Scenes.Start("AdsTest");
+        ZallalinBannarTest test = Find<ZallalinBannarTest>("BannerTest");
+        DropDownItem size = Find<DropDownItem>("AdMobSize"), layout = Find<DropDownItem>("Layout");
+        Assert.Equal(Enum.GetNames(typeof(HZBannerShowOptions.AdMobSize)), size.options);
+        Assert.Equal("Bottom", layout.label.text);
+        layout.Select("Top");
+        Assert.Equal("top", HZBannerAd.BannerPosition);
+        size.Select("Large");
+        Assert.Equal(HZBannerShowOptions.AdMobSize.Large, HeyzapAdsManager.preShowOptions.SelectedAdMobSize);
+        StringWriter log = new StringWriter();
+        TextWriter stdout = Console.Out;
+        Console.SetOut(log);
+        try
+        {
+            size.Value = "Huge";
+            test.ChangeAdmobBannerSizeType(size);
+        }
+        finally { Console.SetOut(stdout); }
+        Assert.Contains("Error: ", log.ToString());
+        Assert.Equal(HZBannerShowOptions.AdMobSize.Large, test.admobBannerLoader.ShowOption.SelectedAdMobSize);
+    }
+
+    [Fact]
+    public void DemoShowsTheHouseAdOnlyForCountOneAndReadsTheLevelIndexField()
+    {
+        Scenes.Start("AdsTest");
+        HZInterstitialAd.SimulateFill = true;
+        Player.Run(1.1f);
+        ZallalinDemoScene demo = Find<ZallalinDemoScene>("DemoScene");
+        demo.levelIndexInputField.text = "1";
+        demo.levelIndexInputField.onEndEdit.Invoke("1");
+        demo.ShowAd();
+        Assert.Equal(0, HZInterstitialAd.ShowCount);
+        demo.levelIndexInputField.text = "two";
+        demo.LevelIndexChange();
+        Assert.Equal(0, ZallalinDemoScene.count);
+        demo.ShowAd();
+        Assert.Equal(1, HZInterstitialAd.ShowCount);
+    }
+
+    [Fact]
+    public void DemoFreezesTimeMovesItsDotAndCallsThePublisherServices()
+    {
+        Scenes.Start("AdsTest");
+        ZallalinDemoScene demo = Find<ZallalinDemoScene>("DemoScene");
+        Player.Click(new Vector3(100f, 0f, 0f));
+        Player.Run(1f);
+        Assert.InRange(demo.dot.position.x, 25f, 35f);
+        demo.SetTimeScaleFreeze();
+        Player.Run(0.5f);
+        Assert.Equal("0", demo.timeScaleText.text);
+        Assert.InRange(demo.dot.position.x, 25f, 35f);
+        demo.SetTimeScaleNormal();
+        Player.Frame();
+        Assert.Equal("1", demo.timeScaleText.text);
+        demo.ShowRateme();
+        demo.ResetShowRateme();
+        Assert.Equal(0, RatemeHandler.GetInstance().shownCount);
+        demo.ShowRateme();
+        demo.ShowMoreGames();
+        demo.ShowPublishPage();
+        Assert.Equal(1, RatemeHandler.GetInstance().shownCount);
+        Assert.Equal(1, MoreGamesManager.GetInstance().publisherPageCount);
+        demo.TestAnalytics();
+        demo.TestAnalytics();
+        Assert.Equal("Level 1|AdsTest| Count:|2", GoogleAnalyticsV4.Events[GoogleAnalyticsV4.Events.Count - 1]);
+        HeyzapAdsManager manager = HeyzapAdsManager.Instance();
+        GameObject.Find("DemoScene").SendMessage("Reload");
+        Player.Frame();
+        Assert.NotSame(demo, Find<ZallalinDemoScene>("DemoScene"));
+        Assert.Same(manager, HeyzapAdsManager.Instance());
+        Assert.Equal(1, HeyzapAds.StartCount);
+        demo = Find<ZallalinDemoScene>("DemoScene");
+        Assert.Equal("2", demo.levelIndexInputField.text);
+        demo.QuitGame();
+        Assert.True(Player.QuitRequested);
+    }
+}
