@@ -38,7 +38,10 @@ public static class Program
                 Player.Frame();
                 return true;
             case "show":
-                Show(Find(words[1]), "");
+                GameObject shown = Find(words[1]);
+                if (shown != null)
+                    Console.WriteLine("at " + shown.transform.position + ", turned " + shown.transform.eulerAngles);
+                Show(shown, "");
                 return true;
             case "enter":
             case "exit":

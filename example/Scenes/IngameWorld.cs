@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using FluffyUnderware.Curvy;
 using UnityEngine;
 
@@ -8,12 +7,7 @@ public static partial class Scenes
     public static void IngameWorld(CarParkGameRule rule, CarParkUICtrl ui)
     {
         // Traffic: two one-way roads joined into a loop (RoadA's end leads to RoadB, RoadB's end crosses back to RoadA).
-        EasyTrafficSystem traffic = rule != null && rule.trafficSystem != null ? rule.trafficSystem : Object.FindObjectOfType<EasyTrafficSystem>();
-        if (traffic == null)
-            traffic = Add<EasyTrafficSystem>("EasyTrafficSystem");
-        if (rule != null)
-            rule.trafficSystem = traffic;
-        traffic.npcList = new List<NpcCar>();
+        EasyTrafficSystem traffic = rule.trafficSystem;
         traffic.creatPointDistance = 20;
         traffic.maxNpc = 6;
         CurvySpline a = Road("RoadA", traffic.transform, new Vector3(-10, 0, -60), new Vector3(-10, 0, 0), new Vector3(-10, 0, 60));
@@ -35,8 +29,6 @@ public static partial class Scenes
         npc.ray = Obj("Ray", car.transform).transform;
         npc.ray.localPosition = new Vector3(0, 0.5f, 2.2f);
         npc.wheels = new[] { Obj("WheelF", car.transform).transform, Obj("WheelB", car.transform).transform };
-        npc.groundLayer = LayerMask.GetMask("Default");
-        npc.barrierLayer = LayerMask.GetMask("NpcCar");
         traffic.cars = new[] { car };
         // The trigger points the editor's "CreatPoint" command lays along the roads and the scene keeps.
         traffic.SendMessage("CreatPoints");
@@ -44,21 +36,14 @@ public static partial class Scenes
         // Minimap: follows the bus, keeps far markers on a circle (radius = RangePoint's height), ground tiles and a depot point
         // (stations and the bus carry their own points).
         MiniMap mini = Object.FindObjectOfType<MiniMap>();
-        if (mini != null)
-        {
-            RectTransform frame = mini.GetComponent<RectTransform>();
-            if (frame.sizeDelta == Vector2.zero)
-            {
-                frame.sizeDelta = mini.closeMapSize;
-                frame.anchoredPosition = mini.closeMapAnchorPosition;
-            }
-            if (mini.openButton != null)
-                mini.openButton.onClick.AddListener(mini.OpenBigMap);
-            mini.followPlayer = true;
-            mini.useRange = true;
-            mini.rangePoint = Obj("RangePoint", mini.transform).transform;
-            mini.rangePoint.localPosition = new Vector3(0, 70, 0);
-        }
+        RectTransform frame = mini.GetComponent<RectTransform>();
+        frame.sizeDelta = mini.closeMapSize;
+        frame.anchoredPosition = mini.closeMapAnchorPosition;
+        mini.openButton.onClick.AddListener(mini.OpenBigMap);
+        mini.followPlayer = true;
+        mini.useRange = true;
+        mini.rangePoint = Obj("RangePoint", mini.transform).transform;
+        mini.rangePoint.localPosition = new Vector3(0, 70, 0);
         Sprite tile = new Sprite { name = "MapTile" };
         for (int i = 0; i < 4; i++)
         {
@@ -72,13 +57,6 @@ public static partial class Scenes
 
         // Day and night: the day's colour curves, shadow strength, street lamps and lit buildings.
         LanvozaDayTimeSystem day = Object.FindObjectOfType<LanvozaDayTimeSystem>();
-        if (day == null)
-        {
-            day = Add<LanvozaDayTimeSystem>("DayTimeSystem");
-            day.sun = Add<Light>("Sun", day.transform);
-        }
-        if (day.datas.Count == 0)
-            day.datas.Add(new DayTimeData { name = "Clear" });
         DayTimeData data = day.datas[day.index];
         Color night = new Color(0.1f, 0.1f, 0.3f, 1), dawn = new Color(1, 0.6f, 0.3f, 1), noon = new Color(1, 1, 0.95f, 1);
         foreach (ColorCurveData curve in new[] { data.lightColorCurve, data.skyColorCurve, data.skyBoxColorCurve })
@@ -88,7 +66,13 @@ public static partial class Scenes
             curve.AddColor(noon, 12);
             curve.AddColor(dawn, 18);
         }
-        data.shadowCurve = new AnimationCurve(new Keyframe(6, 0.2f), new Keyframe(12, 0.8f), new Keyframe(18, 0.2f));
+        for (int h = 6; h <= 18; h += 6)
+        {
+            Keyframe key = new Keyframe();
+            key.time = h;
+            key.value = h == 12 ? 0.8f : 0.2f;
+            data.shadowCurve.AddKey(key);
+        }
         DayNightItem lamp = Add<DayNightItem>("StreetLamp");
         lamp.dayItem = new[] { Obj("LampOff", lamp.transform) };
         lamp.nightItem = new[] { Obj("LampOn", lamp.transform) };

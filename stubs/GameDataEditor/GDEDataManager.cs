@@ -138,11 +138,6 @@ namespace GameDataEditor
             PlayerPrefs.SetInt(PrefKey(itemKey, field), value);
         }
 
-        public static void SetFloat(string itemKey, string field, float value)
-        {
-            PlayerPrefs.SetFloat(PrefKey(itemKey, field), value);
-        }
-
         public static void SetBool(string itemKey, string field, bool value)
         {
             PlayerPrefs.SetInt(PrefKey(itemKey, field), value ? 1 : 0);

@@ -62,7 +62,7 @@ namespace UnityEngine
 
         public void CancelInvoke(string methodName) { Scheduler.CancelInvoke(this, methodName ?? ""); }
 
-        public Coroutine StartCoroutine(IEnumerator routine) { return Scheduler.Start(this, routine, null); }
+        public Coroutine StartCoroutine(IEnumerator routine) { return Scheduler.Start(this, routine); }
 
         public Coroutine StartCoroutine(string methodName)
         {
@@ -76,9 +76,9 @@ namespace UnityEngine
             IEnumerator e;
             try { e = (IEnumerator)m.Invoke(this, args); }
             catch (System.Reflection.TargetInvocationException ex) { Messages.LogException(ex.InnerException ?? ex); return null; }
-            return Scheduler.Start(this, e, methodName);
+            return Scheduler.Start(this, e);
         }
 
-        public void StopCoroutine(Coroutine routine) { Scheduler.Stop(this, routine, null, null); }
+        public void StopCoroutine(Coroutine routine) { Scheduler.Stop(this, routine); }
     }
 }

@@ -6,8 +6,6 @@ namespace UnityEngine
 {
     public struct Keyframe
     {
-        public Keyframe(float time, float value) { this.time = time; this.value = value; tangentMode = 0; }
-
         public float time { get; set; }
         public float value { get; set; }
         public int tangentMode { get; set; }
@@ -18,20 +16,6 @@ namespace UnityEngine
     public class AnimationCurve
     {
         [SerializeField] List<Keyframe> m_Keys = new List<Keyframe>();
-
-        public AnimationCurve() { }
-        public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
-
-        public Keyframe[] keys
-        {
-            get { return m_Keys.ToArray(); }
-            set
-            {
-                m_Keys.Clear();
-                if (value != null) m_Keys.AddRange(value);
-                m_Keys.Sort((p, q) => p.time.CompareTo(q.time));
-            }
-        }
 
         // As Unity: returns the index of the new key, or -1 when a key already sits at that time.
         public int AddKey(Keyframe key)
@@ -62,11 +46,6 @@ namespace UnityEngine
             }
             return m_Keys[n - 1].value;
         }
-
-        public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
-        {
-            return new AnimationCurve(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd));
-        }
     }
 
     public struct LayerMask
@@ -95,18 +74,6 @@ namespace UnityEngine
                 s_Layers[layerName] = layer;
                 return layer;
             }
-        }
-
-        public static int GetMask(params string[] layerNames)
-        {
-            int mask = 0;
-            if (layerNames == null) return 0;
-            foreach (string n in layerNames)
-            {
-                int l = NameToLayer(n);
-                if (l != -1) mask |= 1 << l;
-            }
-            return mask;
         }
     }
 }

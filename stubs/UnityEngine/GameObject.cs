@@ -16,11 +16,6 @@ namespace UnityEngine
 
         public GameObject(string name) : this(name, Cloner.CreatingAsset) { }
 
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (Type t in components) AddComponent(t);
-        }
-
         internal GameObject(string name, bool asset)
         {
             this.name = name;
@@ -36,7 +31,6 @@ namespace UnityEngine
 
         public string tag { get; set; } = "Untagged";
         public int layer { get; set; }
-        public bool isStatic { get; set; }
 
         public bool activeSelf { get { return active; } }
 
@@ -51,8 +45,6 @@ namespace UnityEngine
             }
         }
 
-        public bool CompareTag(string tag) { return this.tag == tag; }
-
         public void SetActive(bool value)
         {
             if (active == value || destroyed) return;
@@ -62,7 +54,6 @@ namespace UnityEngine
             if (was != now) Lifecycle.Propagate(this, now);
         }
 
-        // ---- components ----
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
         public Component AddComponent(Type componentType)
@@ -112,12 +103,6 @@ namespace UnityEngine
             return null;
         }
 
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in components) if (c.GetType().Name == type) return c;
-            return null;
-        }
-
         public T[] GetComponents<T>()
         {
             List<T> list = new List<T>();
@@ -125,27 +110,11 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public Component[] GetComponents(Type type)
-        {
-            return components.FindAll(c => type.IsInstanceOfType(c)).ToArray();
-        }
-
-        public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-
         public T GetComponentInChildren<T>(bool includeInactive)
         {
             T[] all = GetComponentsInChildren<T>(includeInactive);
             return all.Length > 0 ? all[0] : default(T);
         }
-
-        public Component GetComponentInChildren(Type type)
-        {
-            List<Component> list = new List<Component>();
-            Collect(trans, false, c => type.IsInstanceOfType(c), list);
-            return list.Count > 0 ? list[0] : null;
-        }
-
-        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
@@ -162,39 +131,11 @@ namespace UnityEngine
             foreach (Transform ch in t.children.ToArray()) Collect(ch, includeInactive, match, list);
         }
 
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = trans; t != null; t = t.parentT)
-            {
-                T c = t.go.GetComponent<T>();
-                if (c != null) return c;
-            }
-            return default(T);
-        }
-
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            List<T> list = new List<T>();
-            for (Transform t = trans; t != null; t = t.parentT) list.AddRange(t.go.GetComponents<T>());
-            return list.ToArray();
-        }
-
-        // ---- messages ----
         public void SendMessage(string methodName) { Messages.SendMessage(this, methodName, null, false, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, object value) { Messages.SendMessage(this, methodName, value, true, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, object value, SendMessageOptions options) { Messages.SendMessage(this, methodName, value, true, options); }
         public void SendMessage(string methodName, SendMessageOptions options) { Messages.SendMessage(this, methodName, null, false, options); }
 
-        public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            bool any = false;
-            foreach (GameObject g in Player.Subtree(this, true))
-                any |= Messages.SendMessage(g, methodName, parameter, parameter != null, SendMessageOptions.DontRequireReceiver);
-            if (!any && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-        }
-
-        // ---- lookup ----
         public static GameObject Find(string name)
         {
             if (string.IsNullOrEmpty(name)) return null;
@@ -223,13 +164,5 @@ namespace UnityEngine
                 if (!go.destroyed && go.tag == tag && go.activeInHierarchy) list.Add(go);
             return list.ToArray();
         }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            GameObject[] all = FindGameObjectsWithTag(tag);
-            return all.Length > 0 ? all[0] : null;
-        }
-
-        public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
     }
 }

@@ -21,8 +21,6 @@ namespace UnityEngine
 
         public HideFlags hideFlags { get; set; }
 
-        public int GetInstanceID() { return RuntimeHelpers.GetHashCode(this); }
-
         static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
 
         public static bool operator ==(Object x, Object y)
@@ -47,7 +45,6 @@ namespace UnityEngine
 
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
-        // ---- destruction ----
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
 
         public static void Destroy(Object obj, float t)
@@ -72,7 +69,6 @@ namespace UnityEngine
             go.transform.root.gameObject.dontDestroy = true;
         }
 
-        // ---- finding ----
         public static T FindObjectOfType<T>() where T : Object
         {
             foreach (Object o in FindAll(typeof(T))) return (T)o;
@@ -86,17 +82,6 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public static Object FindObjectOfType(Type type)
-        {
-            foreach (Object o in FindAll(type)) return o;
-            return null;
-        }
-
-        public static Object[] FindObjectsOfType(Type type)
-        {
-            return new List<Object>(FindAll(type)).ToArray();
-        }
-
         static IEnumerable<Object> FindAll(Type type)
         {
             foreach (GameObject go in Player.SceneObjectsSnapshot())
@@ -108,7 +93,6 @@ namespace UnityEngine
             }
         }
 
-        // ---- instantiation ----
         public static Object Instantiate(Object original)
         {
             return Cloner.Instantiate(original, null, false, default(Vector3), default(Quaternion), false);
@@ -117,21 +101,6 @@ namespace UnityEngine
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
             return Cloner.Instantiate(original, null, true, position, rotation, false);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
-        {
-            return Cloner.Instantiate(original, parent, true, position, rotation, false);
-        }
-
-        public static Object Instantiate(Object original, Transform parent)
-        {
-            return Cloner.Instantiate(original, parent, false, default(Vector3), default(Quaternion), false);
-        }
-
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
-        {
-            return Cloner.Instantiate(original, parent, false, default(Vector3), default(Quaternion), instantiateInWorldSpace);
         }
 
         public static T Instantiate<T>(T original) where T : Object
@@ -144,14 +113,9 @@ namespace UnityEngine
             return (T)Instantiate((Object)original, position, rotation);
         }
 
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
-        {
-            return (T)Instantiate((Object)original, parent);
-        }
-
         internal Object ShallowCopy() { return (Object)MemberwiseClone(); }
     }
 
     [Flags]
-    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
+    public enum HideFlags { None = 0, HideAndDontSave = 61 }
 }

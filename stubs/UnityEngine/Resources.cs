@@ -71,10 +71,6 @@ namespace UnityEngine
         }
 
         internal static void Store(string path, GameObject asset) { cache["go:" + path] = asset; }
-
-        public static T[] LoadAll<T>(string path) where T : Object { return new T[0]; }
-        public static void UnloadUnusedAssets() { }
-        public static void UnloadAsset(Object assetToUnload) { }
     }
 
     // Builds a prefab asset (kept out of the scene) from its JSON description.

@@ -14,59 +14,15 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
-
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
-        internal string method;
-        internal IEnumerator root;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal bool done;
         internal int nextFrame;
         internal float waitUntil = -1f;
         internal Coroutine waitOn;
         internal Coroutine() { }
-    }
-
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-        public object Current { get { return null; } }
-        public bool MoveNext() { return keepWaiting; }
-        public virtual void Reset() { }
-    }
-
-    public class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        float until = -1f;
-        public float waitTime { get; set; }
-        public WaitForSecondsRealtime(float time) { waitTime = time; }
-        public override bool keepWaiting
-        {
-            get
-            {
-                if (until < 0f) until = Time.realtimeSinceStartup + waitTime;
-                if (Time.realtimeSinceStartup < until) return true;
-                until = -1f;
-                return false;
-            }
-        }
-    }
-
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting { get { return !predicate(); } }
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting { get { return predicate(); } }
     }
 
     internal static class Scheduler
@@ -84,7 +40,6 @@ namespace UnityEngine
             routines.Clear();
         }
 
-        // ---- invokes ----
         internal static void AddInvoke(MonoBehaviour target, string method, float time, float repeat)
         {
             if (target.destroyed) return;
@@ -94,11 +49,6 @@ namespace UnityEngine
         internal static void CancelInvoke(MonoBehaviour target, string method)
         {
             invokes.RemoveAll(e => ReferenceEquals(e.target, target) && (method == null || e.method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour target, string method)
-        {
-            return invokes.Exists(e => ReferenceEquals(e.target, target) && (method == null || e.method == method));
         }
 
         internal static void RunInvokes()
@@ -117,8 +67,7 @@ namespace UnityEngine
             }
         }
 
-        // ---- coroutines ----
-        internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string method)
+        internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine)
         {
             if (routine == null) return null;
             if (owner.destroyed || owner.go == null || !owner.go.activeInHierarchy)
@@ -126,7 +75,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            Coroutine c = new Coroutine { owner = owner, method = method, root = routine };
+            Coroutine c = new Coroutine { owner = owner };
             c.stack.Push(routine);
             routines.Add(c);
             Step(c);
@@ -190,12 +139,9 @@ namespace UnityEngine
             }
         }
 
-        internal static void Stop(MonoBehaviour owner, Coroutine co, IEnumerator e, string method)
+        internal static void Stop(MonoBehaviour owner, Coroutine co)
         {
-            if (co == null && e == null && method == null) return;
-            foreach (Coroutine c in routines.ToArray())
-                if (ReferenceEquals(c.owner, owner) && (co == null || c == co) && (e == null || c.root == e) && (method == null || c.method == method))
-                    Finish(c);
+            if (co != null && ReferenceEquals(co.owner, owner) && routines.Contains(co)) Finish(co);
         }
 
         internal static void StopAll(MonoBehaviour owner)

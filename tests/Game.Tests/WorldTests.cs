@@ -8,19 +8,17 @@ public class WorldTests
 
     static CreatCarTrigger[] Points() { return Traffic().GetComponentsInChildren<CreatCarTrigger>(); }
 
-    // Sends the traffic area into a point until a car appears there (about 69% of tries spawn one).
+    // Sends the traffic area into a point until a new car appears (about 69% of tries spawn one).
     static NpcCar Spawn(CreatCarTrigger point)
     {
-        GameObject area = GameObject.Find("CarMainTrigger");
         for (int i = 0; i < 20; i++)
         {
-            int before = Object.FindObjectsOfType<NpcCar>().Length;
-            Player.Enter(point.gameObject, area);
+            NpcCar[] before = Object.FindObjectsOfType<NpcCar>();
+            Player.Enter(point.gameObject, GameObject.Find("CarMainTrigger"));
             Player.Frame();
-            NpcCar[] cars = Object.FindObjectsOfType<NpcCar>();
-            if (cars.Length > before)
-                foreach (NpcCar c in cars)
-                    if (Vector3.Distance(c.transform.position, point.transform.position) < 0.5f) return c;
+            NpcCar car = System.Array.Find(Object.FindObjectsOfType<NpcCar>(), c => System.Array.IndexOf(before, c) < 0);
+            if (car != null)
+                return car;
         }
         return null;
     }
@@ -47,6 +45,7 @@ public class WorldTests
         Assert.False(traffic.roads[0].gameObject.activeSelf);
 
         NpcCar car = Spawn(points[5]);
+        Assert.InRange(Vector3.Distance(points[5].transform.position, car.transform.position), 0f, 0.5f);
         Assert.Equal("RoadA_CP2", car.target.name);
         RunUntil(() => car.target.name == "RoadB_CP0");
         Assert.Equal(54f, car.transform.position.z, 0);
@@ -71,15 +70,15 @@ public class WorldTests
         Player.Enter(points[8].gameObject, parkCube);
         CarParkGameRule.single.OnResetPosition();
         Assert.Equal(points[8].transform.position + new Vector3(0, 3, 0), bus.position);
-        Assert.Equal(180f, Mathf.Round(bus.eulerAngles.y));
+        Assert.Equal(180f, bus.eulerAngles.y, 1);
         Player.Enter(points[2].gameObject, parkCube);
         Assert.Null(Spawn(points[2]));
         CarParkGameRule.single.userCar.speed = 30;
         bus.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 9);
         CarParkGameRule.single.OnResetPosition();
         Assert.Equal(points[2].transform.position + new Vector3(0, 3, 0), bus.position);
-        Assert.Equal(180f, Mathf.Round(bus.eulerAngles.y));
-        Assert.Equal(0f, Mathf.Round(points[2].transform.eulerAngles.y));
+        Assert.Equal(180f, bus.eulerAngles.y, 1);
+        Assert.Equal(0f, points[2].transform.eulerAngles.y, 1);
         Assert.Equal(0f, CarParkGameRule.single.userCar.speed);
         Assert.Equal(Vector3.zero, bus.GetComponent<Rigidbody>().velocity);
     }
@@ -93,7 +92,7 @@ public class WorldTests
         CreatCarTrigger point = Points()[3];
         Player.Enter(point.gameObject, area);
         Assert.Empty(Object.FindObjectsOfType<NpcCar>());
-        Player.Run(1f);
+        Player.Run(1.1f);
         traffic.maxNpc = 1000;
         for (int i = 0; i < 100; i++)
             Player.Enter(point.gameObject, area);
@@ -142,7 +141,7 @@ public class WorldTests
         bus.eulerAngles = new Vector3(0, 90, 0);
         Player.Run(0.1f);
         Assert.Equal(new Vector2(10, 15), player.inMiniMapUI.rectTransform.anchoredPosition);
-        Assert.Equal(270f, Mathf.Round(player.inMiniMapUI.transform.localEulerAngles.z));
+        Assert.Equal(270f, player.inMiniMapUI.transform.localEulerAngles.z, 1);
         Assert.Equal(new Vector2(-10, -15), mini.map.anchoredPosition);
         Assert.Equal(new Vector2(0, 40), museum.inMiniMapUI.rectTransform.anchoredPosition);
         Assert.Equal(Vector3.one, player.inMiniMapUI.transform.localScale);
