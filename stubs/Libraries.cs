@@ -1,4 +1,4 @@
-// Stand-in support shared by the library stand-ins: clears their static state on Player.Reset and runs their callbacks on later frames.
+// Stand-in for the libraries' runtime plumbing (their main-thread callback dispatch and static state): runs their callbacks on later frames, clears them on Player.Reset.
 using System;
 using System.Runtime.CompilerServices;
 using UnityEngine;

@@ -148,6 +148,11 @@ public static partial class Scenes
         Btn("Menu", ui.pause.transform, rule.OnMenu);
         Btn("Restart", ui.pause.transform, rule.OnReset);
         Btn("Garage", ui.pause.transform, rule.OnLevelSelect);
+        CtrlChoose choose = Add<CtrlChoose>("CtrlChoose", ui.pause.transform);
+        UnityEngine.Events.UnityAction[] picks = { choose.Choose1, choose.Choose2, choose.Choose3 };
+        choose.yess = new GameObject[3];
+        for (int i = 0; i < 3; i++)
+            choose.yess[i] = Obj("Yes", Btn("Ctrl" + (CtrlChoose.CtrlType)i, choose.transform, picks[i]).transform);
         ui.fail = Panel("Fail", c, "Fail");
         ui.OverInfo = Label("OverInfo", ui.fail.transform);
         Btn("FailRestart", ui.fail.transform, rule.OnReset);

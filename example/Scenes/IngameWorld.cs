@@ -39,7 +39,6 @@ public static partial class Scenes
         RectTransform frame = mini.GetComponent<RectTransform>();
         frame.sizeDelta = mini.closeMapSize;
         frame.anchoredPosition = mini.closeMapAnchorPosition;
-        mini.openButton.onClick.AddListener(mini.OpenBigMap);
         mini.followPlayer = true;
         mini.useRange = true;
         mini.rangePoint = Obj("RangePoint", mini.transform).transform;

@@ -20,7 +20,7 @@ public static partial class Scenes
         ground.transform.position = new Vector3(0, -0.5f, 0);
         MultiSceneItem item = MultiSceneManage.GetSingle().nowScene;
         if (item != null)
-            item.nowPeopleNumber = 2; // passengers already on the bus at the start (P6)
+            item.nowPeopleNumber = 2; // passengers already on the bus at the start
         Add<SceneSoundPlay>("Sea").soundName = scene == "scene2" ? "Water_OceanLoop" : "City_Ambience";
     }
 }

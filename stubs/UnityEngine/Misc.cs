@@ -1,4 +1,4 @@
-// Stand-in for the engine's small services: Time, PlayerPrefs (in memory), Debug (console), Random, Application, Screen.
+// Stand-in for the engine's small services: Time, PlayerPrefs (in memory), Debug (console), Random, Application.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -12,12 +12,8 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get; private set; }
         public static float unscaledTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
-        public static float timeSinceLevelLoad { get { return time; } }
-        public static float smoothDeltaTime { get { return deltaTime; } }
-        public static float fixedTime { get { return time; } }
         public static int frameCount { get; private set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float maximumDeltaTime { get; set; } = 0.3333333f;
 
         static float scale = 1f;
         public static float timeScale
@@ -74,9 +70,7 @@ namespace UnityEngine
         public static void SetString(string key, string value) { prefs[key] = value ?? ""; }
 
         public static bool HasKey(string key) { return prefs.ContainsKey(key); }
-        public static void DeleteKey(string key) { prefs.Remove(key); }
         public static void DeleteAll() { prefs.Clear(); }
-        public static void Save() { }
     }
 
     public sealed class Debug

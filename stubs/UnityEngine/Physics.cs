@@ -57,7 +57,6 @@ namespace UnityEngine
         public Vector3 velocity { get; set; }
         public Vector3 angularVelocity { get; set; }
         public bool isKinematic { get; set; }
-        public float mass { get; set; } = 1f;
 
         public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 

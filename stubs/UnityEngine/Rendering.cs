@@ -97,7 +97,6 @@ namespace UnityEngine
         public LightShadows shadows { get; set; }
         public float shadowStrength { get; set; } = 1f;
         public float intensity { get; set; } = 1f;
-        public float range { get; set; } = 10f;
         public Color color { get; set; } = new Color(1f, 1f, 1f, 1f);
     }
 

@@ -32,7 +32,7 @@ namespace UnityEngine
             Type type = systemTypeInstance ?? typeof(Object);
             string file = Path.Combine(Root, path.Replace('/', Path.DirectorySeparatorChar));
             if (type == typeof(Sprite) || type == typeof(Texture) || type == typeof(Texture2D))
-                return Cached("png:" + type.Name + ":" + path, () => File.Exists(file + ".png") ? MakeImage(type, path) : null);
+                return Cached("png:" + type.Name + ":" + path, () => File.Exists(file + ".png") ? MakeImage(type, path, file + ".png") : null);
             if (type == typeof(TextAsset))
                 return Cached("txt:" + path, () =>
                 {
@@ -54,11 +54,16 @@ namespace UnityEngine
             return null;
         }
 
-        static Object MakeImage(Type type, string path)
+        // A blank image of the PNG's size (read from its header).
+        static Object MakeImage(Type type, string path, string png)
         {
             string n = Path.GetFileName(path);
-            if (type == typeof(Sprite)) return new Sprite { name = n, texture = new Texture2D(1, 1) { name = n }, rect = new Rect(0f, 0f, 1f, 1f) };
-            return new Texture2D(1, 1) { name = n };
+            byte[] h = new byte[24];
+            using (FileStream f = File.OpenRead(png)) f.ReadExactly(h);
+            int w = System.Buffers.Binary.BinaryPrimitives.ReadInt32BigEndian(h.AsSpan(16)), ht = System.Buffers.Binary.BinaryPrimitives.ReadInt32BigEndian(h.AsSpan(20));
+            Texture2D tex = new Texture2D(w, ht) { name = n };
+            if (type == typeof(Sprite)) return new Sprite { name = n, texture = tex, rect = new Rect(0f, 0f, w, ht) };
+            return tex;
         }
 
         static Object Cached(string key, Func<Object> make)

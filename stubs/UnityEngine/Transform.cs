@@ -181,8 +181,6 @@ namespace UnityEngine
 
         public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
 
-        public void LookAt(Transform target) { if (target != null) LookAt(target.position, new Vector3(0f, 1f, 0f)); }
-
         public void LookAt(Vector3 worldPosition, Vector3 worldUp)
         {
             Vector3 d = worldPosition - position;

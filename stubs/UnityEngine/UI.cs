@@ -28,12 +28,11 @@ namespace UnityEngine.UI
         public Sprite sprite { get { return m_Sprite; } set { m_Sprite = value; } }
         public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
 
-        // No textures here: a set sprite counts as 100 x 100 pixels.
+        // The sprite's own size in pixels.
         public override void SetNativeSize()
         {
-            if (m_Sprite == null) return;
             RectTransform rt = rectTransform;
-            if (rt != null) rt.sizeDelta = new Vector2(100f, 100f);
+            if (m_Sprite != null && rt != null) rt.sizeDelta = m_Sprite.rect.size;
         }
     }
 

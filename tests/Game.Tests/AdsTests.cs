@@ -12,7 +12,7 @@ using Xunit;
 public class AdsTests
 {
     // Player.Reset stands for a new run of the game, and Unity starts each run with the scripts' static
-    // fields fresh: HeyzapAdsManager makes its manager once a run (static firstInit).
+    // fields fresh: HeyzapAdsManager makes its manager once a run (static firstInit); no scene switch is pending.
     [ModuleInitializer]
     internal static void FreshStaticsOnReset()
     {
@@ -22,6 +22,7 @@ public class AdsTests
                 typeof(HeyzapAdsManager).GetField(field, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, field == "firstInit");
             HeyzapAdsManager.preShowOptions = new HZBannerShowOptions();
             ZallalinDemoScene.count = 0;
+            Loading.targetScene = null;
         };
         typeof(Player).GetEvent("Resetting", BindingFlags.Static | BindingFlags.NonPublic).GetAddMethod(true).Invoke(null, new object[] { fresh });
     }

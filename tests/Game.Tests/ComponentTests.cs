@@ -28,14 +28,6 @@ public class ComponentTests
         return c;
     }
 
-    static CtrlChoose Chooser(Transform parent)
-    {
-        CtrlChoose c = Add<CtrlChoose>("CtrlChoose", parent);
-        c.yess = new GameObject[3];
-        for (int i = 0; i < 3; i++) c.yess[i] = Obj("Yes" + i, c.transform);
-        return c;
-    }
-
     [Fact]
     public void ControlChoiceIsSavedMarkedAndAppliedToTheBusWhenPauseCloses()
     {
@@ -43,23 +35,21 @@ public class ComponentTests
         Player.Run(1.5f);
         Transform controls = Object.FindObjectOfType<CarMachineCtrl>().carControlUi;
         System.Func<string, bool> on = n => controls.Find(n).gameObject.activeSelf;
-        Assert.True(on("Buttons"));
+        Assert.True(on("Buttons") && !on("Tilt"));
+        PlayerPrefs.SetInt("CtrlType", 1);
         CarParkUICtrl ui = Object.FindObjectOfType<CarParkUICtrl>();
         ui.OpenPause();
-        CtrlChoose choose = Chooser(ui.pause.transform);
         Player.Frame();
-        Assert.True(choose.yess[0].activeSelf);
+        CtrlChoose choose = ui.pause.transform.GetComponentInChildren<CtrlChoose>();
+        Assert.True(choose.yess[1].activeSelf && !choose.yess[0].activeSelf);
         choose.Choose3();
         Assert.Equal(2, PlayerPrefs.GetInt("CtrlType"));
-        Assert.True(!choose.yess[0].activeSelf && choose.yess[2].activeSelf);
+        Assert.True(!choose.yess[1].activeSelf && choose.yess[2].activeSelf);
         Assert.True(on("Buttons"));
         ui.ClosePause();
         Player.Run(0.6f);
         Assert.False(ui.pause.activeSelf);
         Assert.True(!on("Buttons") && on("Tilt"));
-        CtrlChoose next = Chooser(null);
-        Player.Frame();
-        Assert.True(next.yess[2].activeSelf && !next.yess[0].activeSelf);
     }
 
     [Fact]
@@ -108,16 +98,16 @@ public class ComponentTests
     [Fact]
     public void WeatherFollowsTheTrackSettingAndRainStopsUnderShelter()
     {
-        Player.Reset();
-        SceneChanger weather = Add<SceneChanger>("Weather");
-        weather.rain = Obj("Rain"); weather.smallSnow = Obj("SmallSnow"); weather.bigSnow = Obj("BigSnow");
-        RoadMapCreator c = Creator(0, 0, 0);
-        c.weather = 2;
-        Player.Frame();
-        Assert.True(weather.bigSnow.activeSelf && !weather.smallSnow.activeSelf);
-        NoRainTrigger shelter = Add<NoRainTrigger>("Shelter");
-        shelter.sceneChanger = weather;
-        GameObject bus = Obj("Bus"), cube = Obj("ParkCube", bus.transform), s = shelter.gameObject;
+        Scenes.Start("scene1");
+        SceneChanger weather = Object.FindObjectOfType<SceneChanger>();
+        foreach (int w in new[] { 1, 0, 2 })
+        {
+            Creator(0, 0, 0).weather = w;
+            Player.Frame();
+            Assert.Equal(w == 1, weather.smallSnow.activeSelf);
+            Assert.Equal(w == 2, weather.bigSnow.activeSelf);
+        }
+        GameObject bus = Obj("Bus"), cube = Obj("ParkCube", bus.transform), s = GameObject.Find("BusShelter");
         Player.Enter(s, bus);
         Assert.True(weather.rain.activeSelf);
         Player.Enter(s, cube);
@@ -129,7 +119,6 @@ public class ComponentTests
     [Fact]
     public void LoadingFillsBarMovesCarChangesTipsThenOpensTarget()
     {
-        Loading.targetScene = null;
         Scenes.Start("Loading");
         VirtualLoading bar = Object.FindObjectOfType<VirtualLoading>();
         ChangeTips tips = Object.FindObjectOfType<ChangeTips>();

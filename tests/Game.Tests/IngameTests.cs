@@ -35,13 +35,16 @@ public class IngameTests
         Assert.Equal(bus, rule.followCamera.target);
         Assert.Equal("CarBack", rule.followCamera.nowFollowData.name);
         Assert.True(rule.blackPanel.gameObject.activeSelf);
+        Player.Run(0.6f);
+        Assert.Equal("Freemode", MasterAudio.CurrentPlaylist);
         GameObject goal = new GameObject("Goal");
         goal.transform.position = new Vector3(0, 3, 80);
         rule.ingameMission.targets = new[] { goal.transform };
+        Assert.Null(rule.arrow.lookTarget);
         Player.Run(0.6f);
-        Assert.Equal("Freemode", MasterAudio.CurrentPlaylist);
         Assert.Equal(goal.transform, rule.arrow.lookTarget);
-        Player.Run(2.5f);
+        Assert.InRange(rule.blackPanel.color.a, 0.2f, 0.5f);
+        Player.Run(1.9f);
         Assert.False(rule.blackPanel.gameObject.activeSelf);
     }
 
@@ -196,6 +199,7 @@ public class IngameTests
         Assert.Equal("FristCamera", rule.followCamera.nowFollowData.name);
         rule.CameraNextChange();
         Assert.True(busInfo.IsShown);
+        Assert.True(rule.followCamera.isFading);
         Player.Run(0.3f);
         rule.CameraNextChange();
         Assert.Equal("CarSide", rule.followCamera.nowFollowData.name);

@@ -86,6 +86,10 @@ public class MenuTests
         Assert.False(harbour.lockImage.gameObject.activeSelf);
         Assert.True(harbour.outLine.gameObject.activeSelf);
         Assert.True(Saved("scene2").isunlcok);
+        GameObject.Find("SceneSelect").SendMessage("OnNext");
+        Player.Run(0.2f);
+        Assert.Equal("Loading", Application.loadedLevelName);
+        Assert.True(GameObject.Find("scene1") == null && GameObject.Find("scene2") != null);
     }
 
     [Fact]
@@ -137,7 +141,7 @@ public class MenuTests
         Assert.Single(Object.FindObjectsOfType<InfoWindowsCtrl>());
         InfoWindowsCtrl d = Dialog();
         Assert.True(d.yes.activeSelf && d.no.activeSelf);
-        Assert.False(d.ok.activeSelf);
+        Assert.False(d.ok.activeSelf || d.buyOBJ.activeSelf);
         d.OnNo();
         InfoWindowsCtrl.AddInfo(target.gameObject, "Sure?", "Yes");
         Dialog().OnNo();
@@ -148,7 +152,10 @@ public class MenuTests
         Assert.True(Dialog() == null);
 
         InfoWindowsCtrl.AddWatchADInfo(target.gameObject, "More fuel?", "x1", "Yes", "No", "Back");
-        Dialog().OnWatchAd();
+        Player.Run(0.7f);
+        d = Dialog();
+        Assert.True(d.buyOBJ.activeSelf && d.watchOBJ.activeSelf && !d.yes.activeSelf && !d.no.activeSelf);
+        d.OnWatchAd();
         Player.Run(0.5f);
         Assert.Equal(new[] { "No", "Yes", "Back" }, target.got);
         Assert.StartsWith("No Ad Available", Dialog().info.text);
@@ -183,11 +190,10 @@ public class MenuTests
         Player.Frame();
         DayBonusData data = Object.FindObjectOfType<DayBonusData>();
         DailyBonusControl bonus = data.dailyBonusControl;
-        data.datDatas[1].money = 250;
+        data.datDatas[1] = new DayBonusData.dayData { money = 250, aDMoney = 450, moneyicon = new Sprite { name = "gem" } };
         data.FreshData();
         CoinItem day2 = (CoinItem)bonus.dayList[1];
-        Assert.Equal("+250", day2.nomalReward.text);
-        Assert.Equal("+400", day2.ADReward.text);
+        Assert.Equal("+250 +450 gem", day2.nomalReward.text + " " + day2.ADReward.text + " " + day2.icon.sprite.name);
         Assert.True(((CoinItem)bonus.dayList[0]).todayMark.activeSelf);
         int events = 0;
         bonus.dayList[0].todayReward.AddListener(() => events++);
@@ -200,8 +206,15 @@ public class MenuTests
         opener.OneDayLater();
         Assert.Equal(System.DateTime.Now.AddDays(-1).DayOfYear, PlayerPrefs.GetInt("NowDay"));
         Assert.Equal(0, PlayerPrefs.GetInt("HasGotReward"));
-        bonus.GetTodayReward();
-        Assert.Equal(1350, Money);
+        Heyzap.HZIncentivizedAd.SimulateFill = true;
+        bonus.dayList[1].watchADsReward.AddListener(() => events++);
+        bonus.WatchAdReward();
+        Player.Run(1.1f);
+        Assert.Equal(1100, Money);
+        bonus.WatchAdReward();
+        Player.Run(0.1f);
+        Assert.Equal(2, events);
+        Assert.Equal(1550, Money);
         Assert.True(((CoinItem)bonus.dayList[0]).takenMark.activeSelf);
     }
 
@@ -244,7 +257,7 @@ public class MenuTests
     public void RewardItemShowsAndHidesThenCallsBack()
     {
         Player.Reset();
-        Scenes.Add<UIParticlesManage>("Particles");
+        Scenes.Add<UIParticlesManage>("Particles").congratulationParticle = Scenes.Obj("Confetti");
         AnimWithGetAnimItem item = Scenes.Add<AnimWithGetAnimItem>("Item");
         item.getAnimText = Scenes.Label("Got", item.transform, "+100");
         Transform spot = Scenes.Obj("Spot").transform;
@@ -260,6 +273,7 @@ public class MenuTests
         Assert.Equal(Vector3.one, item.transform.localScale);
         Assert.True(item.getAnimText.gameObject.activeSelf);
         Assert.Equal(new[] { "callback", "event" }, calls);
+        Assert.Same(item.getAnimText.transform, GameObject.Find("Confetti(Clone)").transform.parent);
         item.Hide(Scenes.Obj("Away").transform, 0.5f, () => calls.Add("hidden"));
         Player.Run(0.6f);
         Assert.Equal(Vector3.zero, item.transform.localScale);

@@ -68,11 +68,12 @@ public class RouteTests
         Assert.Equal(3, Node<GetOnBusNode>(1).getInList.Count);
 
         Row("Market").OnClick();
-        Row("Museum").OnClick();
+        Row("Museum").mappingNode.OnClick();
         Assert.Equal(2, MapSelectCreater.single.currentMissionNum);
         Assert.Equal(4500, Trip.passengeMulti);
         Assert.True(Row("Museum").clickBg.activeSelf);
         Assert.True(Row("Museum").mappingNode.selectLook.activeSelf);
+        Assert.False(Row("Market").clickBg.activeSelf || Row("Market").mappingNode.selectLook.activeSelf);
 
         ui.goNextSationEvent();
         Player.Frame();
@@ -84,6 +85,7 @@ public class RouteTests
         Assert.Equal("Station2--Running...", Trip.nextMission.name);
         Assert.Equal(3, Node<GetOnBusNode>(2).getInList.Count);
 
+        int money = Main.Sington().GetUserData().money;
         Arrive(Node<GetOffBusNode>(2));
         Player.Frame();
         Assert.True(Bus.checkFinishActionFlag);
@@ -96,6 +98,7 @@ public class RouteTests
         Player.Run(2.5f);
         Assert.False(ui.showReward.isShowing);
         Assert.True(ui.sceneSelectPanel.gameObject.activeSelf);
+        Assert.Equal(money + 4500, Main.Sington().GetUserData().money);
     }
 
     [Fact]
@@ -149,7 +152,7 @@ public class RouteTests
         for (int i = 1; i < on.Count; i++)
             if (on[i].doorIndex == on[i - 1].doorIndex)
                 Assert.True(on[i].delayTime / on[i].SpeedScale + on[i].walktime >= on[i - 1].delayTime / on[i].SpeedScale + on[i - 1].walktime + Bus.minInterval - 0.02f);
-        Assert.All(on, p => Assert.InRange(p.SpeedScale, 1f, 1.2f));
+        Assert.All(on, p => Assert.Equal(1.2f, p.SpeedScale, 3)); // the walk round the bus is over 12 s: capped
 
         Player.Run(1.1f);
         Assert.True(ui.skipWalkingAnimationButton.gameObject.activeSelf);

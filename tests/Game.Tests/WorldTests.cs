@@ -41,8 +41,10 @@ public class WorldTests
         Assert.Equal(new Vector3(0, 0, 1), points[0].transform.forward);
         Assert.Equal("RoadA_CP1", points[1].target.name);
         Assert.Equal(new Vector3(0, 0, -1), points[6].transform.forward);
-        Player.Run(1.1f);
+        Assert.True(traffic.roads[0].gameObject.activeSelf);
+        Player.Run(0.12f);
         Assert.False(traffic.roads[0].gameObject.activeSelf);
+        Player.Run(1f);
 
         NpcCar car = Spawn(points[5]);
         Assert.InRange(Vector3.Distance(points[5].transform.position, car.transform.position), 0f, 0.5f);
@@ -66,7 +68,7 @@ public class WorldTests
 
         // The parked bus marks the point it stands on (same way, then the other way) and no car appears under it.
         GameObject parkCube = bus.Find("ParkCube").gameObject;
-        bus.eulerAngles = new Vector3(0, 180, 0);
+        bus.eulerAngles = new Vector3(0, 160, 0);
         Player.Enter(points[8].gameObject, parkCube);
         CarParkGameRule.single.OnResetPosition();
         Assert.Equal(points[8].transform.position + new Vector3(0, 3, 0), bus.position);
