@@ -179,7 +179,7 @@ public static partial class Scenes
         ui.missionUiControl = Add<MapSelectUIControl>("MissionMap", c);
         ui.missionUiControl.loadingImage = Add<Image>("Loading", ui.missionUiControl.transform);
         ui.missionUiControl.bgObj = Obj("Background", ui.missionUiControl.transform);
-        Panel("Next", ui.missionUiControl.transform, "next");
+        Btn("Go", Panel("Next", ui.missionUiControl.transform, "next").transform, ui.goNextSationEvent);
         MapSelectCreater creater = Add<MapSelectCreater>("MapSelect", ui.missionUiControl.transform);
         MapParts(creater.gameObject, out creater.mapImageRoot, out creater.map, out creater.center, out creater.drager);
         creater.drager2 = creater.scrollBar1 = Add<Scrollbar>("Scrollbar", creater.transform);

@@ -85,6 +85,8 @@ namespace UnityEngine
         {
             bool any = false;
             if (go == null || string.IsNullOrEmpty(name)) return false;
+            // As in Unity, messages are not sent to inactive objects.
+            if (go.activeInHierarchy)
             foreach (Component c in go.components.ToArray())
             {
                 if (!(c is MonoBehaviour) || c.destroyed) continue;

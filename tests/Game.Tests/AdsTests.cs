@@ -61,6 +61,7 @@ public class AdsTests
         Player.Run(1.1f);
         Assert.False(HZBannerAd.BannerShown);
         m.ShowBannerAd();
+        m.FetchBannerAd();
         Assert.True(HZBannerAd.BannerShown);
         GameObject a = new GameObject("PanelA"), b = new GameObject("PanelB");
         HeyzapAdsManager.LockBanner(a);

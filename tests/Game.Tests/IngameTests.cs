@@ -236,8 +236,9 @@ public class IngameTests
         Assert.InRange(cam.position.y - bus.position.y, flat - 0.2f, flat + 0.2f);
         rule.ChangeGetOnBusCamera();
         Assert.Equal("GetOnBus", rule.followCamera.nowFollowData.name);
+        PlayerPrefs.SetInt("NowCamera", 2);
         rule.ResetCamera();
-        Assert.Equal("CarBack", rule.followCamera.nowFollowData.name);
+        Assert.Equal("CarTop", rule.followCamera.nowFollowData.name);
     }
 
     [Fact]

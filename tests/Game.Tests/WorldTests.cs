@@ -216,6 +216,11 @@ public class WorldTests
         for (int i = 0; i < 6; i++)
             day.AddTime();
         Assert.InRange(day.nowTime, 0f, 0.01f);
+        for (int i = 0; i < 10; i++)
+            day.AddTime();
+        Player.Frame();
+        Assert.True(lamp.Find("LampOff").gameObject.activeSelf);
+        Assert.Equal(0f, building.GetFloat("_LightValue"));
     }
 
     static LanvozaDayTimeSystem DaySystem(LanvozaDayTimeSystem.TimeInitType init, float field)
