@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using Heyzap;
 using UnityEngine;
 using UnityEngine.UI;
@@ -11,22 +10,6 @@ using Xunit;
 
 public class AdsTests
 {
-    // Player.Reset stands for a new run of the game, and Unity starts each run with the scripts' static
-    // fields fresh: HeyzapAdsManager makes its manager once a run (static firstInit); no scene switch is pending.
-    [ModuleInitializer]
-    internal static void FreshStaticsOnReset()
-    {
-        Action fresh = () =>
-        {
-            foreach (string field in new[] { "firstInit", "isBannerWantShowNow", "bannerLoaded" })
-                typeof(HeyzapAdsManager).GetField(field, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, field == "firstInit");
-            HeyzapAdsManager.preShowOptions = new HZBannerShowOptions();
-            ZallalinDemoScene.count = 0;
-            Loading.targetScene = null;
-        };
-        typeof(Player).GetEvent("Resetting", BindingFlags.Static | BindingFlags.NonPublic).GetAddMethod(true).Invoke(null, new object[] { fresh });
-    }
-
     static void Sdk(HeyzapAdsManager m, string listener, string state)
     {
         typeof(HeyzapAdsManager).GetMethod(listener, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(m, new object[] { state, "default" });

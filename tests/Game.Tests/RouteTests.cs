@@ -61,7 +61,7 @@ public class RouteTests
         Assert.True(Rule.userCar.GetComponent<Rigidbody>().isKinematic);
         Player.Run(1f);
         // Rows by distance from the first station (focused, its row hidden), with scene 1's rewards.
-        Assert.Equal(new[] { "Harbour", "Market", "Museum" }, MapSelectCreater.single.mappingBtns.Select(r => r.name));
+        Assert.Equal(new[] { "Harbour", "Market", "Museum" }, MapSelectCreater.single.mappingBtnParent.Cast<Transform>().Select(r => r.name));
         Assert.False(Row("Harbour").gameObject.activeSelf);
         Assert.Equal("4000", Row("Market").rewardText.text);
         Assert.Equal("4500", Row("Museum").rewardText.text);
