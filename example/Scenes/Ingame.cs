@@ -188,6 +188,7 @@ public static partial class Scenes
         creater.mappingBtns = new List<BusStationMappingButton>();
         ui.sceneSelectPanel = Rect("SceneSelectPanel", null);
         ui.sceneSelectPanel.gameObject.AddComponent<Canvas>();
+        Btn("ChooseStation", ui.sceneSelectPanel, ui.openMissionMapPanel);
 
         // The minimap; IngameWorld adds its points and tiles.
         MiniMap mini = Add<Image>("MiniMap", g).gameObject.AddComponent<MiniMap>();

@@ -220,12 +220,16 @@ public class IngameTests
         rule.ChangeCameraByName(buttons[1].gameObject);
         Assert.Equal("CarTop", rule.followCamera.nowFollowData.name);
         Assert.True(buttons[1].isSelected);
+        rule.ChangeBackCameraFar();
+        Assert.Equal("CarTop", rule.followCamera.nowFollowData.name);
         rule.ChangeCameraByName(buttons[3].gameObject);
         Assert.False(buttons[1].isSelected);
-        rule.ChangeBackCameraFar();
         Assert.Equal("CarBack2", rule.followCamera.nowFollowData.name);
         rule.ChangeBackCameraNear();
         Assert.Equal("CarBack", rule.followCamera.nowFollowData.name);
+        rule.ChangeBackCameraFar();
+        Assert.Equal("CarBack2", rule.followCamera.nowFollowData.name);
+        rule.ChangeBackCameraNear();
         Transform cam = rule.followCamera.transform, bus = rule.userCar.transform;
         float flat = cam.position.y - bus.position.y;
         rule.ChangeBackCameraAngle45();

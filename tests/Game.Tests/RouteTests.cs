@@ -80,7 +80,10 @@ public class RouteTests
         Assert.False(ui.missionUiControl.gameObject.activeSelf);
         Assert.False(ui.blurEffect.enabled);
         Assert.True(Rule.hasPlayAd);
+        float boarding = Time.time;
         RunUntil(() => !Bus.checkFinishActionFlag);
+        // The longest walk (round the bus, 12.7 s at normal speed) is sped up 1.2x for the crowd.
+        Assert.InRange(Time.time - boarding, 9.5f, 11.5f);
         Assert.Equal("5", ui.passenge.text);
         Assert.Equal("Station2--Running...", Trip.nextMission.name);
         Assert.Equal(3, Node<GetOnBusNode>(2).getInList.Count);
@@ -99,6 +102,10 @@ public class RouteTests
         Assert.False(ui.showReward.isShowing);
         Assert.True(ui.sceneSelectPanel.gameObject.activeSelf);
         Assert.Equal(money + 4500, Main.Sington().GetUserData().money);
+        // The station panel's button opens the map again for the next trip, from the station reached.
+        ui.sceneSelectPanel.GetComponentInChildren<Button>().onClick.Invoke();
+        Assert.True(ui.missionUiControl.gameObject.activeSelf);
+        Assert.Equal(new[] { "Museum", "Market", "Harbour" }, MapSelectCreater.single.mappingBtnParent.Cast<Transform>().Select(r => r.name));
     }
 
     [Fact]
@@ -184,6 +191,7 @@ public class RouteTests
         RunUntil(() => off.All(p => !p.InActionState()));
         List<Transform> spots = Node<GetOffBusNode>(2).peoplePositions.usedGetOffPositionList;
         Assert.All(off, p => Assert.Contains(spots, s => Vector3.Distance(s.position, p.transform.position) < 0.01f));
+        Assert.NotEqual(off[0].transform.position, off[1].transform.position);
         Assert.Equal("3", ui.passenge.text);
     }
 
