@@ -13,7 +13,7 @@ public static class Program
         while ((line = Console.ReadLine()) != null)
         {
             typed = true;
-            if (!Command(line.Trim()))
+            if (!Command(line.Trim()) || Player.QuitRequested)
                 return;
         }
         if (!typed)
@@ -35,6 +35,10 @@ public static class Program
                 return true;
             case "click":
                 Player.Click(new Vector3(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture), 0));
+                Player.Frame();
+                return true;
+            case "key":
+                Player.KeyUp((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
                 Player.Frame();
                 return true;
             case "show":

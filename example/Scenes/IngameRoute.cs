@@ -1,4 +1,4 @@
-// The station map's templates (node button, player node, list row, current-station marker) and its list parent.
+// The station map's templates (node button, player node, list row, current-station marker), its list parent and its upper image.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -22,6 +22,7 @@ public static partial class Scenes
 
         BusStationMappingButton row = Add<BusStationMappingButton>("StationRow", t);
         row.bg = row.gameObject.AddComponent<Image>();
+        row.bg.rectTransform.sizeDelta = new Vector2(300, 46);
         row.gameObject.AddComponent<Button>();
         row.nameText = Label("Name", row.transform);
         row.distanceText = Label("Distance", row.transform);
@@ -32,6 +33,14 @@ public static partial class Scenes
 
         RectTransform list = Obj("StationList", creater.transform).AddComponent<RectTransform>();
         list.sizeDelta = new Vector2(300, 0);
+        list.anchoredPosition = new Vector2(250, 0);
+        list.gameObject.AddComponent<VerticalLayoutGroup>();
         creater.mappingBtnParent = list;
+
+        // The map's upper image passes a tap down to the row or city button below it.
+        Image cover = Add<Image>("MapCover", creater.transform);
+        cover.rectTransform.sizeDelta = new Vector2(800, 480);
+        cover.color = new Color(0, 0, 0, 0);
+        cover.gameObject.AddComponent<Test1>();
     }
 }

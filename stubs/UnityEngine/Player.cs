@@ -1,6 +1,7 @@
 // Stand-in for the engine's player loop (the host): frames, scene loading, reset, simulated input and physics reports.
 using System;
 using System.Collections.Generic;
+using UnityEngine.EventSystems;
 
 namespace UnityEngine
 {
@@ -89,6 +90,7 @@ namespace UnityEngine
             {
                 Time.Advance(deltaTime);
                 Input.BeginFrame(pendingClick, keysUp);
+                Vector3? click = pendingClick;
                 pendingClick = null;
                 keysUp.Clear();
 
@@ -98,6 +100,7 @@ namespace UnityEngine
                 {
                     try { a(); } catch (Exception ex) { Messages.LogException(ex); }
                 }
+                if (click.HasValue) SendPointer(click.Value);
 
                 List<MonoBehaviour> list = ActiveBehaviours();
                 foreach (MonoBehaviour b in list) EnsureStarted(b);
@@ -227,6 +230,25 @@ namespace UnityEngine
         }
 
         public static void Click(Vector3 screenPosition) { pendingClick = screenPosition; }
+
+        // The input module: pointer down, up and click go to the topmost UI object under the pointer, or its nearest parent that handles them.
+        static void SendPointer(Vector3 at)
+        {
+            PointerEventData data = new PointerEventData(EventSystem.current) { position = new Vector2(at.x, at.y) };
+            List<RaycastResult> hits = new List<RaycastResult>();
+            EventSystem.current.RaycastAll(data, hits);
+            if (hits.Count == 0) return;
+            data.pointerCurrentRaycast = hits[0];
+            SendUp(hits[0].gameObject, data, ExecuteEvents.pointerDownHandler);
+            SendUp(hits[0].gameObject, data, ExecuteEvents.pointerUpHandler);
+            SendUp(hits[0].gameObject, data, ExecuteEvents.pointerClickHandler);
+        }
+
+        static void SendUp<T>(GameObject target, PointerEventData data, ExecuteEvents.EventFunction<T> function) where T : IEventSystemHandler
+        {
+            for (Transform t = target.transform; t != null; t = t.parent)
+                if (ExecuteEvents.Execute(t.gameObject, data, function)) return;
+        }
 
         public static void KeyUp(KeyCode key) { keysUp.Add(key); }
 

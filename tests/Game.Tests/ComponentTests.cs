@@ -244,28 +244,14 @@ public class ComponentTests
     }
 
     [Fact]
-    public void CoveringImagePassesTheTapToTheButtonBelow()
+    public void ATapOnTheMapsUpperImageChoosesTheStationRowBelowIt()
     {
-        Player.Reset();
-        Transform canvas = Add<Canvas>("Canvas").transform;
-        Image city = Add<Image>("City", canvas);
-        city.rectTransform.sizeDelta = new Vector2(200, 200);
-        Button below = city.gameObject.AddComponent<Button>();
-        int clicks = 0;
-        below.onClick.AddListener(() => clicks++);
-        Image cover = Add<Image>("Cover", canvas);
-        cover.rectTransform.sizeDelta = new Vector2(600, 600);
-        cover.gameObject.AddComponent<Test1>();
+        Scenes.Start("ingame");
+        Player.Run(2.5f);
+        BusStationMappingButton row = MapSelectCreater.single.mappingBtns.Find(r => r.name == "Museum");
+        Player.Click(row.transform.position + new Vector3(50, 0, 0));
         Player.Frame();
-        PointerEventData data = new PointerEventData(EventSystem.current) { position = new Vector2(10, 10) };
-        List<RaycastResult> hits = new List<RaycastResult>();
-        EventSystem.current.RaycastAll(data, hits);
-        Assert.Equal(cover.gameObject, hits[0].gameObject);
-        data.pointerCurrentRaycast = hits[0];
-        GameObject top = hits[0].gameObject;
-        ExecuteEvents.Execute(top, data, ExecuteEvents.pointerDownHandler);
-        ExecuteEvents.Execute(top, data, ExecuteEvents.pointerUpHandler);
-        ExecuteEvents.Execute(top, data, ExecuteEvents.pointerClickHandler);
-        Assert.Equal(2, clicks);
+        Assert.Equal(row.busStationID, MapSelectCreater.single.currentMissionNum);
+        Assert.True(row.clickBg.activeSelf);
     }
 }
