@@ -48,6 +48,12 @@ public class SceneSelect : MonoBehaviour
 
   public void OnNext()
   {
+    // A locked map is not entered: its card shakes instead, as SceneButton.OnClick lets only an unlocked card in.
+    if (!nowButton.data.isunlcok)
+    {
+      Sake();
+      return;
+    }
     // Same deferred-load rule as SceneButton.OnClick.
     if (MultiSceneManage.GetSingle().CheckDestroyScene(Main.Sington().GetUserData().nowScene))
     {

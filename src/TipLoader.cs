@@ -9,6 +9,7 @@ public class TipLoader : MonoBehaviour {
     public Button btn;
     void Start ()
     {
+        btn.onClick.AddListener(destroySelf);
     }
     public void destroySelf()
     {

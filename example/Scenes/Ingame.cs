@@ -139,9 +139,12 @@ public static partial class Scenes
         ui.missionInfoUI.infoText = Label("Text", ui.missionInfoUI.transform);
         ui.cashAnim = Add<GetRewardAnim>("CashAnim", c);
         ui.cashAnimText = Label("Cash", ui.cashAnim.transform);
+        ui.cashAnim.gameObject.SetActive(false);
         ui.oilShowObj = Add<OiShowlPanel>("OilPanel", c);
+        Add<Image>("OilTip", c).gameObject.AddComponent<OilTip>();
         ui.showReward = Add<ShowRewardInfoFill>("TripReward", c);
         Label("Reward", ui.showReward.transform);
+        ui.showReward.gameObject.SetActive(false);
 
         ui.pause = Panel("Pause", c, "Pause");
         Btn("Resume", ui.pause.transform, rule.HidePause);

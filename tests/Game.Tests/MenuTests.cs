@@ -43,6 +43,13 @@ public class MenuTests
         Assert.True(harbour.outLine.gameObject.activeSelf);
         Assert.False(Card(0).outLine.gameObject.activeSelf);
         Assert.Equal("Docks and the coast road.", GameObject.Find("Info").GetComponent<Text>().text);
+        GameObject.Find("SceneSelect").SendMessage("OnNext");
+        Player.Run(0.06f);
+        Assert.True(harbour.transform.localScale.x > 1f);
+        Player.Run(0.3f);
+        Assert.Equal("Garage", Application.loadedLevelName);
+        Assert.Equal(1000, Money);
+        Assert.True(harbour.lockImage.gameObject.activeSelf);
         Card(0).OnClick();
         Assert.Equal("Garage", Application.loadedLevelName);
         Tap(Card(0).OnClick);

@@ -210,6 +210,10 @@ public class RouteTests
         Player.Exit(hand, cube);
         Player.Enter(hand, cube);
         Assert.InRange(up(), 1, 2);
+        HandUP empty = GameObject.Find("Hand3").GetComponent<HandUP>();
+        Player.Enter(empty.gameObject, cube);
+        Assert.Equal(0, empty.aa);
+        Assert.False(empty.HandUpFlag);
 
         PeoplePrefabLoader loader = PeoplePrefabLoader.GetSington();
         int kinds = loader.dancePeoplePrefabList_Student.Count + loader.usedDancePeoplePrefabList.Count;
