@@ -2,9 +2,11 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-// A stop the bus serves. Arm makes it wait for the bus: the walk (BusRoadInfo.StartWalk) starts at once, or when the
-// bus ("ParkCube") enters this object's trigger, or when a MissionTrigger calls MissionStart. BusRoadInfo.FinishWalk
-// then calls MissionComplete, which calls back once.
+/// <summary>
+/// A stop the bus serves. Arm makes it wait for the bus: the walk (BusRoadInfo.StartWalk) starts at once, or when the
+/// bus ("ParkCube") enters this object's trigger, or when a MissionTrigger calls MissionStart. BusRoadInfo.FinishWalk
+/// then calls MissionComplete, which calls back once.
+/// </summary>
 public abstract class BusStopNode : MissionItem
 {
     public PeoplePositions peoplePositions;
@@ -14,9 +16,13 @@ public abstract class BusStopNode : MissionItem
     public override void MissionInit()
     {
         if (string.IsNullOrEmpty(nodeName))
+        {
             nodeName = gameObject.name;
+        }
         if (peoplePositions == null)
+        {
             peoplePositions = GetComponentInChildren<PeoplePositions>();
+        }
         base.MissionInit();
     }
 
@@ -25,22 +31,30 @@ public abstract class BusStopNode : MissionItem
         onDone = done;
         waitBus = true;
         if (atOnce)
+        {
             MissionStart();
+        }
     }
 
     public override void MissionStart()
     {
         if (!waitBus)
+        {
             return;
+        }
         BeforeWalk();
         base.MissionStart();
         if (BusMissionManage.StartStopWalk(this, StartWalk))
+        {
             waitBus = false;
+        }
     }
 
     protected abstract void BeforeWalk();
 
-    // Marks the stop as running without starting a walk.
+    /// <summary>
+    /// Marks the stop as running without starting a walk.
+    /// </summary>
     protected void MarkRunning()
     {
         base.MissionStart();
@@ -51,7 +65,9 @@ public abstract class BusStopNode : MissionItem
     void OnTriggerEnter(Collider other)
     {
         if (waitBus && other != null && other.gameObject.name == "ParkCube")
+        {
             MissionStart();
+        }
     }
 
     public override void MissionComplete()
@@ -62,7 +78,9 @@ public abstract class BusStopNode : MissionItem
         Action done = onDone;
         onDone = null;
         if (done != null)
+        {
             done();
+        }
     }
 
     protected abstract void AfterWalk();
@@ -74,12 +92,16 @@ public abstract class BusStopNode : MissionItem
         base.MissionReset();
     }
 
-    // Drop-off: no more than the free spots; the people who got off go away waitResetTime seconds after the walk.
+    /// <summary>
+    /// Drop-off: no more than the free spots; the people who got off go away waitResetTime seconds after the walk.
+    /// </summary>
     protected int LimitGetOff(int count)
     {
         int spots = peoplePositions != null ? peoplePositions.emptyGetOffPosition.Count : 0;
         if (count <= spots)
+        {
             return count;
+        }
         Debug.Log(nodeName + ": only " + spots + " drop-off spot(s)");
         return spots;
     }
@@ -95,6 +117,8 @@ public abstract class BusStopNode : MissionItem
         CancelInvoke("ClearGetOut");
         BusMissionManage.RemovePeople(getOutList);
         if (peoplePositions != null)
+        {
             BusMissionManage.FreeSpots(peoplePositions.emptyGetOffPosition, peoplePositions.usedGetOffPositionList);
+        }
     }
 }

@@ -1,14 +1,20 @@
 using DG.Tweening;
 using UnityEngine;
 
-// Loads a scene after a delay in seconds (real time), or at once when the delay is not positive.
+/// <summary>
+/// Loads a scene after a delay in seconds (real time), or at once when the delay is not positive.
+/// </summary>
 public static class ChangeScene
 {
     public static void StartChange(string sceneName, float time)
     {
         if (time > 0)
+        {
             DOVirtual.DelayedCall(time, () => Application.LoadLevel(sceneName));
+        }
         else
+        {
             Application.LoadLevel(sceneName);
+        }
     }
 }

@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-// A colour gradient over the day: keys at times in hours (0..24), sampled with linear
-// interpolation that wraps from the last key of the day round to the first.
+/// <summary>
+/// A colour gradient over the day: keys at times in hours (0..24), sampled with linear
+/// interpolation that wraps from the last key of the day round to the first.
+/// </summary>
 [Serializable]
 public class ColorCurveData
 {
@@ -16,7 +18,9 @@ public class ColorCurveData
 
     public List<ColorKey> keys = new List<ColorKey>();
 
-    // Adds a key, replacing one at the same time; keys stay sorted by time.
+    /// <summary>
+    /// Adds a key, replacing one at the same time; keys stay sorted by time.
+    /// </summary>
     public void AddColor(Color color, float time)
     {
         time = Wrap(time);
@@ -33,7 +37,9 @@ public class ColorCurveData
         key.color = color;
         int at = 0;
         while (at < keys.Count && keys[at].time < time)
+        {
             at++;
+        }
         keys.Insert(at, key);
     }
 
@@ -45,22 +51,32 @@ public class ColorCurveData
     public Color GetColor(float time)
     {
         if (keys.Count == 0)
+        {
             return Color.white;
+        }
         if (keys.Count == 1)
+        {
             return keys[0].color;
+        }
         time = Wrap(time);
         // prev = last key at or before time (wrapping to the day's last key), next = the one after.
         int next = 0;
         while (next < keys.Count && keys[next].time <= time)
+        {
             next++;
+        }
         ColorKey a = keys[(next - 1 + keys.Count) % keys.Count];
         ColorKey b = keys[next % keys.Count];
         float span = b.time - a.time;
         if (span <= 0)
+        {
             span += 24;
+        }
         float passed = time - a.time;
         if (passed < 0)
+        {
             passed += 24;
+        }
         return Lerp(a.color, b.color, passed / span);
     }
 

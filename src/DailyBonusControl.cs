@@ -2,11 +2,13 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-// Daily-bonus calendar. dayList[i] is the reward of the (i+1)-th day claimed in a row of visits;
-// each calendar day one reward can be taken, either the normal one or, after a rewarded ad, the ad
-// one. PlayerPrefs: "NowDay" = day of year of the last visit, "HasGotReward" = today's reward
-// taken (1), "DailyBonusTaken" = rewards taken so far (the next day item is that count modulo
-// the list length).
+/// <summary>
+/// Daily-bonus calendar. dayList[i] is the reward of the (i+1)-th day claimed in a row of visits;
+/// each calendar day one reward can be taken, either the normal one or, after a rewarded ad, the ad
+/// one. PlayerPrefs: "NowDay" = day of year of the last visit, "HasGotReward" = today's reward
+/// taken (1), "DailyBonusTaken" = rewards taken so far (the next day item is that count modulo
+/// the list length).
+/// </summary>
 public class DailyBonusControl : SDKComponent
 {
     public List<OneDayItem> dayList = new List<OneDayItem>();
@@ -18,8 +20,10 @@ public class DailyBonusControl : SDKComponent
         Fresh();
     }
 
-    // Starts a new day when the date changed, then marks the items: earlier days taken, today's
-    // chosen (and taken if so), later days plain.
+    /// <summary>
+    /// Starts a new day when the date changed, then marks the items: earlier days taken, today's
+    /// chosen (and taken if so), later days plain.
+    /// </summary>
     public void Fresh()
     {
         int today = DateTime.Now.DayOfYear;
@@ -30,37 +34,53 @@ public class DailyBonusControl : SDKComponent
         }
         hasGotToday = PlayerPrefs.GetInt("HasGotReward", 0) == 1;
         if (dayList.Count == 0)
+        {
             return;
+        }
         int taken = PlayerPrefs.GetInt("DailyBonusTaken", 0);
         todayIndex = ((hasGotToday ? taken - 1 : taken) % dayList.Count + dayList.Count) % dayList.Count;
         for (int i = 0; i < dayList.Count; i++)
         {
             dayList[i].Int();
             if (i < todayIndex)
+            {
                 dayList[i].SetToHasGet();
+            }
         }
         dayList[todayIndex].SetTodayChoosed();
         if (hasGotToday)
+        {
             dayList[todayIndex].SetToHasGet();
+        }
         else
+        {
             dayList[todayIndex].SetWatchAds();
+        }
     }
 
-    // Button: take today's normal reward.
+    /// <summary>
+    /// Button: take today's normal reward.
+    /// </summary>
     public void GetTodayReward()
     {
         if (!CanTake())
+        {
             return;
+        }
         OneDayItem item = dayList[todayIndex];
         item.SetGetNomalReward(true);
         item.GetNomalReward(Taken);
     }
 
-    // Button: watch a rewarded ad instead, for the ad reward.
+    /// <summary>
+    /// Button: watch a rewarded ad instead, for the ad reward.
+    /// </summary>
     public void WatchAdReward()
     {
         if (!CanTake())
+        {
             return;
+        }
         if (!SDKManager.Instance().IsRewardAdReady())
         {
             Debug.Log("Daily bonus: no ad available");
@@ -72,7 +92,9 @@ public class DailyBonusControl : SDKComponent
     public override void OnRewardAdCompleted()
     {
         if (!CanTake())
+        {
             return;
+        }
         OneDayItem item = dayList[todayIndex];
         item.SetGetNomalReward(false);
         item.GetADsReward(Taken);

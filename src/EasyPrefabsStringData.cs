@@ -1,4 +1,6 @@
-// One saved key/value pair of an EasyPrefabExData component.
+/// <summary>
+/// One saved key/value pair of an EasyPrefabExData component.
+/// </summary>
 [System.Serializable]
 public class EasyPrefabsStringData
 {

@@ -1,6 +1,8 @@
 using System;
 
-// One view of the follow camera, selected by name through SmoothFollow.
+/// <summary>
+/// One view of the follow camera, selected by name through SmoothFollow.
+/// </summary>
 [Serializable]
 public class FollowData
 {

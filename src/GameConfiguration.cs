@@ -1,6 +1,8 @@
 using GameDataEditor;
 
-// Free-mode unlock rule: free mode opens once the stars won over all levels reach NeedUnlockStar.
+/// <summary>
+/// Free-mode unlock rule: free mode opens once the stars won over all levels reach NeedUnlockStar.
+/// </summary>
 public static class GameConfiguration
 {
     public static int NeedUnlockStar = 30;
@@ -12,7 +14,9 @@ public static class GameConfiguration
         foreach (string key in Main.Sington().GetKeysBySchema("LevelData"))
         {
             if (Main.Sington().GetGameDate().TryGetCustom(key, out level))
+            {
                 stars += level.nowStars;
+            }
         }
         return stars;
     }

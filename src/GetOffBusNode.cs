@@ -2,9 +2,11 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-// Drop-off stop. StartGetOff arms it (see BusStopNode): BusRoadInfo.StartWalk(this) lets peopleNumber passengers off
-// to the spots of peoplePositions. The people who got off (getOutList) go away waitResetTime seconds later, freeing
-// their spots.
+/// <summary>
+/// Drop-off stop. StartGetOff arms it (see BusStopNode): BusRoadInfo.StartWalk(this) lets peopleNumber passengers off
+/// to the spots of peoplePositions. The people who got off (getOutList) go away waitResetTime seconds later, freeing
+/// their spots.
+/// </summary>
 public class GetOffBusNode : BusStopNode
 {
     public int peopleNumber = 3;

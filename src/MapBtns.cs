@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 
-// A saved layout of the station map buttons.
+/// <summary>
+/// A saved layout of the station map buttons.
+/// </summary>
 [Serializable]
 public class MapBtns
 {

@@ -1,5 +1,7 @@
-// Root of a loaded map scene and its per-scene data: ModeInfo's saved bus pose and flags, with every
-// PlayerPrefs key prefixed by the scene name, plus the passengers already seated at start.
+/// <summary>
+/// Root of a loaded map scene and its per-scene data: ModeInfo's saved bus pose and flags, with every
+/// PlayerPrefs key prefixed by the scene name, plus the passengers already seated at start.
+/// </summary>
 public class MultiSceneItem : ModeInfo
 {
     public string sceneName;
@@ -8,7 +10,9 @@ public class MultiSceneItem : ModeInfo
     void Awake()
     {
         if (!string.IsNullOrEmpty(sceneName))
+        {
             SetSceneName(sceneName);
+        }
     }
 
     public void SetSceneName(string key)

@@ -1,6 +1,8 @@
 using UnityEngine;
 
-// The game's name for the ad facade (ZallalinSDK), adding in-app purchases through the store.
+/// <summary>
+/// The game's name for the ad facade (ZallalinSDK), adding in-app purchases through the store.
+/// </summary>
 public class SDKManager : ZallalinSDK
 {
     public new enum InterstitialAdsType { InterstitialHouseAd = 0 }
@@ -16,7 +18,9 @@ public class SDKManager : ZallalinSDK
         Billing.Store.Buy(key, paid =>
         {
             if (paid && buyer != null)
+            {
                 buyer.BuySucceeded();
+            }
         });
     }
 
