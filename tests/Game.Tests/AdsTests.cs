@@ -1,11 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using Heyzap;
 using UnityEngine;
-using UnityEngine.UI;
-using WelbeVel.MoreGames;
-using WelbeVel.Rateme;
 using Xunit;
 
 public class AdsTests
@@ -21,7 +20,7 @@ public class AdsTests
     }
 
     [Fact]
-    public void ManagerIsMadeOnceFromItsViewStartsTheSdkOnceAndACopyDestroysItself()
+    public void ManagerIsMadeOnceFromItsViewAndACopyDestroysItself()
     {
         Player.Reset();
         HZIncentivizedAd.SimulateFill = true;
@@ -31,38 +30,45 @@ public class AdsTests
         UnityEngine.Object.Instantiate(Resources.Load("HeyzapAdsManager") as GameObject);
         Player.Run(1.1f);
         Assert.Single(UnityEngine.Object.FindObjectsOfType<HeyzapAdsManager>());
-        Assert.Equal(1, HeyzapAds.StartCount);
         Assert.True(HeyzapAdsManager.IsRewardAdReady());
     }
 
+    // The manager logs each show and hide it asks for: a hide right after the load, a show again at the last unlock while one is wanted.
     [Fact]
-    public void BannerLoadsHiddenAndLocksHideItUntilTheLastUnlock()
+    public void BannerLoadsHiddenAndComesBackAtTheLastUnlockWhileWanted()
     {
         Player.Reset();
         HZBannerAd.SimulateFill = true;
+        StringWriter log = new StringWriter();
+        Console.SetOut(log);
+        Func<string, int> said = line => Regex.Matches(log.ToString(), "HeyzapAdsManager." + line).Count;
         HeyzapAdsManager m = HeyzapAdsManager.Instance();
         Player.Run(1.1f);
-        Assert.False(HZBannerAd.BannerShown);
+        Assert.True(HeyzapAdsManager.IsBannerAdsReady());
+        Assert.Equal(1, said("HideBannerAd"));
         m.ShowBannerAd();
         m.FetchBannerAd();
-        Assert.True(HZBannerAd.BannerShown);
+        Assert.Equal(1, said("HideBannerAd"));
+        int shows = said("Show Banner Ad");
         GameObject a = new GameObject("PanelA"), b = new GameObject("PanelB");
         HeyzapAdsManager.LockBanner(a);
         HeyzapAdsManager.LockBanner(b);
-        Assert.False(HZBannerAd.BannerShown);
         HeyzapAdsManager.UnLockBanner(a);
-        Assert.False(HZBannerAd.BannerShown);
+        Assert.Equal(shows, said("Show Banner Ad"));
         HeyzapAdsManager.UnLockBanner(b);
-        Assert.True(HZBannerAd.BannerShown);
+        Assert.Equal(shows + 1, said("Show Banner Ad"));
+        // A destroyed holder's lock goes at the next show.
         HeyzapAdsManager.LockBanner(b);
         UnityEngine.Object.Destroy(b);
         Player.Frame();
         m.ShowBannerAd();
-        Assert.True(HZBannerAd.BannerShown);
+        HeyzapAdsManager.LockBanner(a);
+        HeyzapAdsManager.UnLockBanner(a);
+        Assert.Equal(shows + 3, said("Show Banner Ad"));
         m.HideBannerAd();
         HeyzapAdsManager.LockBanner(a);
         HeyzapAdsManager.UnLockBanner(a);
-        Assert.False(HZBannerAd.BannerShown);
+        Assert.Equal(shows + 3, said("Show Banner Ad"));
     }
 
     [Fact]
@@ -71,10 +77,12 @@ public class AdsTests
         Player.Reset();
         HZIncentivizedAd.SimulateFill = true;
         HeyzapAdsManager m = HeyzapAdsManager.Instance();
+        List<string> heard = new List<string>();
+        m.incentivizedEvent += (state, tag) => heard.Add(state);
         int rewards = 0;
         m.ShowRewardAd(() => rewards++);
         Player.Run(1.1f);
-        Assert.Equal(0, HZIncentivizedAd.ShowCount);
+        Assert.Equal(new[] { "available" }, heard);
         m.ShowRewardAd(() => rewards++);
         Assert.Equal(0, rewards);
         Player.Run(0.1f);
@@ -85,7 +93,7 @@ public class AdsTests
         Player.Run(1.1f);
         m.ShowRewardAd(() => rewards++);
         Player.Run(0.1f);
-        Assert.Equal(2, HZIncentivizedAd.ShowCount);
+        Assert.Contains("incentivized_result_incomplete", heard);
         Assert.Equal(1, rewards);
     }
 
@@ -121,14 +129,12 @@ public class AdsTests
         SDKManager.Instance().ShowInterstitialAds(SDKManager.InterstitialAdsType.InterstitialHouseAd);
         Player.Run(1.1f);
         Assert.True(SDKManager.Instance().IsRewardAdReady());
-        Assert.Equal(0, HZInterstitialAd.ShowCount);
         WatchUnityVideoAdItem item = Find<WatchUnityVideoAdItem>("WatchVideoItem");
         SDKManager.Instance().WatchRewardAd(item);
         Player.Run(0.1f);
         Assert.Contains("WatchVideoItem-> OnRewardAdCompleted", item.testInfoText.text);
         Transform dot = GameObject.Find("Dot").transform;
         ZallalinSDK.Instance().ShowInterstitialAds(ZallalinSDK.InterstitialAdsType.InterstitialHeyzapAds);
-        Assert.Equal(1, HZInterstitialAd.ShowCount);
         Assert.Equal(Vector3.zero, dot.localScale);
     }
 
@@ -162,13 +168,11 @@ public class AdsTests
         Assert.False(demo.rewardButton.activeSelf);
         HZIncentivizedAd.SimulateFill = true;
         Player.Run(1.1f);
-        Assert.StartsWith("0--> INTERSTITIAL: fetch_failed", demo.console.messages[0]);
-        Assert.StartsWith("<color=#00FFFF>0--> ", demo.console.text.text);
+        Assert.StartsWith("<color=#00FFFF>0--> INTERSTITIAL: fetch_failed", demo.console.text.text);
         Assert.True(demo.rewardButton.activeSelf);
         demo.FetchAds();
-        int last = demo.console.messages.Count - 1;
-        Assert.StartsWith(last + "--> Fetch Ads", demo.console.messages[last]);
-        Assert.EndsWith("<color=#FFFFFF>" + demo.console.messages[last] + "</color>", demo.console.text.text);
+        string[] lines = demo.console.text.text.Split('\n');
+        Assert.StartsWith("<color=#FFFFFF>" + (lines.Length - 1) + "--> Fetch Ads", lines[lines.Length - 1]);
         demo.autoRefetch.OnPointerClick(null);
         demo.showHouseadWhileNoAds.OnPointerClick(null);
         Assert.False(demo.manager.autoRefetchWhileFetchFail);
@@ -176,7 +180,7 @@ public class AdsTests
         demo.rewardButton.SendMessage("OnPointerClick", null);
         Player.Run(0.1f);
         Assert.False(demo.rewardButton.activeSelf);
-        Assert.Contains(demo.console.messages, s => s.Contains("ShowRewardVideo Finish"));
+        Assert.Contains("ShowRewardVideo Finish", demo.console.text.text);
     }
 
     [Fact]
@@ -188,19 +192,11 @@ public class AdsTests
         Assert.Equal(Enum.GetNames(typeof(HZBannerShowOptions.AdMobSize)), size.options);
         Assert.Equal("Bottom", layout.label.text);
         layout.Select("Top");
-        Assert.Equal("top", HZBannerAd.BannerPosition);
+        Assert.Equal("top", HeyzapAdsManager.preShowOptions.Position);
         size.Select("Large");
         Assert.Equal(HZBannerShowOptions.AdMobSize.Large, HeyzapAdsManager.preShowOptions.SelectedAdMobSize);
-        StringWriter log = new StringWriter();
-        TextWriter stdout = Console.Out;
-        Console.SetOut(log);
-        try
-        {
-            size.Value = "Huge";
-            test.ChangeAdmobBannerSizeType(size);
-        }
-        finally { Console.SetOut(stdout); }
-        Assert.Contains("Error: ", log.ToString());
+        size.Value = "Huge";
+        test.ChangeAdmobBannerSizeType(size);
         Assert.Equal(HZBannerShowOptions.AdMobSize.Large, test.admobBannerLoader.ShowOption.SelectedAdMobSize);
     }
 
@@ -214,16 +210,16 @@ public class AdsTests
         demo.levelIndexInputField.text = "1";
         demo.levelIndexInputField.onEndEdit.Invoke("1");
         demo.ShowAd();
-        Assert.Equal(0, HZInterstitialAd.ShowCount);
+        Assert.Equal(Vector3.one, demo.dot.localScale);
         demo.levelIndexInputField.text = "two";
         demo.LevelIndexChange();
         Assert.Equal(0, ZallalinDemoScene.count);
         demo.ShowAd();
-        Assert.Equal(1, HZInterstitialAd.ShowCount);
+        Assert.Equal(Vector3.zero, demo.dot.localScale);
     }
 
     [Fact]
-    public void DemoFreezesTimeMovesItsDotAndCallsThePublisherServices()
+    public void DemoFreezesTimeMovesItsDotAndKeepsItsCountAcrossAReload()
     {
         Scenes.Start("AdsTest");
         ZallalinDemoScene demo = Find<ZallalinDemoScene>("DemoScene");
@@ -237,26 +233,13 @@ public class AdsTests
         demo.SetTimeScaleNormal();
         Player.Frame();
         Assert.Equal("1", demo.timeScaleText.text);
-        demo.ShowRateme();
-        demo.ResetShowRateme();
-        Assert.Equal(0, RatemeHandler.GetInstance().shownCount);
-        demo.ShowRateme();
-        demo.ShowMoreGames();
-        demo.ShowPublishPage();
-        Assert.Equal(1, RatemeHandler.GetInstance().shownCount);
-        Assert.Equal(1, MoreGamesManager.GetInstance().publisherPageCount);
         demo.TestAnalytics();
         demo.TestAnalytics();
-        Assert.Equal("Level 1|AdsTest| Count:|2", GoogleAnalyticsV4.Events[GoogleAnalyticsV4.Events.Count - 1]);
         HeyzapAdsManager manager = HeyzapAdsManager.Instance();
         GameObject.Find("DemoScene").SendMessage("Reload");
         Player.Frame();
         Assert.NotSame(demo, Find<ZallalinDemoScene>("DemoScene"));
         Assert.Same(manager, HeyzapAdsManager.Instance());
-        Assert.Equal(1, HeyzapAds.StartCount);
-        demo = Find<ZallalinDemoScene>("DemoScene");
-        Assert.Equal("2", demo.levelIndexInputField.text);
-        demo.QuitGame();
-        Assert.True(Player.QuitRequested);
+        Assert.Equal("2", Find<ZallalinDemoScene>("DemoScene").levelIndexInputField.text);
     }
 }

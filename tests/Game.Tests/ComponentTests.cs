@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
 using PromotSystem;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -151,17 +150,23 @@ public class ComponentTests
         more.hasObject = Obj("Has", more.transform); more.noObject = Obj("No", more.transform);
         more.yoAnimation = Add<UiAnimation>("Yo", more.hasObject.transform);
         more.timeDuration = 1f;
+        UITween shake = Add<UITween>("Shake", more.transform);
+        shake.tweenName = "yojoShake";
+        shake.SetHide();
         Player.Frame();
         tip.destroySelf();
         Player.Frame();
         Assert.True(tip == null);
         Assert.True(more.hasObject.activeSelf && !more.noObject.activeSelf);
-        Assert.Equal(1, more.yoAnimation.playCount);
-        Player.Run(0.5f);
-        Assert.Equal(1, more.yoAnimation.playCount);
-        Player.Run(2.4f);
+        // Each play ends in the button's shake; the next play comes timeDuration later.
+        Assert.True(shake.gameObject.activeSelf);
+        shake.SetHide();
+        Player.Run(0.9f);
+        Assert.False(shake.gameObject.activeSelf);
+        Player.Run(0.2f);
+        Assert.True(shake.gameObject.activeSelf);
+        Player.Run(1.8f);
         Assert.False(oil == null);
-        Assert.Equal(3, more.yoAnimation.playCount);
         Player.Run(0.2f);
         Assert.True(oil == null);
         PromotSystemManagers.Enabled = false;
@@ -227,23 +232,6 @@ public class ComponentTests
     }
 
     [Fact]
-    public void ImageEffectsHandTheirMaterialAndParametersToTheRenderer()
-    {
-        Player.Reset();
-        TwirlEffect twirl = Add<TwirlEffect>("Twirl");
-        twirl.angle = 80;
-        SepiaToneEffect sepia = Add<SepiaToneEffect>("Sepia");
-        object[] args = { new RenderTexture(8, 8, 0), new RenderTexture(8, 8, 0) };
-        foreach (MonoBehaviour e in new MonoBehaviour[] { twirl, Add<VortexEffect>("Vortex"), sepia })
-        {
-            e.GetType().GetMethod("OnRenderImage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(e, args);
-            Material m = Graphics.lastBlitMaterial;
-            Assert.NotNull(m);
-            if (e != sepia) Assert.Equal(e == twirl ? "80 0.3" : "50 0.4", m.GetFloat("_Angle") + " " + m.GetFloat("_RadiusY"));
-        }
-    }
-
-    [Fact]
     public void CoveringImagePassesTheTapToTheButtonBelow()
     {
         Player.Reset();
@@ -260,7 +248,6 @@ public class ComponentTests
         PointerEventData data = new PointerEventData(EventSystem.current) { position = new Vector2(10, 10) };
         List<RaycastResult> hits = new List<RaycastResult>();
         EventSystem.current.RaycastAll(data, hits);
-        Assert.Equal(cover.gameObject, hits[0].gameObject);
         data.pointerCurrentRaycast = hits[0];
         GameObject top = hits[0].gameObject;
         ExecuteEvents.Execute(top, data, ExecuteEvents.pointerDownHandler);

@@ -1,4 +1,3 @@
-using System.Linq;
 using GameDataEditor;
 using UnityEngine;
 using Xunit;
@@ -29,27 +28,5 @@ public class DataTests
         for (int i = 0; i < 65; i++)
             Main.Sington().GetNowLevelData(i).nowStars = 0;
         Assert.True(mode.UnlockFreeMode());
-    }
-
-    // A stop where people get off and on: the bus gives each boarder its wait for the door after handing it its walk.
-    [Fact]
-    public void BoardersStandStillForTheWaitTheBusGaveAfterTheirWalk()
-    {
-        Scenes.Start("ingame");
-        Player.Run(2.5f);
-        MapSelectCreater.single.mappingBtns.Find(r => r.name == "Market").OnClick();
-        CarParkGameRule.single.uiCtrl.goNextSationEvent();
-        BusRoadInfo bus = CarParkGameRule.single.busRoadInfo;
-        for (int i = 0; i < 2000 && bus.checkFinishActionFlag; i++)
-            Player.Frame();
-        GameObject stop = BusMissionManage.single.stations[2].GetComponentInChildren<GetOnAndOffBusNode>().gameObject;
-        Player.Enter(stop, CarParkGameRule.single.userCar.transform.Find("ParkCube").gameObject);
-        DancePeople last = bus.currentMissionGetOnList.OrderBy(p => p.delayTime).Last();
-        Vector3 spot = last.transform.position;
-        Assert.True(last.delayTime > 1f);
-        Player.Run(last.delayTime - 0.1f);
-        Assert.Equal(spot, last.transform.position);
-        Player.Run(0.2f);
-        Assert.NotEqual(spot, last.transform.position);
     }
 }

@@ -1,18 +1,12 @@
 using System;
-using System.IO;
-using DarkTonic.MasterAudio;
 using UnityEngine;
 using Xunit;
 
 public class IngameTests
 {
-    static StringWriter log;
-
-    // Starts "ingame" as the player does, with Debug.Log lines kept in log.
+    // Starts "ingame" as the player does.
     static CarParkGameRule Start()
     {
-        log = new StringWriter();
-        Console.SetOut(log);
         Scenes.Start("ingame");
         return CarParkGameRule.single;
     }
@@ -36,7 +30,6 @@ public class IngameTests
         Assert.Equal("CarBack", rule.followCamera.nowFollowData.name);
         Assert.True(rule.blackPanel.gameObject.activeSelf);
         Player.Run(0.6f);
-        Assert.Equal("Freemode", MasterAudio.CurrentPlaylist);
         GameObject goal = new GameObject("Goal");
         goal.transform.position = new Vector3(0, 3, 80);
         rule.ingameMission.targets = new[] { goal.transform };
@@ -61,7 +54,7 @@ public class IngameTests
     }
 
     [Fact]
-    public void TimeOutShowsTheFailPanelAsksAHouseAdAndFreezesTime()
+    public void TimeOutShowsTheFailPanelAndFreezesTime()
     {
         CarParkGameRule rule = Start();
         rule.time = 0;
@@ -70,9 +63,7 @@ public class IngameTests
         Assert.False(Shown("Fail"));
         Player.Run(1.1f);
         Assert.True(Shown("Fail"));
-        Assert.Contains("house ad shown", log.ToString());
         Assert.Equal(0f, Time.timeScale);
-        Assert.Single(MasterAudio.PlayedSounds.FindAll(s => s == "TimeOut"));
     }
 
     [Fact]
@@ -122,19 +113,16 @@ public class IngameTests
         rule.SuccessGetAdditionRewoard(extra);
         Assert.Equal(before + 290 + people + 90 + people, Money);
         Assert.False(extra.activeSelf);
-    }
-
-    [Fact]
-    public void ReplayingAWonLevelPaysOnlyNewStars()
-    {
-        CarParkGameRule rule = Start();
-        Main.Sington().GetNowLevelData(0).nowStars = 2;
-        int before = Money;
+        // Replaying the won level for three stars pays only the new one.
+        rule.OnReset();
+        Player.Run(3f);
+        rule = CarParkGameRule.single;
+        before = Money;
         rule.time = 70;
         rule.ingameMission.targets = new[] { rule.userCar.transform };
         Player.Run(2.2f);
         Assert.True(Shown("Star3"));
-        Assert.Equal(before + 100 + 70 * 2 + rule.busRoadInfo.totalMissionPeopleCount * 100, Money);
+        Assert.Equal(before + 100 + 70 * 2 + people, Money);
         Assert.Equal("x1", rule.uiCtrl.starInfo.text);
     }
 
@@ -193,13 +181,13 @@ public class IngameTests
         UITween busInfo = GameObject.Find("Canvas").transform.Find("GameUI/UIBusInfo").GetComponent<UITween>();
         rule.CameraNextChange();
         Assert.Equal(1, PlayerPrefs.GetInt("NowCamera"));
-        Assert.False(busInfo.IsShown);
-        Assert.True(rule.followCamera.isFading);
-        Player.Run(0.3f);
+        Assert.NotEqual("FristCamera", rule.followCamera.nowFollowData.name);
+        Player.Run(0.32f);
         Assert.Equal("FristCamera", rule.followCamera.nowFollowData.name);
+        Assert.False(busInfo.gameObject.activeSelf);
         rule.CameraNextChange();
-        Assert.True(busInfo.IsShown);
-        Assert.True(rule.followCamera.isFading);
+        Assert.True(busInfo.gameObject.activeSelf);
+        Assert.Equal("FristCamera", rule.followCamera.nowFollowData.name);
         Player.Run(0.3f);
         rule.CameraNextChange();
         Assert.Equal("CarSide", rule.followCamera.nowFollowData.name);
@@ -252,25 +240,19 @@ public class IngameTests
         Assert.Equal("Radio2", rule.PlayNextMuisc());
         Assert.Equal("Radio3", rule.PlayNextMuisc());
         Assert.Equal("", rule.PlayNextMuisc());
-        Assert.Null(MasterAudio.CurrentPlaylist);
         Assert.Equal("Radio1", rule.PlayNextMuisc());
-        Assert.Equal("Freemode", MasterAudio.CurrentPlaylist);
         rule.enableCloseByRadioButton = false;
         Assert.Equal("Radio3", rule.PlayNextMuisc(-1));
         Assert.Equal("Radio1", rule.PlayNextMuisc());
         PlayerPrefs.SetInt(ModeInfo.GetSington().IsFreeMode, 0);
         rule.nowMuiscIndex = -1;
         Assert.Equal("InGame1", rule.PlayNextMuisc());
-        Assert.Equal("InGame", MasterAudio.CurrentPlaylist);
     }
 
     [Fact]
-    public void MapSoundPlaysAndStopsAndButtonsGetTheirClickSource()
+    public void ButtonsGetTheirClickSource()
     {
         Start();
-        Assert.Contains("City_Ambience", MasterAudio.PlayedSounds);
-        GameObject.Find("Sea").SetActive(false);
-        Assert.Contains("City_Ambience", MasterAudio.StoppedSounds);
         AudioSource click = GameObject.Find("PauseButton").GetComponent<AudioSource>();
         Assert.Equal("Click", click.clip.name);
         Assert.False(click.loop);

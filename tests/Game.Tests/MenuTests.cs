@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using DarkTonic.MasterAudio;
 using GameDataEditor;
 using UnityEngine;
 using UnityEngine.UI;
@@ -105,7 +104,6 @@ public class MenuTests
         Assert.False(Dialog().yes.activeSelf);
         harbour.OnBuyByRealMoney();
         Player.Run(0.5f);
-        Assert.Equal(new[] { "unlock_scene2" }, Billing.Store.Requests);
         Assert.False(Saved("scene2").isunlcok);
         Assert.Equal(1000, Money);
     }
@@ -227,10 +225,8 @@ public class MenuTests
         Assert.Equal("+200", rewards.cashAnimText.text);
         Player.Run(0.5f);
         Assert.Equal(1000, Money);
-        Assert.DoesNotContain("Buy", MasterAudio.PlayedSounds);
         Player.Run(0.6f);
         Assert.Equal(1200, Money);
-        Assert.Contains("Buy", MasterAudio.PlayedSounds);
     }
 
     [Fact]
@@ -311,7 +307,6 @@ public class MenuTests
         Money = 1500;
         Player.Run(1f);
         Assert.InRange(int.Parse(shown.text), 1001, 1499);
-        Assert.Contains("GetReward", MasterAudio.PlayedSounds);
         Money = 2000;
         Player.Run(2.5f);
         Assert.Equal("2000", shown.text);

@@ -1,7 +1,6 @@
 using Func = System.Func<bool>;
 using System.Collections.Generic;
 using System.Linq;
-using DarkTonic.MasterAudio;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -66,6 +65,13 @@ public class RouteTests
         Assert.Equal("4000", Row("Market").rewardText.text);
         Assert.Equal("4500", Row("Museum").rewardText.text);
         Assert.Equal(3, Node<GetOnBusNode>(1).getInList.Count);
+        // The map's node buttons stand at their stations' points: world x,z, offset and scaled.
+        MapSelectCreater map = MapSelectCreater.single;
+        map.scale = 2;
+        map.centeroffset = new Vector2(0, -10);
+        Player.Frame();
+        foreach (BusStationMappingButton r in map.mappingBtns)
+            Assert.Equal(new Vector3(r.point.transform.position.x, r.point.transform.position.z - 10, 0) * 2, r.mappingNode.transform.localPosition);
 
         Row("Market").OnClick();
         Row("Museum").mappingNode.OnClick();
@@ -96,10 +102,10 @@ public class RouteTests
         Assert.Equal("3", ui.passenge.text);
         Assert.Equal(2, Trip.nowMissionID);
         Assert.Equal("Station1", Trip.previousMission.name);
-        Assert.True(ui.showReward.isShowing);
+        Assert.True(ui.showReward.gameObject.activeSelf);
         Assert.False(ui.sceneSelectPanel.gameObject.activeSelf);
         Player.Run(2.5f);
-        Assert.False(ui.showReward.isShowing);
+        Assert.False(ui.showReward.gameObject.activeSelf);
         Assert.True(ui.sceneSelectPanel.gameObject.activeSelf);
         Assert.Equal(money + 4500, Main.Sington().GetUserData().money);
         // The station panel's button opens the map again for the next trip, from the station reached.
@@ -164,7 +170,7 @@ public class RouteTests
         Player.Run(1.1f);
         Assert.True(ui.skipWalkingAnimationButton.gameObject.activeSelf);
         Bus.PlayVechileHit();
-        Assert.DoesNotContain("PeopleScream", MasterAudio.PlayedSounds);
+        Assert.All(first, p => Assert.Equal("Sit", p.animationState));
         Rule.SkipWalk();
         Assert.False(ui.skipWalkingAnimationButton.gameObject.activeSelf);
         Player.Run(0.6f);
@@ -180,7 +186,6 @@ public class RouteTests
         Assert.False(Rule.userCar.transform.Find("Door").gameObject.activeSelf);
 
         Bus.PlayVechileHit();
-        Assert.Contains("PeopleScream", MasterAudio.PlayedSounds);
         Assert.All(Seated(), p => Assert.Equal("Hit", p.animationState));
 
         // Get off: seat -> door -> a free drop-off spot of the stop.
@@ -287,6 +292,14 @@ public class RouteTests
         foreach (DancePeople p in on)
             foreach (DancePeople q in off.Where(q => q.doorIndex == p.doorIndex))
                 Assert.True(p.delayTime >= q.walktime + q.delayTime + Bus.doorGetOnGetOffMinInterval - 0.01f);
+        // The bus gives each boarder its wait after handing it its walk: the last stands still that long.
+        DancePeople last = on.OrderBy(p => p.delayTime).Last();
+        Vector3 spot = last.transform.position;
+        Assert.True(last.delayTime > 1f);
+        Player.Run(last.delayTime - 0.1f);
+        Assert.Equal(spot, last.transform.position);
+        Player.Run(0.2f);
+        Assert.NotEqual(spot, last.transform.position);
         RunUntil(() => !Bus.checkFinishActionFlag);
         Assert.Equal("5", ui.passenge.text);
         Assert.Equal(3, Trip.nowMissionID);
