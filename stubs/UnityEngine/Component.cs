@@ -14,7 +14,7 @@ namespace UnityEngine
         public Transform transform { get { return go != null ? go.transform : null; } }
         public GameObject gameObject { get { return go; } }
 
-        public string tag { get { return go.tag; } set { go.tag = value; } }
+        public string tag { get { return go.tag; } }
 
         public T GetComponent<T>() { return go.GetComponent<T>(); }
         public T[] GetComponents<T>() { return go.GetComponents<T>(); }

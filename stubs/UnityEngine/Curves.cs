@@ -59,7 +59,6 @@ namespace UnityEngine
         int m_Mask;
 
         public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
-        public static implicit operator LayerMask(int intVal) { LayerMask m = new LayerMask(); m.m_Mask = intVal; return m; }
 
         // Built-in layers keep Unity's numbers; any other name gets a stable user layer from 8 up.
         public static int NameToLayer(string layerName)

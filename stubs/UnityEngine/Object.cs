@@ -117,5 +117,5 @@ namespace UnityEngine
     }
 
     [Flags]
-    public enum HideFlags { None = 0, HideAndDontSave = 61 }
+    public enum HideFlags { HideAndDontSave = 61 }
 }

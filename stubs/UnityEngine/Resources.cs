@@ -61,9 +61,8 @@ namespace UnityEngine
             byte[] h = new byte[24];
             using (FileStream f = File.OpenRead(png)) f.ReadExactly(h);
             int w = System.Buffers.Binary.BinaryPrimitives.ReadInt32BigEndian(h.AsSpan(16)), ht = System.Buffers.Binary.BinaryPrimitives.ReadInt32BigEndian(h.AsSpan(20));
-            Texture2D tex = new Texture2D(w, ht) { name = n };
-            if (type == typeof(Sprite)) return new Sprite { name = n, texture = tex, rect = new Rect(0f, 0f, w, ht) };
-            return tex;
+            if (type == typeof(Sprite)) return new Sprite { name = n, rect = new Rect(0f, 0f, w, ht) };
+            return new Texture2D(w, ht) { name = n };
         }
 
         static Object Cached(string key, Func<Object> make)
