@@ -19,7 +19,6 @@ internal static class Libraries
     {
         generation++;
         DG.Tweening.DOTween.ResetAll();
-        DarkTonic.MasterAudio.MasterAudio.ResetAll();
         Heyzap.HeyzapAds.ResetAll();
         PromotSystem.PromotSystemManagers.Enabled = true;
         GoogleAnalyticsV4.ResetAll();

@@ -1,6 +1,5 @@
 // Stand-in for the app store's billing service: no store; a purchase answers unpaid, on a later frame, unless a test sets AnswerPaid.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace Billing
@@ -9,13 +8,10 @@ namespace Billing
     {
         // Test hook: purchases asked for while true answer paid.
         public static bool AnswerPaid;
-        // Test hook: every product asked for, in order.
-        public static List<string> Requests = new List<string>();
 
         public static void Buy(string productKey, Action<bool> answer)
         {
             bool paid = AnswerPaid;
-            Requests.Add(productKey);
             Debug.Log("Billing: buy " + productKey + " -> " + (paid ? "paid" : "not paid"));
             Libraries.Later(() =>
             {
@@ -27,7 +23,6 @@ namespace Billing
         internal static void ResetAll()
         {
             AnswerPaid = false;
-            Requests.Clear();
         }
     }
 }

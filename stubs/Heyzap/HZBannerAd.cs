@@ -13,10 +13,6 @@ namespace Heyzap
 
         // Test hook: banner loads succeed while true.
         public static bool SimulateFill;
-        // Test hook: a banner is on screen (loaded, shown and not hidden).
-        public static bool BannerShown { get { return wanted && loaded; } }
-        // Test hook: where the banner was last asked to show.
-        public static string BannerPosition { get { return position; } }
 
         public static void SetDisplayListener(AdDisplayListener listener)
         {
@@ -40,7 +36,7 @@ namespace Heyzap
             {
                 loading = false;
                 loaded = SimulateFill;
-                if (BannerShown)
+                if (wanted && loaded)
                     Debug.Log("Heyzap: show banner at the " + position);
                 Send(loaded ? "loaded" : "fetch_failed");
             });
@@ -48,7 +44,7 @@ namespace Heyzap
 
         public static void Hide()
         {
-            if (BannerShown)
+            if (wanted && loaded)
                 Debug.Log("Heyzap: hide banner");
             wanted = false;
         }

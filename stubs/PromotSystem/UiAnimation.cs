@@ -8,12 +8,9 @@ namespace PromotSystem
     {
         // 0 plays once and calls back at the end; otherwise the clip loops and never calls back.
         public int loop;
-        // Test hook: how many times it was played.
-        public int playCount;
 
         public void PlayOnce(UnityAction endCallback, bool ignoreTimeScale)
         {
-            playCount++;
             Debug.Log("UiAnimation: play " + name);
             if (endCallback != null)
                 Libraries.Later(() =>

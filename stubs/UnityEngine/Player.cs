@@ -223,7 +223,6 @@ namespace UnityEngine
             Input.mousePosition = new Vector3(0f, 0f, 0f);
             Event.current = null;
             Application.loadedLevelName = "";
-            Graphics.lastBlitMaterial = null;
             RenderSettings.Reset();
             Action r = Resetting;
             if (r != null) r();

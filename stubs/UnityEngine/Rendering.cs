@@ -129,11 +129,8 @@ namespace UnityEngine
 
     public class Graphics
     {
-        public static Material lastBlitMaterial;
-
         public static void Blit(Texture source, RenderTexture dest, Material mat)
         {
-            lastBlitMaterial = mat;
             Debug.Log("Graphics.Blit with " + (mat != null ? mat.name : "(no material)"));
         }
     }
