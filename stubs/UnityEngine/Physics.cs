@@ -30,7 +30,7 @@ namespace UnityEngine
 
     public class Collision
     {
-        internal Collision(GameObject other, Collider col) { rigidbody = other.GetComponent<Rigidbody>(); }
+        internal Collision(GameObject other) { rigidbody = other.GetComponent<Rigidbody>(); }
 
         public Rigidbody rigidbody { get; }
     }

@@ -279,7 +279,7 @@ namespace UnityEngine
 
         public static void Collide(GameObject obj, GameObject other)
         {
-            obj.SendMessage("OnCollisionEnter", new Collision(other, ColliderOf(other)), SendMessageOptions.DontRequireReceiver);
+            obj.SendMessage("OnCollisionEnter", new Collision(other), SendMessageOptions.DontRequireReceiver);
         }
     }
 }
