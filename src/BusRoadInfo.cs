@@ -612,16 +612,16 @@ public class BusRoadInfo : MonoBehaviour
         },false);
         CarParkGameRule.single.CarControl = true;
         CarParkGameRule.single.ToggleSkipButton(false);
-        CarParkGameRule.single.decreaseTime = true;
+        // The clock runs again only outside sandbox mode, where it counts down.
+        CarParkGameRule.single.decreaseTime = !CarParkGameRule.single.isSandBoxMode;
         CarParkGameRule.single.ResetCamera();
         SoundsStmosphere.Instance.CloseBusDoor();
+        // Every stop type frees the car's rigidbody, kinematic since StartWalk.
+        CarParkGameRule.single.userCar.GetComponent<Rigidbody>().isKinematic = false;
 
         if (getOnMission != null)
         {
             getOnMission.MissionComplete();
-            // Only get-on stops free the car's rigidbody here. Other stop types leave it kinematic
-            // as set in StartWalk.
-            CarParkGameRule.single.userCar.GetComponent<Rigidbody>().isKinematic = false;
         }
         else if (getOffMission != null)
         {

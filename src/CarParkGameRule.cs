@@ -344,9 +344,9 @@ public class CarParkGameRule : MonoBehaviour {
                 nowMuiscIndex = (nowMuiscIndex + MusicList_FreeMode.Length) % MusicList_FreeMode.Length;
             }
 
-            // Otherwise stepping past the end stops the playlist and sets the index to -1, so the
+            // Otherwise stepping past either end stops the playlist and sets the index to -1, so the
             // next step of 1 lands on 0 and restarts the playlist.
-            if (nowMuiscIndex < MusicList_FreeMode.Length)
+            if (nowMuiscIndex >= 0 && nowMuiscIndex < MusicList_FreeMode.Length)
             {
                 // Index 0 restarts the whole playlist before the clip is triggered.
                 if (nowMuiscIndex == 0)
@@ -370,7 +370,7 @@ public class CarParkGameRule : MonoBehaviour {
             {
                 nowMuiscIndex = (nowMuiscIndex + MusicList.Length) % MusicList.Length;
             }
-            if (nowMuiscIndex < MusicList.Length)
+            if (nowMuiscIndex >= 0 && nowMuiscIndex < MusicList.Length)
             {
                 if (nowMuiscIndex == 0)
                 {
@@ -424,7 +424,7 @@ public class CarParkGameRule : MonoBehaviour {
 
         if (decreaseTime)
         {
-            time += Time.deltaTime;
+            time -= Time.deltaTime;
         }
         // isFail guards this block so the time-out sound and the delayed fail screen fire once.
         if (time <= 0 && isFail == false)

@@ -240,7 +240,7 @@ public class CarParkUICtrl : MonoBehaviour
                 {
                     showLevelRate(ShowChooseMission);
                 });
-                if (BusMissionManage.single.nowMission != null)
+                if (BusMissionManage.single.previousMission != null)
                 {
                     BusMissionManage.single.previousMission.MissionReset();
                 }

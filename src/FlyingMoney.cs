@@ -33,7 +33,10 @@ public class FlyingMoney : MonoBehaviour {
             // that UI layout.
             _targetObj.parent = targetText.parent;
             _targetObj.localScale = Vector3.one;
-            _targetObj.DOMoveY(_targetObj.position.y + moveUpDistance, animTime* moveUpTimePecent).SetUpdate(true).OnComplete(new TweenCallback(Anim2));
+            // Each phase's callback hands its own clone back in _targetObj, so a second play does
+            // not take over the first one's clone.
+            Transform clone = _targetObj;
+            _targetObj.DOMoveY(_targetObj.position.y + moveUpDistance, animTime* moveUpTimePecent).SetUpdate(true).OnComplete(() => { _targetObj = clone; Anim2(); });
         }
     }
 
@@ -47,7 +50,8 @@ public class FlyingMoney : MonoBehaviour {
         {
             _tar = FindObjectOfType<FinalPosition>().transform;
             _targetObj.SetParent(_tar);
-            _targetObj.DOMove(_tar.position, _time).SetUpdate(true).OnComplete(new TweenCallback(Anim3)).SetEase(loopType);
+            Transform clone = _targetObj;
+            _targetObj.DOMove(_tar.position, _time).SetUpdate(true).OnComplete(() => { _targetObj = clone; Anim3(); }).SetEase(loopType);
         }
         else
         {
@@ -58,17 +62,18 @@ public class FlyingMoney : MonoBehaviour {
 
   public  void Anim3()
     {
+        Transform clone = _targetObj;
         if (_targetObj.GetComponent<CanvasGroup>())
         {
             _targetObj.GetComponent<CanvasGroup>().DOFade(0, animTime * disappearTimepesent).SetUpdate(true).OnComplete(()=> {
-                Destroy(_targetObj.gameObject);
+                Destroy(clone.gameObject);
             });
         }
         else
         {
             // A CanvasGroup is added when missing so the whole clone can be faded.
             _targetObj.gameObject.AddComponent<CanvasGroup>().DOFade(0, animTime * 0.1f).SetUpdate(true).OnComplete(() => {
-                Destroy(_targetObj.gameObject);
+                Destroy(clone.gameObject);
             });
         }
       

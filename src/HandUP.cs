@@ -12,9 +12,9 @@ public class HandUP : MonoBehaviour
     if (other.tag == "Player" && HandUpFlag == true)
     {
       person = getOnBusNode.getInList.ToArray();
-      // Random.Range with ints excludes the top, so 1 to Length-1 people raise hands and the last
-      // never does; with one or zero people handCount is 0 or 1 and may index an empty array.
-      int handCount = Random.Range(1, person.Length);
+      // Random.Range with ints excludes the top, so 1 to Length people raise hands; with nobody
+      // waiting handCount is 0.
+      int handCount = Random.Range(person.Length > 0 ? 1 : 0, person.Length + 1);
       aa = handCount;
       for (int i = 0; i < handCount; i++)
       {

@@ -351,7 +351,7 @@ public class HeyzapAdsManager : MonoBehaviour
 
 	public static bool IsBannerAdShowing ()
 	{
-		return IsRewardAdReady () && isBannerWantShowNow;
+		return IsBannerAdsReady () && isBannerWantShowNow;
 	}
 
 	public static bool IsBannerAdsReady ()

@@ -39,7 +39,8 @@ public class InfoWindowsCtrl : SDKComponent
     {
         // Replies go by SendMessage using method names, so renaming a receiver method breaks the
         // dialog without a compile error.
-        messTarget.SendMessage(messFunction);
+        if (messFunction != string.Empty && messTarget != null)
+            messTarget.SendMessage(messFunction);
         Destroy(gameObject);
     }
     public void OnNo()

@@ -221,7 +221,8 @@ public class MapSelectCreater : MonoBehaviour
 
     }
     /// <summary>
-    /// Removing inside a forward loop skips the element that slides into index i.
+    /// Removing inside a forward loop skips the element that slides into index i. The point's button
+    /// goes with it, so buttons stay in step with points.
     /// </summary>
     public void RemovePoint(MiniMapPoint miniPoint)
     {
@@ -232,6 +233,8 @@ public class MapSelectCreater : MonoBehaviour
                 Destroy(points[i].inMiniMapUI);
 
                 points.RemoveAt(i);
+                Destroy(miniMapBtns[i]);
+                miniMapBtns.RemoveAt(i);
             }
         }
     }
@@ -267,6 +270,9 @@ public class MapSelectCreater : MonoBehaviour
         miniPoint.inMiniMapUI.rectTransform.sizeDelta = new Vector2(miniPoint.width, miniPoint.height);
         go.transform.localScale = Vector3.one;
         miniPoint.inMiniMapUI.color = miniPoint.uiColor;
+        // The image takes a button's slot, so FreashPoints places it and later buttons keep their
+        // points.
+        miniMapBtns.Add(go);
         points.Add(miniPoint);
     }
     /// <summary>
@@ -350,6 +356,8 @@ public class MapSelectCreater : MonoBehaviour
         if(isstart== true)
         if(BusMissionManage.single.nowMissionID!= BusMissionManage.single.nextMissionID)
         {
+            if(currentMiniPoint!=null)
+            currentMiniPoint.isCurrentMissionPoint = false;
             currentMiniPoint = BusMissionManage.single.nextMission.transform.GetComponent<MiniMapPoint>();
             currentMiniPoint.isCurrentMissionPoint = true;
         }

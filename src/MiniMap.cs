@@ -11,6 +11,7 @@ using DG.Tweening;
 public class MiniMap : MonoBehaviour, IPointerDownHandler
 {
     public List<MiniMapPoint> points;
+    public List<MiniMapKuai> kuais = new List<MiniMapKuai>();
     public float scale = 1;
     public float closeMapScale = 0.5f;
     public Vector2 closeMapSize = new Vector2(160, 160);
@@ -252,6 +253,13 @@ public class MiniMap : MonoBehaviour, IPointerDownHandler
         // World X and Z map to UI X and Y; with centeroffset (10,0), scale 0.5 and world
         // (100,?,40), the marker sits at (55,20).
         this.mapImageRoot.localScale = Vector3.one * this.scale;
+        for (int i = 0; i < kuais.Count; i++)
+        {
+            positionSave.x = kuais[i].transform.position.x;
+            positionSave.y = kuais[i].transform.position.z;
+            kuais[i].inMiniMapUI.rectTransform.anchoredPosition = (centeroffset + positionSave) * scale;
+            kuais[i].inMiniMapUI.transform.localScale = Vector3.one * scale;
+        }
         for (int i = 0; i < points.Count; i++)
         {
             positionSave.x = points[i].transform.position.x;
@@ -338,14 +346,16 @@ public class MiniMap : MonoBehaviour, IPointerDownHandler
             // a removal, so the next entry shifts into index i without being checked.
             if (points[i] == miniPoint)
             {
-                Destroy(points[i].inMiniMapUI);
+                Destroy(points[i].inMiniMapUI.gameObject);
                 points.RemoveAt(i);
             }
         }
     }
     public void AddMapKuai(MiniMapKuai miniMapKuai)
     {
-        // Static map tiles are placed once at their world X/Z and never updated by FreashPoints.
+        // Map tiles are kept in kuais; FreashPoints places and sizes them with the markers' zoom and
+        // offset.
+        kuais.Add(miniMapKuai);
         GameObject obj = new GameObject();
         obj.name = miniMapKuai.gameObject.name;
         miniMapKuai.inMiniMapUI = obj.AddComponent<Image>();

@@ -9,9 +9,8 @@ public class MiniMapKuai : MonoBehaviour {
 	public Color uiColor = Color.white;
 	// Use this for initialization
 	void Start () {
-		// Start and OnEnable both register, so each enable may create a second tile image; only
-		// the latest is kept in inMiniMapUI.
-		if (MiniMap.single != null)
+		// Registers here only if OnEnable could not, so each enable makes one tile image.
+		if (MiniMap.single != null && inMiniMapUI == null)
 		{
 			MiniMap.single.AddMapKuai(this);
 		}
@@ -28,7 +27,7 @@ public class MiniMapKuai : MonoBehaviour {
 	{
 		if (MiniMap.single != null)
 		{
-			// Only the most recent tile image is destroyed here.
+			MiniMap.single.kuais.Remove(this);
 			Destroy(inMiniMapUI.gameObject);
 		}
 	}

@@ -25,6 +25,9 @@ public class NumberShowWithAnim : MonoBehaviour {
     public virtual void OnDisable()
     {
         StopUpdate();
+        // Disabling also stops a running count before its callback, so it is finished here.
+        FreshFlag = true;
+        text.text = money.ToString();
     }
     public void StartUpdate()
     {

@@ -23,8 +23,6 @@ public class Test1 : MonoBehaviour,IPointerDownHandler, IPointerUpHandler, IPoin
 
     public void OnPointerClick(PointerEventData eventData)
     {
-        // A click is sent as submit and as click, so a Button below responds either way.
-        PassEvent(eventData, ExecuteEvents.submitHandler);
         PassEvent(eventData, ExecuteEvents.pointerClickHandler);
     }
     public void PassEvent<T>(PointerEventData data, ExecuteEvents.EventFunction<T> function)

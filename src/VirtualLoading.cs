@@ -24,10 +24,10 @@ public class VirtualLoading : MonoBehaviour
     /// </summary>
     public void startLoading()
     {
-        StartCoroutine("loading");
         vec1 = pos1.position;
         vec2 = pos2.position;
         speed = (vec2.x - vec1.x)/100;
+        StartCoroutine("loading");
 
     }
     /// <summary>

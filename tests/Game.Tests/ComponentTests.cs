@@ -127,7 +127,7 @@ public class ComponentTests
         Assert.Equal(1f, tips.tipsImage.color.a, 2);
         Player.Run(0.4f);
         Assert.InRange(bar.loadingImage.fillAmount, 0.3f, 0.7f);
-        Assert.InRange(bar.carImg.position.x, -200f, 0f);
+        Assert.Equal(-300f + 600f * bar.loadingImage.fillAmount, bar.carImg.position.x, 1);
         Player.Run(1.1f);
         Assert.NotEqual(first, tips.tipsImage.sprite);
         Player.Run(1f);
@@ -237,8 +237,11 @@ public class ComponentTests
         Scenes.Start("ingame");
         Player.Run(2.5f);
         BusStationMappingButton row = MapSelectCreater.single.mappingBtns.Find(r => r.name == "Museum");
+        int clicks = 0;
+        row.GetComponent<Button>().onClick.AddListener(() => clicks++);
         Player.Click(row.transform.position + new Vector3(50, 0, 0));
         Player.Frame();
+        Assert.Equal(1, clicks);
         Assert.Equal(row.busStationID, MapSelectCreater.single.currentMissionNum);
         Assert.True(row.clickBg.activeSelf);
     }

@@ -57,8 +57,10 @@ public class IngameTests
     public void TimeOutShowsTheFailPanelAndFreezesTime()
     {
         CarParkGameRule rule = Start();
-        rule.time = 0;
-        Player.Frame();
+        // The countdown: the clock falls while decreaseTime is on.
+        rule.time = 0.5f;
+        rule.decreaseTime = true;
+        Player.Run(0.6f);
         Assert.Equal("Time Out!", rule.uiCtrl.infoText.text);
         Assert.False(Shown("Fail"));
         Player.Run(1.1f);
@@ -240,6 +242,8 @@ public class IngameTests
         Assert.Equal("Radio2", rule.PlayNextMuisc());
         Assert.Equal("Radio3", rule.PlayNextMuisc());
         Assert.Equal("", rule.PlayNextMuisc());
+        Assert.Equal("Radio1", rule.PlayNextMuisc());
+        Assert.Equal("", rule.PlayNextMuisc(-1));
         Assert.Equal("Radio1", rule.PlayNextMuisc());
         rule.enableCloseByRadioButton = false;
         Assert.Equal("Radio3", rule.PlayNextMuisc(-1));

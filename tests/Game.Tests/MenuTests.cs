@@ -293,11 +293,15 @@ public class MenuTests
         Player.Run(0.5f);
         Assert.True(copy.position.y > fly.targetText.position.y);
         Assert.Same(fly.transform, copy.parent);
+        // A second play while the first runs flies its own coins.
+        fly.PlayAnim();
         Player.Run(1.4f);
         Assert.Same(money, copy.parent);
         Assert.Equal(money.position, copy.position);
         Player.Run(0.3f);
         Assert.True(copy == null);
+        Player.Run(0.5f);
+        Assert.Null(GameObject.Find("Coins(Clone)"));
         Assert.NotNull(GameObject.Find("Coins"));
     }
 
@@ -317,5 +321,13 @@ public class MenuTests
         Money = 2000;
         Player.Run(2.5f);
         Assert.Equal("2000", shown.text);
+        // Hidden while counting, it shows the new amount and keeps following.
+        Money = 2500;
+        Player.Run(0.5f);
+        display.SetActive(false);
+        display.SetActive(true);
+        Money = 3000;
+        Player.Run(2.5f);
+        Assert.Equal("3000", shown.text);
     }
 }

@@ -99,6 +99,7 @@ public class RouteTests
         Player.Frame();
         Assert.True(Bus.checkFinishActionFlag);
         RunUntil(() => !Bus.checkFinishActionFlag);
+        Assert.False(Rule.userCar.GetComponent<Rigidbody>().isKinematic);
         Assert.Equal("3", ui.passenge.text);
         Assert.Equal(2, Trip.nowMissionID);
         Assert.Equal("Station1", Trip.previousMission.name);
@@ -108,6 +109,7 @@ public class RouteTests
         Assert.False(ui.showReward.gameObject.activeSelf);
         Assert.True(ui.sceneSelectPanel.gameObject.activeSelf);
         Assert.Equal(money + 4500, Main.Sington().GetUserData().money);
+        Assert.False(Rule.isFail);
         // The station panel's button opens the map again for the next trip, from the station reached.
         ui.sceneSelectPanel.GetComponentInChildren<Button>().onClick.Invoke();
         Assert.True(ui.missionUiControl.gameObject.activeSelf);
@@ -208,13 +210,22 @@ public class RouteTests
         GameObject hand = GameObject.Find("Hand1"), cube = Rule.userCar.transform.Find("ParkCube").gameObject;
         System.Func<int> up = () => wait.getInList.Count(p => p.animationState == "HandUp");
         Player.Enter(hand, cube);
-        Assert.InRange(up(), 1, 2);
+        Assert.InRange(up(), 1, 3);
         Player.Run(2.1f);
         Player.Enter(hand, cube);
         Assert.Equal(0, up());
         Player.Exit(hand, cube);
         Player.Enter(hand, cube);
-        Assert.InRange(up(), 1, 2);
+        Assert.InRange(up(), 1, 3);
+        // Over some passes the last one in line raises a hand too.
+        bool lastUp = false;
+        for (int i = 0; i < 20 && !lastUp; i++)
+        {
+            Player.Exit(hand, cube);
+            Player.Enter(hand, cube);
+            lastUp = wait.getInList.Last().animationState == "HandUp";
+        }
+        Assert.True(lastUp);
         HandUP empty = GameObject.Find("Hand3").GetComponent<HandUP>();
         Player.Enter(empty.gameObject, cube);
         Assert.Equal(0, empty.aa);

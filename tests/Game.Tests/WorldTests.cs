@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -138,7 +139,11 @@ public class WorldTests
         MiniMapPoint depot = GameObject.Find("Depot").GetComponent<MiniMapPoint>();
         Assert.Contains(player, mini.points);
         Assert.Contains(depot, mini.points);
-        Assert.NotNull(mini.map.Find("MapTile3"));
+        // One image a tile, placed and sized with the markers' zoom (0.5 closed).
+        Assert.Single(mini.map.Cast<Transform>(), t => t.name == "MapTile3");
+        RectTransform tile3 = (RectTransform)mini.map.Find("MapTile3");
+        Assert.Equal(new Vector2(32.5f, 32.5f), tile3.anchoredPosition);
+        Assert.Equal(Vector3.one * 0.5f, tile3.localScale);
         bus.position = new Vector3(20, 3, 30);
         bus.eulerAngles = new Vector3(0, 90, 0);
         Player.Run(0.1f);
@@ -161,6 +166,7 @@ public class WorldTests
         Assert.Equal(new Vector2(600, 350), frame.sizeDelta);
         Assert.Equal(new Vector2(400, -240), frame.anchoredPosition);
         Assert.Equal(1f, mini.scale);
+        Assert.Equal(new Vector2(65, 65), tile3.anchoredPosition);
         Assert.True(mini.closeButton.gameObject.activeSelf);
         depot.transform.position = new Vector3(400, 0, -400);
         Player.Frame();
