@@ -173,7 +173,7 @@ public class CarParkGameRule : MonoBehaviour {
                     MultiSceneManage.GetSingle().nowScene.StoreCarPosition(initPos, initAngle.eulerAngles);
                 }
             }
-            GameObject userBus = (GameObject)GameObject.Instantiate(busCar, initPos, initAngle);
+            GameObject userBus = GameObject.Instantiate(busCar, initPos, initAngle);
             userCar = userBus.GetComponent<RCCCarControllerV2>();
             busRoadInfo = userCar.GetComponentInChildren<BusRoadInfo>();
 

@@ -362,7 +362,7 @@ public class CarParkUICtrl : MonoBehaviour
     public void SetGoodInfo(int goodNumber_, string goodInfo_)
     {
 
-        goodsBonus.text = string.Empty + goodNumber_.ToString();
+        goodsBonus.text = goodNumber_.ToString();
 
         // goodInfo_ follows the same "main,sub" format and also needs a comma.
         string[] goodInfoBtem = goodInfo_.Split(',');

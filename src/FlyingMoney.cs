@@ -26,7 +26,7 @@ public class FlyingMoney : MonoBehaviour {
         {
             // Clones targetText so the original stays put; the clone is what moves and is
             // destroyed.
-            _targetObj = (Transform)Instantiate(targetText, targetText.position, targetText.rotation);
+            _targetObj = Instantiate(targetText, targetText.position, targetText.rotation);
 
             _targetObj.gameObject.SetActive(true);
             // The clone keeps its world position but joins the original's parent, so it shares

@@ -281,7 +281,7 @@ public class MapSelectCreater : MonoBehaviour
     /// </summary>
     public void AddButton(MiniMapPoint miniPoint)
     {
-        GameObject go = Instantiate(miniMapButtonPrefab) as GameObject;
+        GameObject go = Instantiate(miniMapButtonPrefab);
         go.name = miniPoint.gameObject.name;
         go.transform.SetParent(map);
         go.transform.localScale = Vector3.one;
@@ -297,7 +297,7 @@ public class MapSelectCreater : MonoBehaviour
     }
     public void AddPlayerButtonNode(MiniMapPoint miniPoint)
     {
-        playerPointNode = Instantiate(miniMapButtonPlayerPrefab) as GameObject;
+        playerPointNode = Instantiate(miniMapButtonPlayerPrefab);
         playerPointNode.name = miniPoint.gameObject.name;
         playerPointNode.transform.SetParent(map);
         playerPointNode.transform.localScale = Vector3.one;

@@ -61,7 +61,7 @@ public class NumberShowWithAnim : MonoBehaviour {
             FreshFlag = false;
             money = targetNumber;
             // Counts from the text on screen, which must hold a plain integer for int.Parse.
-            int a = int.Parse(text.text.ToString());
+            int a = int.Parse(text.text);
             StartCoroutine(DoAnim(text, a, targetNumber, 1, () => { FreshFlag = true; }));
             MasterAudio.PlaySound("GetReward");
         }

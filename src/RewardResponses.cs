@@ -52,7 +52,7 @@ public class RewardResponses : MonoBehaviour
 	{
 		// TargetText must hold a plain integer, or int.Parse throws. Here money is added at once,
 		// before any animation plays.
-		int reward = int.Parse(TargetText.text.ToString());
+		int reward = int.Parse(TargetText.text);
 		Main.Sington().GetUserData().money += reward;
 		if (cashAnimText != null)
 		{
@@ -87,7 +87,7 @@ public class RewardResponses : MonoBehaviour
 				}
 				if (TargetTotalText != null)
 				{
-					int total = int.Parse(TargetTotalText.text.ToString());
+					int total = int.Parse(TargetTotalText.text);
 					StartCoroutine(DoAnim(TargetTotalText, total, (int)(total+reward* pesent), 1f, ()=> 
 						{
 							if(isInGame)

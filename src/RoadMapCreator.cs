@@ -86,14 +86,14 @@ public class RoadMapCreator : MonoBehaviour
       {
         if (mapsName[i] == maps[j].name)
         {
-          GameObject go = (GameObject)Instantiate(maps[j], mapsPosition[i], Quaternion.Euler(mapsAnlge[i]));
+          GameObject go = Instantiate(maps[j], mapsPosition[i], Quaternion.Euler(mapsAnlge[i]));
           go.transform.parent = this.transform;
         }
       }
     }
-    GameObject startMapgo = (GameObject)Instantiate(startMap, startMapPosition, Quaternion.Euler(startMapAngle));
+    GameObject startMapgo = Instantiate(startMap, startMapPosition, Quaternion.Euler(startMapAngle));
     startMapgo.transform.parent = this.transform;
-    GameObject endMapgo = (GameObject)Instantiate(endMap, endMapPosition, Quaternion.Euler(endMapAngle));
+    GameObject endMapgo = Instantiate(endMap, endMapPosition, Quaternion.Euler(endMapAngle));
     endMapgo.transform.parent = this.transform;
   }
 
@@ -124,7 +124,7 @@ public class RoadMapCreator : MonoBehaviour
 
 
     //创建起始地图
-    Map startmap = ((GameObject)Instantiate(startMap, new Vector3(0, 0, 0), Quaternion.Euler(0, 0, 0))).GetComponent<Map>();
+    Map startmap = Instantiate(startMap, new Vector3(0, 0, 0), Quaternion.Euler(0, 0, 0)).GetComponent<Map>();
     // Inserted at the front so the last entry stays the final random tile, whose outMapVec places
     // the end tile.
     loadmap.Insert(0, startmap);
@@ -134,7 +134,7 @@ public class RoadMapCreator : MonoBehaviour
 
     //创建结束地图
     nowVec += loadmap[loadmap.Count - 1].outMapVec;
-    Map endmap = ((GameObject)Instantiate(endMap, new Vector3(nowVec.x * 130f, 0, nowVec.y * 130f), Quaternion.Euler(0, 0, 0))).GetComponent<Map>();
+    Map endmap = Instantiate(endMap, new Vector3(nowVec.x * 130f, 0, nowVec.y * 130f), Quaternion.Euler(0, 0, 0)).GetComponent<Map>();
     // Turns the end tile to face back toward the incoming tile; a diagonal exit would let the
     // later y check win.
     if (loadmap[loadmap.Count - 1].outMapVec.x == 1)
@@ -247,7 +247,7 @@ public class RoadMapCreator : MonoBehaviour
     nowVec += nextVec;
 
     // Grid cell to world position: cell (1, 2) lands at (130, 0, 260).
-    Map map = ((GameObject)Instantiate(maps[needcreat], new Vector3(nowVec.x * 130f, 0, nowVec.y * 130f), Quaternion.Euler(0, 0, 0))).GetComponent<Map>();
+    Map map = Instantiate(maps[needcreat], new Vector3(nowVec.x * 130f, 0, nowVec.y * 130f), Quaternion.Euler(0, 0, 0)).GetComponent<Map>();
     map.gameObject.name = maps[needcreat].name;
     // Rotation depends on the entry direction, which sets this tile's outMapVec for the next step.
     map.ChooseRotateRandom(nextVec);

@@ -48,7 +48,7 @@ public class TrashRandom : MonoBehaviour {
                 }
                 else
                 {
-                    GameObject copyTrash=(GameObject)GameObject.Instantiate(trashTypes[i],trashTypes[i].transform.position,trashTypes[i].transform.rotation);
+                    GameObject copyTrash=GameObject.Instantiate(trashTypes[i],trashTypes[i].transform.position,trashTypes[i].transform.rotation);
                     copyTrash.transform.parent = null;
                     copyTrash.gameObject.SetActive(true);
                 }
