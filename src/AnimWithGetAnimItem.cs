@@ -13,7 +13,7 @@ public class AnimWithGetAnimItem : RewardAnimItem {
     public override Tween Show(Transform _showPosition, float _time = 0.5F, Action _callBack = null)
     {
        // Uses unscaled time (SetUpdate(true)), so it still plays while the game is paused.
-       Tween m_tt = transform.DOMove(_showPosition.position, _time).SetEase(Ease.OutBack).SetUpdate(true).OnComplete(delegate()
+       Tween tween = transform.DOMove(_showPosition.position, _time).SetEase(Ease.OutBack).SetUpdate(true).OnComplete(delegate()
             {
 
                 // The text starts at 100x scale and shrinks to 1 in 0.2 s, a slam-in effect.
@@ -35,12 +35,12 @@ public class AnimWithGetAnimItem : RewardAnimItem {
                 transform.localScale = Vector3.zero;
                 transform.DOScale(Vector3.one, _time).SetUpdate(true);
             });
-        return m_tt;
+        return tween;
     }
 
     public override Tween Hide(Transform _hidePosition, float _time = 0.5F, Action _callBack = null)
     {
-        Tween m_tt = transform.DOMove(_hidePosition.position, _time).SetEase(Ease.Linear).SetUpdate(true).OnComplete(delegate ()
+        Tween tween = transform.DOMove(_hidePosition.position, _time).SetEase(Ease.Linear).SetUpdate(true).OnComplete(delegate ()
        {
            if (_callBack != null) { _callBack(); }
        }).OnStart(() =>
@@ -49,6 +49,6 @@ public class AnimWithGetAnimItem : RewardAnimItem {
            transform.DOScale(Vector3.zero, _time).SetUpdate(true);
        }
        );
-        return m_tt;
+        return tween;
     }
 }

@@ -94,8 +94,7 @@ public class BusRoadInfo : MonoBehaviour
         GameDataEditor.GDEUserDataData mUser = Main.Sington().GetUserData();
         GameDataEditor.GDELevelDataData mLevel = Main.Sington().GetNowLevelData(mUser.nowlevel);
 
-        int initPeopleCount = 0;
-        initPeopleCount = MultiSceneManage.GetSingle().nowScene.nowPeopleNumber;
+        int initPeopleCount = MultiSceneManage.GetSingle().nowScene.nowPeopleNumber;
         if (initPeopleCount > 0) {
             List<DancePeople> stus = new List<DancePeople>();
             for (int i = 0; i < initPeopleCount; i++)
@@ -297,7 +296,6 @@ public class BusRoadInfo : MonoBehaviour
 
     void ClampAnimationLenght(List<DancePeople> actionList)
     {
-        float sum = 0;
         float walktimeMax = Single.MinValue;
         for (int i = 0; i < actionList.Count; i++)
         {
@@ -308,10 +306,10 @@ public class BusRoadInfo : MonoBehaviour
         // clamped to animationLimitSpeedScale. Example: 11s over 10 gives 1.1. Anything at or
         // above 12s is capped at 1.2, and anything under 10s is raised to 1. An empty list leaves
         // walktimeMax at Single.MinValue, which the clamp turns into x.
-        sum = Mathf.Clamp(walktimeMax / maxAnimationLength, animationLimitSpeedScale.x, animationLimitSpeedScale.y);
+        float speedScale = Mathf.Clamp(walktimeMax / maxAnimationLength, animationLimitSpeedScale.x, animationLimitSpeedScale.y);
         for (int i = 0; i < actionList.Count; i++)
         {
-            actionList[i].SpeedScale = sum;
+            actionList[i].SpeedScale = speedScale;
         }
     }
 

@@ -34,12 +34,8 @@ public class HeyzapAdsManager : MonoBehaviour
 	/// </summary>
 	bool CheckIsLockBanner ()
 	{
-		bool flag = false;
 		ClearNullLockBannerItems ();
-		if (lockBannerItems.Count > 0) {
-			flag = true;
-		}
-		return flag;
+		return lockBannerItems.Count > 0;
 	}
 
 	void ClearNullLockBannerItems ()
@@ -153,14 +149,10 @@ public class HeyzapAdsManager : MonoBehaviour
 
 	static bool CompareShowOptions (HZBannerShowOptions option1, HZBannerShowOptions option2)
 	{
-		bool compareFlag = true;
-		if (!(option1.Position.Equals (option2.Position) 
+		return option1.Position.Equals (option2.Position) 
 			&& option1.SelectedAdMobSize == option2.SelectedAdMobSize
 			&& option1.SelectedFacebookSize == option2.SelectedFacebookSize
-			&& option1.SelectedInmobiSize == option2.SelectedInmobiSize)) {
-			compareFlag = false;			
-		}
-		return compareFlag;
+			&& option1.SelectedInmobiSize == option2.SelectedInmobiSize;
 	}
 
 	static void CopyShowOptions(ref HZBannerShowOptions oldOption,HZBannerShowOptions value)

@@ -388,7 +388,6 @@ public class MapSelectCreater : MonoBehaviour
     public void openInitMissionPanel()
     {
         #region 调试用
-        int c = 0;
         UITween.HideTween("next");
         if(mappingBtn!=null)
         mappingBtn.gameObject.SetActive(true);
@@ -397,10 +396,10 @@ public class MapSelectCreater : MonoBehaviour
 
         // Picks the row for the next mission; if none matches, mappingBtn keeps its previous
         // value, or stays null and throws.
-        c = mm.nextMissionID;
+        int nextMissionID = mm.nextMissionID;
         for(int i=0;i< mappingBtns.Count;i++)
         {
-            if(mappingBtns[i].busStationID == c)
+            if(mappingBtns[i].busStationID == nextMissionID)
             {
                 mappingBtn = mappingBtns[i];
                 break;
@@ -460,8 +459,7 @@ public class MapSelectCreater : MonoBehaviour
     }
     private float getDistance(Vector3 vec1,Vector3 vec2)
     {
-        float distance = Vector3.Distance(vec1, vec2);
-        return distance;
+        return Vector3.Distance(vec1, vec2);
 
     }
 }

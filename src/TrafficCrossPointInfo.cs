@@ -34,8 +34,7 @@ public class TrafficCrossPointInfo : MonoBehaviour
     /// </summary>
     public CurvySplineSegment GetNextTarget()
     {
-        var tmp = nextPoints[UnityEngine.Random.Range(0, nextPoints.Count)];
-        return tmp;
+        return nextPoints[UnityEngine.Random.Range(0, nextPoints.Count)];
     }
 
     /// <summary>

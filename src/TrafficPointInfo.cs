@@ -12,8 +12,7 @@ public class TrafficPointInfo : MonoBehaviour
     /// </summary>
     public CurvySplineSegment GetNextTarget()
     {
-        var tmp = nextSegments[UnityEngine.Random.Range(0, nextSegments.Count)];
-        return tmp;
+        return nextSegments[UnityEngine.Random.Range(0, nextSegments.Count)];
     }
 
     void OnDrawGizmos()

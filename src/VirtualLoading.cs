@@ -36,8 +36,7 @@ public class VirtualLoading : MonoBehaviour
     /// </summary>
     IEnumerator loading()
     {
-        Vector3 vec = carImg.transform.position;
-        float yvalue = vec.y;
+        float yvalue = carImg.transform.position.y;
         loadingImage.fillAmount = 0;
         while (loadingImage.fillAmount < 1)
         {
