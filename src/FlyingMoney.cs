@@ -72,7 +72,7 @@ public class FlyingMoney : MonoBehaviour {
         else
         {
             // A CanvasGroup is added when missing so the whole clone can be faded.
-            _targetObj.gameObject.AddComponent<CanvasGroup>().DOFade(0, animTime * 0.1f).SetUpdate(true).OnComplete(() => {
+            _targetObj.gameObject.AddComponent<CanvasGroup>().DOFade(0, animTime * disappearTimepesent).SetUpdate(true).OnComplete(() => {
                 Destroy(clone.gameObject);
             });
         }

@@ -18,7 +18,7 @@ public class TestUI : MonoBehaviour {
     /// </summary>
     public void StartGame()
     {
-        if (BusMissionManage.single.nowMissionState == 0)
+        if (BusMissionManage.single.nowMissionState == BusMissionState.WaitGetOn)
         {
             ShowChooseMission();
             
