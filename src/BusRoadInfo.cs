@@ -436,11 +436,11 @@ public class BusRoadInfo : MonoBehaviour
 
             for (int i = 0; i < currentMissionGetOffList.Count; i++)
             {
-                List<Transform> forwardwardPoints = new List<Transform>();
-                forwardwardPoints.AddRange(GetPath(false, currentMissionGetOffList[i], peoplePositions));
+                List<Transform> forwardPoints = new List<Transform>();
+                forwardPoints.AddRange(GetPath(false, currentMissionGetOffList[i], peoplePositions));
                 //行走时间
-                currentMissionGetOffList[i].walktime = currentMissionGetOffList[i].CaculateWalkTime(forwardwardPoints.ToArray());
-                currentMissionGetOffList[i].WalkToTarget(forwardwardPoints, DancePeople.WalkingState.GetOff);
+                currentMissionGetOffList[i].walktime = currentMissionGetOffList[i].CaculateWalkTime(forwardPoints.ToArray());
+                currentMissionGetOffList[i].WalkToTarget(forwardPoints, DancePeople.WalkingState.GetOff);
             }
             // With seats, the sort runs on a copy, because the outdoor routes are handed back out
             // by sorted rank while seat order stays tied to the get-off list.
@@ -502,7 +502,7 @@ public class BusRoadInfo : MonoBehaviour
 
     private void CaculateWalkDelayTime(List<DancePeople> actionList)
     {
-        int tempSign = -1;
+        int lastDoorIndex = -1;
         for (int i = 0; i < actionList.Count; i++)
         {
             if (i == 0)
@@ -511,12 +511,12 @@ public class BusRoadInfo : MonoBehaviour
                 // within a door, which depends on the list already being sorted so that each
                 // door's people sit next to each other.
                 actionList[i].delayTime = 0.01f;
-                tempSign = actionList[i].doorIndex;
+                lastDoorIndex = actionList[i].doorIndex;
             }
-            else if (actionList[i].doorIndex != tempSign)
+            else if (actionList[i].doorIndex != lastDoorIndex)
             {
                 actionList[i].delayTime = 0.01f;
-                tempSign = actionList[i].doorIndex;
+                lastDoorIndex = actionList[i].doorIndex;
             }
             else
             {
@@ -725,23 +725,23 @@ public class BusRoadInfo : MonoBehaviour
         return GetDoorIndex(getInFlag ? getInPathList : getOffPathList, targetPoint);
     }
 
-    public static int GetDoorIndex(List<PathInfo> dootPathList, Transform targetPoint)
+    public static int GetDoorIndex(List<PathInfo> doorPathList, Transform targetPoint)
     {
         // Returns the path whose first point is nearest on the ground plane, ignoring height. It
         // returns -1 when every path is empty, and callers index lists with that value.
         int resultDoor = -1;
-        float minSdistance = float.MaxValue;
+        float minDistance = float.MaxValue;
         Vector3 delta = Vector3.one;
-        for (int i = 0; i < dootPathList.Count; i++)
+        for (int i = 0; i < doorPathList.Count; i++)
         {
-            if (dootPathList[i].pathPoints.Count > 0)
+            if (doorPathList[i].pathPoints.Count > 0)
             {
-                delta = targetPoint.position - dootPathList[i].pathPoints[0].position;
+                delta = targetPoint.position - doorPathList[i].pathPoints[0].position;
                 delta.y = 0;
-                if (delta.magnitude < minSdistance)
+                if (delta.magnitude < minDistance)
                 {
                     resultDoor = i;
-                    minSdistance = delta.magnitude;
+                    minDistance = delta.magnitude;
                 }
             }
         }
@@ -750,15 +750,15 @@ public class BusRoadInfo : MonoBehaviour
 
     public int PassagerNumber()
     {
-        int temp = 0;
+        int count = 0;
         for (int i = 0; i < currentPeoplelist.Count; i++)
         {
             if (currentPeoplelist[i] != null)
             {
-                temp++;
+                count++;
             }
         }
-        return temp;
+        return count;
     }
 
     public bool InBusSpace(DancePeople people)
@@ -810,11 +810,11 @@ public class BusRoadInfo : MonoBehaviour
                 {
                     for (int i = 0; i < currentMissionGetOnList.Count; i++)
                     {
-                        bool temp = currentMissionGetOnList[i].inBusSpace;
+                        bool wasInBus = currentMissionGetOnList[i].inBusSpace;
                         InBusSpace(currentMissionGetOnList[i]);
                         // Counters only move on a change of state, so a person is counted once as
                         // they cross the door threshold, not every frame.
-                        if (!temp && currentMissionGetOnList[i].inBusSpace)
+                        if (!wasInBus && currentMissionGetOnList[i].inBusSpace)
                         {
                             totalGetOnCount++;
                         }
@@ -825,10 +825,10 @@ public class BusRoadInfo : MonoBehaviour
                 {
                     for (int i = 0; i < currentMissionGetOffList.Count; i++)
                     {
-                        bool temp = currentMissionGetOffList[i].inBusSpace;
+                        bool wasInBus = currentMissionGetOffList[i].inBusSpace;
                         InBusSpace(currentMissionGetOffList[i]);
 
-                        if (temp && !currentMissionGetOffList[i].inBusSpace)
+                        if (wasInBus && !currentMissionGetOffList[i].inBusSpace)
                         {
                             totalGetOffCount++;
                         }

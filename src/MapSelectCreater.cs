@@ -47,7 +47,7 @@ public class MapSelectCreater : MonoBehaviour
     public List<MapBtns> mapSelect = new List<MapBtns>();
     public GameObject miniMapButtonPrefab;
     public List<GameObject> miniMapBtns;
-    private int num;
+    private int stationNum;
     public GameObject miniMapButtonPlayerPrefab;
     private GameObject playerPointNode;
     private MiniMapPoint playerPoint;
@@ -55,10 +55,10 @@ public class MapSelectCreater : MonoBehaviour
     public List<BusStationMappingButton> mappingBtns;
     public Transform mappingBtnParent;
 
-    private int z;
+    private int mappingBtnCount;
     #region Test
-    private BusStationNodeBtn nextnode;
-    private BusStationMappingButton nextbtn;
+    private BusStationNodeBtn selectedNode;
+    private BusStationMappingButton selectedBtn;
     public GameObject currentMiniPointObj;
     public GameObject minimapPointPrefab;
 
@@ -142,11 +142,11 @@ public class MapSelectCreater : MonoBehaviour
                 break;
         }
     }
-    public void putInSceneList(List<int> list, int[] zz)
+    public void putInSceneList(List<int> list, int[] rewardMultis)
     {
-        for (int i = 0; i < zz.Length; i++)
+        for (int i = 0; i < rewardMultis.Length; i++)
         {
-            list.Add(zz[i]);
+            list.Add(rewardMultis[i]);
         }
     }
     /// <summary>
@@ -162,18 +162,18 @@ public class MapSelectCreater : MonoBehaviour
     //保存测试用
     public void saveBtnPosions()
     {
-        MapBtns case1 = new MapBtns();
-        case1.btns = new List<BtnPosition>();
+        MapBtns mapBtns = new MapBtns();
+        mapBtns.btns = new List<BtnPosition>();
 
-        BusStationNodeBtn[] aa = FindObjectsOfType<BusStationNodeBtn>();
-        for (int i = 0; i < aa.Length; i++)
+        BusStationNodeBtn[] nodeBtns = FindObjectsOfType<BusStationNodeBtn>();
+        for (int i = 0; i < nodeBtns.Length; i++)
         {
-            BtnPosition btn1 = new BtnPosition();
-            btn1.position = aa[i].transform.position;
-            case1.btns.Add(btn1);
+            BtnPosition btnPosition = new BtnPosition();
+            btnPosition.position = nodeBtns[i].transform.position;
+            mapBtns.btns.Add(btnPosition);
         }
 
-        mapSelect.Add(case1);
+        mapSelect.Add(mapBtns);
         mapSelect[mapSelect.Count - 1].mapNum = mapSelect.Count - 1;
     }
 
@@ -287,8 +287,8 @@ public class MapSelectCreater : MonoBehaviour
         go.transform.localScale = Vector3.one;
         if(miniPoint.gameObject.GetComponent<BusMissionItem>()!=null)
         {
-            num = miniPoint.gameObject.GetComponent<BusMissionItem>().ID;
-            go.GetComponent<BusStationNodeBtn>().setBusStationNum(num);
+            stationNum = miniPoint.gameObject.GetComponent<BusMissionItem>().ID;
+            go.GetComponent<BusStationNodeBtn>().setBusStationNum(stationNum);
             //根据节点ui创建见面化数据包
             createMappingButton(miniPoint.gameObject.GetComponent<BusMissionItem>().stationName, 1000, 1000, go.GetComponent<BusStationNodeBtn>(), miniPoint);
         }
@@ -307,14 +307,14 @@ public class MapSelectCreater : MonoBehaviour
 
     public void createMappingButton(string name, int distance, int reward, BusStationNodeBtn node,MiniMapPoint point)
     {
-        z = z + 1;//测试用序号组
-        GameObject prefab = Instantiate(MappingBtnPrefab);
-        prefab.SetActive(true);
-        prefab.GetComponent<BusStationMappingButton>().initBtn(name, distance, reward,node,point);
+        mappingBtnCount = mappingBtnCount + 1;//测试用序号组
+        GameObject go = Instantiate(MappingBtnPrefab);
+        go.SetActive(true);
+        go.GetComponent<BusStationMappingButton>().initBtn(name, distance, reward,node,point);
 
-        prefab.transform.SetParent(mappingBtnParent);
-        prefab.transform.localScale = Vector3.one;
-        mappingBtns.Add(prefab.GetComponent<BusStationMappingButton>());
+        go.transform.SetParent(mappingBtnParent);
+        go.transform.localScale = Vector3.one;
+        mappingBtns.Add(go.GetComponent<BusStationMappingButton>());
     }
     /// <summary>
     /// 地图聚焦，大地图点击右侧按钮列表会聚焦到对应节点，左侧节点会聚焦到对应的右侧按钮背景
@@ -326,16 +326,16 @@ public class MapSelectCreater : MonoBehaviour
     {        
         // Moving the content by minus the node's local position brings that node to the content
         // origin.
-        Vector2 vec2 = node.transform.localPosition;
+        Vector2 nodePos = node.transform.localPosition;
         // Clears the highlight of the previous selection before storing the new one.
-        if(nextnode!=null)
-        nextnode.noSelectClick();
-        if(nextbtn!=null)
-        nextbtn.reverseClickBg();
-        nextbtn = currentBtn;
+        if(selectedNode!=null)
+        selectedNode.noSelectClick();
+        if(selectedBtn!=null)
+        selectedBtn.reverseClickBg();
+        selectedBtn = currentBtn;
 
-        drager.content.DOLocalMove(new Vector3(-vec2.x,-vec2.y,0),0.5f);
-        nextnode = node;
+        drager.content.DOLocalMove(new Vector3(-nodePos.x,-nodePos.y,0),0.5f);
+        selectedNode = node;
         currentMissionNum = node.stationNum;
 
         if(currentMiniPoint!=null)
