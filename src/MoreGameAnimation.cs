@@ -30,14 +30,14 @@ public class MoreGameAnimation : MonoBehaviour {
             {
                 isPlaying = true;
 
-                UnityEngine.Events.UnityAction _b = null;
+                UnityEngine.Events.UnityAction onEnd = null;
                 // With loop 0 the animation's end callback finishes the cycle. Otherwise a fixed
                 // 0.5 s unscaled delay does it, because a looping animation gives no end.
                 if (yoAnimation.loop == 0)
                 {
-                    _b = delegate() { EndPlayAnimation(); };
+                    onEnd = delegate() { EndPlayAnimation(); };
                 }
-                yoAnimation.PlayOnce(_b, true);
+                yoAnimation.PlayOnce(onEnd, true);
 
                 if (yoAnimation.loop != 0)
                 {

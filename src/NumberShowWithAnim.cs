@@ -61,8 +61,8 @@ public class NumberShowWithAnim : MonoBehaviour {
             FreshFlag = false;
             money = targetNumber;
             // Counts from the text on screen, which must hold a plain integer for int.Parse.
-            int a = int.Parse(text.text);
-            StartCoroutine(DoAnim(text, a, targetNumber, 1, () => { FreshFlag = true; }));
+            int shownNumber = int.Parse(text.text);
+            StartCoroutine(DoAnim(text, shownNumber, targetNumber, 1, () => { FreshFlag = true; }));
             MasterAudio.PlaySound("GetReward");
         }
     }

@@ -65,9 +65,9 @@ public class TrafficCrossPointInfo : MonoBehaviour
     /// </summary>
     public static TrafficCrossPointInfo GetTrafficCrossPointInfo(CurvySplineSegment segment, bool clearflag)
     {
-        var flag = segment.IsFirstControlPoint || segment.IsLastControlPoint;
+        var isEndPoint = segment.IsFirstControlPoint || segment.IsLastControlPoint;
         var info = segment.GetComponent<TrafficCrossPointInfo>();
-        if (flag == false && info != null)
+        if (isEndPoint == false && info != null)
         {
             UnityEngine.Object.DestroyImmediate(info);
         }
@@ -79,7 +79,7 @@ public class TrafficCrossPointInfo : MonoBehaviour
                 info.ClearPoints();
             }
         }
-        else if (flag)
+        else if (isEndPoint)
         {
             info = segment.gameObject.AddComponent<TrafficCrossPointInfo>();
         }

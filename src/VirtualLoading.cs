@@ -15,8 +15,8 @@ public class VirtualLoading : MonoBehaviour
     public Transform carImg;
     public Transform pos1;
     public Transform pos2;
-    private Vector3 vec1;
-    private Vector3 vec2;
+    private Vector3 startPosition;
+    private Vector3 endPosition;
     private float speed;
 
     /// <summary>
@@ -24,9 +24,9 @@ public class VirtualLoading : MonoBehaviour
     /// </summary>
     public void startLoading()
     {
-        vec1 = pos1.position;
-        vec2 = pos2.position;
-        speed = (vec2.x - vec1.x)/100;
+        startPosition = pos1.position;
+        endPosition = pos2.position;
+        speed = (endPosition.x - startPosition.x)/100;
         StartCoroutine("loading");
 
     }

@@ -66,8 +66,8 @@ public class ZallalinBannarTest : MonoBehaviour
 	public void ChangeAdmobBannerSizeType (DropDownItem changeItem)
 	{
 		try{
-			HZBannerShowOptions.AdMobSize enumType = (HZBannerShowOptions.AdMobSize)Enum.Parse (typeof(HZBannerShowOptions.AdMobSize), changeItem.Value);
-			admobBannerLoader.ShowOption.SelectedAdMobSize = enumType;
+			HZBannerShowOptions.AdMobSize size = (HZBannerShowOptions.AdMobSize)Enum.Parse (typeof(HZBannerShowOptions.AdMobSize), changeItem.Value);
+			admobBannerLoader.ShowOption.SelectedAdMobSize = size;
 			// Reloading applies the new size at once; setting the option alone does not redisplay
 			// the banner.
 			admobBannerLoader.LoadBannerAd ();			
@@ -80,8 +80,8 @@ public class ZallalinBannarTest : MonoBehaviour
 	public void ChangeFacebookBannerSizeType(DropDownItem changeItem)
 	{
 		try{
-		HZBannerShowOptions.FacebookSize enumType = (HZBannerShowOptions.FacebookSize)Enum.Parse (typeof(HZBannerShowOptions.FacebookSize), changeItem.Value);
-		admobBannerLoader.ShowOption.SelectedFacebookSize = enumType;
+		HZBannerShowOptions.FacebookSize size = (HZBannerShowOptions.FacebookSize)Enum.Parse (typeof(HZBannerShowOptions.FacebookSize), changeItem.Value);
+		admobBannerLoader.ShowOption.SelectedFacebookSize = size;
 		admobBannerLoader.LoadBannerAd ();			
 		}catch(Exception ex) {
 			Debug.LogError (ex.Message);
@@ -91,8 +91,8 @@ public class ZallalinBannarTest : MonoBehaviour
 	public void ChangeInmobiBannerSizeType(DropDownItem changeItem)
 	{
 		try{
-		HZBannerShowOptions.InmobiSize enumType = (HZBannerShowOptions.InmobiSize)Enum.Parse (typeof(HZBannerShowOptions.InmobiSize), changeItem.Value);
-		admobBannerLoader.ShowOption.SelectedInmobiSize = enumType;
+		HZBannerShowOptions.InmobiSize size = (HZBannerShowOptions.InmobiSize)Enum.Parse (typeof(HZBannerShowOptions.InmobiSize), changeItem.Value);
+		admobBannerLoader.ShowOption.SelectedInmobiSize = size;
 		admobBannerLoader.LoadBannerAd ();			
 		}catch(Exception ex) {
 			Debug.LogError (ex.Message);
@@ -105,8 +105,8 @@ public class ZallalinBannarTest : MonoBehaviour
 	public void ChangeLayoutPosition (DropDownItem changeItem)
 	{
 		try{
-		ZallalinAdMobBanner.BannerPosition enumType = (ZallalinAdMobBanner.BannerPosition)Enum.Parse (typeof(ZallalinAdMobBanner.BannerPosition), changeItem.Value);
-		admobBannerLoader.bannerPosition = enumType;
+		ZallalinAdMobBanner.BannerPosition position = (ZallalinAdMobBanner.BannerPosition)Enum.Parse (typeof(ZallalinAdMobBanner.BannerPosition), changeItem.Value);
+		admobBannerLoader.bannerPosition = position;
 		admobBannerLoader.LoadBannerAd ();			
 		}catch(Exception ex) {
 			Debug.LogError (ex.Message);

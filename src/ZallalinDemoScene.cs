@@ -90,13 +90,9 @@ public class ZallalinDemoScene : MonoBehaviour
 		Application.LoadLevel (gameScenName);
 	}
 
-	/// <summary>
-	/// The parameter hides the field of the same name, so this loads the scene passed in, not
-	/// gameScenName.
-	/// </summary>
-	public void LoadLevel (string gameScenName)
+	public void LoadLevel (string sceneName)
 	{
-		Application.LoadLevel (gameScenName);	
+		Application.LoadLevel (sceneName);	
 	}
 
 	public void Reload ()
