@@ -827,7 +827,7 @@ public class CarParkGameRule : MonoBehaviour {
             userCar.canControl = value;
             if(controlRoot != null)
             {
-                controlRoot.gameObject.SetActive(value);
+                controlRoot.SetActive(value);
                 // Axes are collected once, including inactive ones, since the root may be hidden.
                 if(this.dpadAxis.Count == 0)
                 {

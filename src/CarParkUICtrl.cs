@@ -92,13 +92,13 @@ public class CarParkUICtrl : MonoBehaviour
     {
         stopCar();
         HideGameUI();
-        sceneSelectPanel.transform.gameObject.SetActive(true);
+        sceneSelectPanel.gameObject.SetActive(true);
         // Reparents the selection panel under the next mission's in-scene anchor and zeroes its
         // local pose, so the UI camera frames it wherever that mission sits; this needs
         // nextMission to be a BusMissionItem.
-        sceneSelectPanel.transform.parent = (BusMissionManage.single.nextMission as BusMissionItem).inSceneUIPosition;
-        sceneSelectPanel.transform.localPosition = Vector3.zero;
-        sceneSelectPanel.transform.localRotation = Quaternion.Euler(Vector3.zero);
+        sceneSelectPanel.parent = (BusMissionManage.single.nextMission as BusMissionItem).inSceneUIPosition;
+        sceneSelectPanel.localPosition = Vector3.zero;
+        sceneSelectPanel.localRotation = Quaternion.Euler(Vector3.zero);
         gameRule.followCamera.target = sceneSelectPanel;
         gameRule.followCamera.ChangeCameraByName("UiCamera", true);
         GetComponent<GarageRedShow>().FreshState();
@@ -111,7 +111,7 @@ public class CarParkUICtrl : MonoBehaviour
     /// </summary>
     public void changeCameraToCar()
     {
-        sceneSelectPanel.transform.gameObject.SetActive(false);
+        sceneSelectPanel.gameObject.SetActive(false);
         gameRule.followCamera.target = gameRule.userCar.transform;
         gameRule.followCamera.ChangeCameraByName(gameRule.cameraList[0], true);
     }

@@ -57,7 +57,7 @@ public class HeyzapAdsTestDemo : ZallalinComponent
 	{
 		if (rewardButton != null) {
 			// The reward button shows only while a video is available and is checked every frame.
-			rewardButton.gameObject.SetActive (HeyzapAdsManager.IsRewardAdReady ());	
+			rewardButton.SetActive (HeyzapAdsManager.IsRewardAdReady ());	
 		}
 	}
 

@@ -50,7 +50,7 @@ public class TrashRandom : MonoBehaviour {
                 {
                     GameObject copyTrash=GameObject.Instantiate(trashTypes[i],trashTypes[i].transform.position,trashTypes[i].transform.rotation);
                     copyTrash.transform.parent = null;
-                    copyTrash.gameObject.SetActive(true);
+                    copyTrash.SetActive(true);
                 }
             }
         }

@@ -36,13 +36,13 @@ public class VirtualLoading : MonoBehaviour
     /// </summary>
     IEnumerator loading()
     {
-        float yvalue = carImg.transform.position.y;
+        float yvalue = carImg.position.y;
         loadingImage.fillAmount = 0;
         while (loadingImage.fillAmount < 1)
         {
             loadingImage.fillAmount += 0.01f;
 
-            carImg.transform.position = new Vector2(carImg.transform.position.x + speed, yvalue);
+            carImg.position = new Vector2(carImg.position.x + speed, yvalue);
 
             yield return new WaitForSeconds(0.01f);
         }
