@@ -12,7 +12,7 @@ namespace PromotSystem
         public void PlayOnce(UnityAction endCallback, bool ignoreTimeScale)
         {
             Debug.Log("UiAnimation: play " + name);
-            if (endCallback != null)
+            if (loop == 0 && endCallback != null)
                 Libraries.Later(() =>
                 {
                     if (this != null)
