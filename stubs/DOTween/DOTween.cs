@@ -17,10 +17,10 @@ namespace DG.Tweening
 
         public static Tweener To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
         {
-            return Add(new ValueTween<float>(null, () => getter(), v => setter(v), (a, b, k) => a + (b - a) * k, endValue, duration));
+            return ShortcutExtensions.Make(null, () => getter(), v => setter(v), endValue, duration);
         }
 
-        // Kills the running tweens whose id equals targetOrId or whose target is targetOrId; complete jumps them to their end first.
+        // Kills the running tweens whose id equals targetOrId or whose target is targetOrId.
         public static int Kill(object targetOrId, bool complete = false)
         {
             int count = 0;
@@ -32,12 +32,6 @@ namespace DG.Tweening
                     continue;
                 Remove(t);
                 count++;
-                if (complete)
-                {
-                    t.Start();
-                    t.Goto(1f);
-                    t.Finish();
-                }
             }
             return count;
         }

@@ -65,8 +65,7 @@ namespace DG.Tweening
 
         internal static Tweener Make(object target, System.Func<Vector3> get, System.Action<Vector3> set, Vector3 end, float duration)
         {
-            return DOTween.Add(new ValueTween<Vector3>(target, get, set,
-                (a, b, k) => new Vector3(a.x + (b.x - a.x) * k, a.y + (b.y - a.y) * k, a.z + (b.z - a.z) * k), end, duration));
+            return DOTween.Add(new ValueTween<Vector3>(target, get, set, Vector3.LerpUnclamped, end, duration));
         }
 
         internal static Tweener Make(object target, System.Func<Color> get, System.Action<Color> set, Color end, float duration)

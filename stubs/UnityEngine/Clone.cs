@@ -128,7 +128,7 @@ namespace UnityEngine
             if (src is RectTransform)
             {
                 RectTransform a = (RectTransform)src, b = (RectTransform)dst;
-                b.sizeDelta = a.sizeDelta; b.pivot = a.pivot;
+                b.sizeDelta = a.sizeDelta;
                 return;
             }
             if (src is Transform) return;

@@ -60,7 +60,7 @@ namespace UnityEngine
             Scheduler.AddInvoke(this, methodName, time, repeatRate > 0f ? repeatRate : 0.0001f);
         }
 
-        public void CancelInvoke(string methodName) { Scheduler.CancelInvoke(this, methodName ?? ""); }
+        public void CancelInvoke(string methodName) { Scheduler.CancelInvoke(this, methodName); }
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Scheduler.Start(this, routine); }
 

@@ -26,6 +26,13 @@ namespace UnityEngine
             if (!asset) Player.Register(this);
         }
 
+        // Marks the object and its components destroyed, with no messages.
+        internal void MarkDestroyed()
+        {
+            destroyed = true;
+            foreach (Component c in components) c.destroyed = true;
+        }
+
         public Transform transform { get { return trans; } }
         public GameObject gameObject { get { return this; } }
 

@@ -103,16 +103,6 @@ namespace UnityEngine
                 if (v.ValueKind != JsonValueKind.String) throw new FormatException("a reference must be a path string");
                 return Reference(v.GetString(), t, root);
             }
-            if (v.ValueKind == JsonValueKind.Number)
-            {
-                MethodInfo op = FindImplicit(t, typeof(int)) ?? FindImplicit(t, typeof(float));
-                if (op != null)
-                {
-                    Type pt = op.GetParameters()[0].ParameterType;
-                    object arg = pt == typeof(int) ? (object)v.GetInt32() : (float)v.GetDouble();
-                    return op.Invoke(null, new[] { arg });
-                }
-            }
             if (v.ValueKind == JsonValueKind.Object)
             {
                 object o;
@@ -126,13 +116,6 @@ namespace UnityEngine
                 return o;
             }
             throw new FormatException("can't read " + v.ValueKind + " as " + t.Name);
-        }
-
-        static MethodInfo FindImplicit(Type t, Type from)
-        {
-            foreach (MethodInfo m in t.GetMethods(BindingFlags.Public | BindingFlags.Static))
-                if (m.Name == "op_Implicit" && m.ReturnType == t && m.GetParameters().Length == 1 && m.GetParameters()[0].ParameterType == from) return m;
-            return null;
         }
 
         // "Body/Info" inside the prefab ("" = root), or "@<resource path>" for another asset.

@@ -186,7 +186,7 @@ namespace UnityEngine
         static void DestroyObject(GameObject go)
         {
             if (go.isAsset && !Cloner.CreatingAsset) { Debug.LogError("Destroying assets is not permitted."); return; }
-            List<GameObject> all = new List<GameObject>(Player.Subtree(go, true));
+            List<GameObject> all = Player.Subtree(go);
             foreach (GameObject g in all)
                 foreach (Component c in g.components.ToArray())
                     if (c is Behaviour) Deactivate((Behaviour)c, true);
@@ -199,11 +199,7 @@ namespace UnityEngine
             if (go.destroyed) return;
             Transform p = go.transform.parentT;
             if (p != null) { p.children.Remove(go.transform); go.transform.parentT = null; }
-            foreach (GameObject g in all)
-            {
-                g.destroyed = true;
-                foreach (Component c in g.components) c.destroyed = true;
-            }
+            foreach (GameObject g in all) g.MarkDestroyed();
         }
     }
 }

@@ -11,9 +11,9 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float unscaledTime { get; private set; }
-        public static float realtimeSinceStartup { get; private set; }
+        public static float realtimeSinceStartup { get { return unscaledTime; } }
         public static int frameCount { get; private set; }
-        public static float fixedDeltaTime { get; private set; } = 0.02f;
+        public static float fixedDeltaTime { get { return 0.02f; } }
 
         static float scale = 1f;
         public static float timeScale
@@ -27,17 +27,15 @@ namespace UnityEngine
             unscaledDeltaTime = dt;
             deltaTime = dt * scale;
             unscaledTime += dt;
-            realtimeSinceStartup += dt;
             time += deltaTime;
             frameCount++;
         }
 
         internal static void Reset()
         {
-            time = deltaTime = unscaledDeltaTime = unscaledTime = realtimeSinceStartup = 0f;
+            time = deltaTime = unscaledDeltaTime = unscaledTime = 0f;
             frameCount = 0;
             scale = 1f;
-            fixedDeltaTime = 0.02f;
         }
     }
 

@@ -19,8 +19,6 @@ namespace UnityEngine
         internal virtual string GetName() { return objName; }
         internal virtual void SetName(string value) { objName = value ?? ""; }
 
-        public HideFlags hideFlags { get; set; }
-
         static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
 
         public static bool operator ==(Object x, Object y)
@@ -115,7 +113,4 @@ namespace UnityEngine
 
         internal Object ShallowCopy() { return (Object)MemberwiseClone(); }
     }
-
-    [Flags]
-    public enum HideFlags { HideAndDontSave = 61 }
 }

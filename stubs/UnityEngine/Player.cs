@@ -29,26 +29,25 @@ namespace UnityEngine
             return objects.ToArray();
         }
 
-        internal static IEnumerable<GameObject> SceneObjectsInHierarchyOrder()
+        internal static List<GameObject> SceneObjectsInHierarchyOrder()
         {
             List<GameObject> list = new List<GameObject>();
             foreach (GameObject g in SceneObjectsSnapshot())
-                if (g.transform.parentT == null) list.AddRange(Subtree(g, true));
+                if (g.transform.parentT == null) AddSubtree(g.transform, list);
             return list;
         }
 
-        internal static IEnumerable<GameObject> Subtree(GameObject root, bool includeInactive)
+        internal static List<GameObject> Subtree(GameObject root)
         {
             List<GameObject> list = new List<GameObject>();
-            AddSubtree(root.transform, includeInactive, list);
+            AddSubtree(root.transform, list);
             return list;
         }
 
-        static void AddSubtree(Transform t, bool includeInactive, List<GameObject> list)
+        static void AddSubtree(Transform t, List<GameObject> list)
         {
-            if (!includeInactive && !t.go.active) return;
             list.Add(t.go);
-            foreach (Transform c in t.children.ToArray()) AddSubtree(c, includeInactive, list);
+            foreach (Transform c in t.children.ToArray()) AddSubtree(c, list);
         }
 
         static List<MonoBehaviour> ActiveBehaviours()
@@ -198,11 +197,7 @@ namespace UnityEngine
 
         public static void Reset()
         {
-            foreach (GameObject g in objects)
-            {
-                g.destroyed = true;
-                foreach (Component c in g.components) c.destroyed = true;
-            }
+            foreach (GameObject g in objects) g.MarkDestroyed();
             objects.Clear();
             deferred.Clear();
             destroyQueue.Clear();
@@ -253,7 +248,7 @@ namespace UnityEngine
 
         public static void GuiEvent(EventType type, Vector2 delta)
         {
-            guiEvents.Add(new Event { type = type, delta = delta, mousePosition = new Vector2(Input.mousePosition.x, Input.mousePosition.y) });
+            guiEvents.Add(new Event { type = type, delta = delta });
         }
 
         static Collider ColliderOf(GameObject g)
@@ -265,7 +260,6 @@ namespace UnityEngine
         public static void Enter(GameObject trigger, GameObject other)
         {
             Collider a = ColliderOf(trigger), b = ColliderOf(other);
-            a.isTrigger = true;
             trigger.SendMessage("OnTriggerEnter", b, SendMessageOptions.DontRequireReceiver);
             if (!other.destroyed) other.SendMessage("OnTriggerEnter", a, SendMessageOptions.DontRequireReceiver);
         }

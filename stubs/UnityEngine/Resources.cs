@@ -16,7 +16,7 @@ namespace UnityEngine
             foreach (Object o in cache.Values)
             {
                 GameObject g = o as GameObject;
-                if (g != null) foreach (GameObject x in Player.Subtree(g, true)) { x.destroyed = true; foreach (Component c in x.components) c.destroyed = true; }
+                if (g != null) foreach (GameObject x in Player.Subtree(g)) x.MarkDestroyed();
                 else if (!ReferenceEquals(o, null)) o.destroyed = true;
             }
             cache.Clear();
@@ -31,21 +31,8 @@ namespace UnityEngine
             if (string.IsNullOrEmpty(path)) return null;
             Type type = systemTypeInstance ?? typeof(Object);
             string file = Path.Combine(Root, path.Replace('/', Path.DirectorySeparatorChar));
-            if (type == typeof(Sprite) || type == typeof(Texture) || type == typeof(Texture2D))
-                return Cached("png:" + type.Name + ":" + path, () => File.Exists(file + ".png") ? MakeImage(type, path, file + ".png") : null);
-            if (type == typeof(TextAsset))
-                return Cached("txt:" + path, () =>
-                {
-                    foreach (string ext in new[] { ".json", ".txt", ".bytes", ".xml", ".csv" })
-                        if (File.Exists(file + ext)) return new TextAsset(File.ReadAllText(file + ext)) { name = Path.GetFileName(path) };
-                    return null;
-                });
-            if (type == typeof(AudioClip) || type == typeof(Material))
-            {
-                bool any = File.Exists(file + ".json") || File.Exists(file + ".wav") || File.Exists(file + ".mat") || File.Exists(file + ".mp3");
-                if (!any) return null;
-                return Cached(type.Name + ":" + path, () => { Object o = (Object)Activator.CreateInstance(type); o.name = Path.GetFileName(path); return o; });
-            }
+            if (type == typeof(Sprite))
+                return Cached("png:" + path, () => File.Exists(file + ".png") ? MakeSprite(path, file + ".png") : null);
             Object asset = Cached("go:" + path, () => File.Exists(file + ".json") ? PrefabLoader.Load(path, file + ".json") : null);
             GameObject go = asset as GameObject;
             if (go == null) return null;
@@ -54,15 +41,13 @@ namespace UnityEngine
             return null;
         }
 
-        // A blank image of the PNG's size (read from its header).
-        static Object MakeImage(Type type, string path, string png)
+        // A blank sprite of the PNG's size (read from its header).
+        static Object MakeSprite(string path, string png)
         {
-            string n = Path.GetFileName(path);
             byte[] h = new byte[24];
             using (FileStream f = File.OpenRead(png)) f.ReadExactly(h);
             int w = System.Buffers.Binary.BinaryPrimitives.ReadInt32BigEndian(h.AsSpan(16)), ht = System.Buffers.Binary.BinaryPrimitives.ReadInt32BigEndian(h.AsSpan(20));
-            if (type == typeof(Sprite)) return new Sprite { name = n, rect = new Rect(0f, 0f, w, ht) };
-            return new Texture2D(w, ht) { name = n };
+            return new Sprite { name = Path.GetFileName(path), rect = new Rect(0f, 0f, w, ht) };
         }
 
         static Object Cached(string key, Func<Object> make)

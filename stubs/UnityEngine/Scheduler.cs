@@ -48,7 +48,7 @@ namespace UnityEngine
 
         internal static void CancelInvoke(MonoBehaviour target, string method)
         {
-            invokes.RemoveAll(e => ReferenceEquals(e.target, target) && (method == null || e.method == method));
+            invokes.RemoveAll(e => ReferenceEquals(e.target, target) && e.method == method);
         }
 
         internal static void RunInvokes()

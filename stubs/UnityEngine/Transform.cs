@@ -167,7 +167,6 @@ namespace UnityEngine
         internal RectTransform() { }
 
         public Vector2 sizeDelta { get; set; }
-        public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
 
         public Vector2 anchoredPosition
         {
@@ -179,8 +178,8 @@ namespace UnityEngine
         {
             get
             {
-                Vector2 s = sizeDelta, p = pivot;
-                return new Rect(-s.x * p.x, -s.y * p.y, s.x, s.y);
+                Vector2 s = sizeDelta;
+                return new Rect(-s.x * 0.5f, -s.y * 0.5f, s.x, s.y);
             }
         }
 
