@@ -40,35 +40,43 @@ public class AdsTests
         Player.Reset();
         HZBannerAd.SimulateFill = true;
         StringWriter log = new StringWriter();
+        TextWriter output = Console.Out;
         Console.SetOut(log);
-        Func<string, int> said = line => Regex.Matches(log.ToString(), "HeyzapAdsManager." + line).Count;
-        HeyzapAdsManager m = HeyzapAdsManager.Instance();
-        Player.Run(1.1f);
-        Assert.True(HeyzapAdsManager.IsBannerAdsReady());
-        Assert.Equal(1, said("HideBannerAd"));
-        m.ShowBannerAd();
-        m.FetchBannerAd();
-        Assert.Equal(1, said("HideBannerAd"));
-        int shows = said("Show Banner Ad");
-        GameObject a = new GameObject("PanelA"), b = new GameObject("PanelB");
-        HeyzapAdsManager.LockBanner(a);
-        HeyzapAdsManager.LockBanner(b);
-        HeyzapAdsManager.UnLockBanner(a);
-        Assert.Equal(shows, said("Show Banner Ad"));
-        HeyzapAdsManager.UnLockBanner(b);
-        Assert.Equal(shows + 1, said("Show Banner Ad"));
-        // A destroyed holder's lock goes at the next show.
-        HeyzapAdsManager.LockBanner(b);
-        UnityEngine.Object.Destroy(b);
-        Player.Frame();
-        m.ShowBannerAd();
-        HeyzapAdsManager.LockBanner(a);
-        HeyzapAdsManager.UnLockBanner(a);
-        Assert.Equal(shows + 3, said("Show Banner Ad"));
-        m.HideBannerAd();
-        HeyzapAdsManager.LockBanner(a);
-        HeyzapAdsManager.UnLockBanner(a);
-        Assert.Equal(shows + 3, said("Show Banner Ad"));
+        try
+        {
+            Func<string, int> said = line => Regex.Matches(log.ToString(), "HeyzapAdsManager." + line).Count;
+            HeyzapAdsManager m = HeyzapAdsManager.Instance();
+            Player.Run(1.1f);
+            Assert.True(HeyzapAdsManager.IsBannerAdsReady());
+            Assert.Equal(1, said("HideBannerAd"));
+            m.ShowBannerAd();
+            m.FetchBannerAd();
+            Assert.Equal(1, said("HideBannerAd"));
+            int shows = said("Show Banner Ad");
+            GameObject a = new GameObject("PanelA"), b = new GameObject("PanelB");
+            HeyzapAdsManager.LockBanner(a);
+            HeyzapAdsManager.LockBanner(b);
+            HeyzapAdsManager.UnLockBanner(a);
+            Assert.Equal(shows, said("Show Banner Ad"));
+            HeyzapAdsManager.UnLockBanner(b);
+            Assert.Equal(shows + 1, said("Show Banner Ad"));
+            // A destroyed holder's lock goes at the next show.
+            HeyzapAdsManager.LockBanner(b);
+            UnityEngine.Object.Destroy(b);
+            Player.Frame();
+            m.ShowBannerAd();
+            HeyzapAdsManager.LockBanner(a);
+            HeyzapAdsManager.UnLockBanner(a);
+            Assert.Equal(shows + 3, said("Show Banner Ad"));
+            m.HideBannerAd();
+            HeyzapAdsManager.LockBanner(a);
+            HeyzapAdsManager.UnLockBanner(a);
+            Assert.Equal(shows + 3, said("Show Banner Ad"));
+        }
+        finally
+        {
+            Console.SetOut(output);
+        }
     }
 
     [Fact]
