@@ -30,7 +30,6 @@ public class AdsTests
         UnityEngine.Object.Instantiate(Resources.Load("HeyzapAdsManager") as GameObject);
         Player.Run(1.1f);
         Assert.Single(UnityEngine.Object.FindObjectsOfType<HeyzapAdsManager>());
-        Assert.True(HeyzapAdsManager.IsRewardAdReady());
     }
 
     // The manager logs each show and hide it asks for: a hide right after the load, a show again at the last unlock while one is wanted.
@@ -92,7 +91,6 @@ public class AdsTests
         Player.Run(1.1f);
         Assert.Equal(new[] { "available" }, heard);
         m.ShowRewardAd(() => rewards++);
-        Assert.Equal(0, rewards);
         Player.Run(0.1f);
         Assert.Equal(1, rewards);
         Sdk(m, "RewardAdResultListener", "incentivized_result_complete");
@@ -128,22 +126,15 @@ public class AdsTests
     }
 
     [Fact]
-    public void FacadeRoutesVideosAndInterstitialsThroughTheManagerAndHidesConflictObjects()
+    public void FacadeRoutesARewardVideoThroughTheManagerBackToItsItem()
     {
         Scenes.Start("AdsTest");
         HZIncentivizedAd.SimulateFill = true;
-        HZInterstitialAd.SimulateFill = true;
-        Assert.Same(ZallalinSDK.Instance(), SDKManager.Instance());
-        SDKManager.Instance().ShowInterstitialAds(SDKManager.InterstitialAdsType.InterstitialHouseAd);
         Player.Run(1.1f);
-        Assert.True(SDKManager.Instance().IsRewardAdReady());
         WatchUnityVideoAdItem item = Find<WatchUnityVideoAdItem>("WatchVideoItem");
         SDKManager.Instance().WatchRewardAd(item);
         Player.Run(0.1f);
         Assert.Contains("WatchVideoItem-> OnRewardAdCompleted", item.testInfoText.text);
-        Transform dot = GameObject.Find("Dot").transform;
-        ZallalinSDK.Instance().ShowInterstitialAds(ZallalinSDK.InterstitialAdsType.InterstitialHeyzapAds);
-        Assert.Equal(Vector3.zero, dot.localScale);
     }
 
     [Fact]

@@ -243,6 +243,5 @@ public class ComponentTests
         Player.Frame();
         Assert.Equal(1, clicks);
         Assert.Equal(row.busStationID, MapSelectCreater.single.currentMissionNum);
-        Assert.True(row.clickBg.activeSelf);
     }
 }

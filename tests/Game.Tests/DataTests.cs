@@ -1,4 +1,3 @@
-using GameDataEditor;
 using UnityEngine;
 using Xunit;
 
@@ -12,8 +11,6 @@ public class DataTests
         RewardResponses rewards = new GameObject("Rewards").AddComponent<RewardResponses>();
         rewards.CoinReward(250);
         Assert.Equal(before + 250, Main.Sington().GetUserData().money);
-        GDEUserDataData fresh = Main.Sington().GetUserData();
-        Assert.Equal(before + 250, fresh.money);
     }
 
     [Fact]

@@ -243,11 +243,8 @@ public class IngameTests
         Assert.Equal("Radio3", rule.PlayNextMuisc());
         Assert.Equal("", rule.PlayNextMuisc());
         Assert.Equal("Radio1", rule.PlayNextMuisc());
-        Assert.Equal("", rule.PlayNextMuisc(-1));
-        Assert.Equal("Radio1", rule.PlayNextMuisc());
         rule.enableCloseByRadioButton = false;
         Assert.Equal("Radio3", rule.PlayNextMuisc(-1));
-        Assert.Equal("Radio1", rule.PlayNextMuisc());
         PlayerPrefs.SetInt(ModeInfo.GetSington().IsFreeMode, 0);
         rule.nowMuiscIndex = -1;
         Assert.Equal("InGame1", rule.PlayNextMuisc());

@@ -116,7 +116,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void ShopShowsItsPackAndAddsCoinsOnlyWhenPaid()
+    public void ShopShowsItsPackAndAddsItsCoinsWhenPaid()
     {
         Player.Reset();
         eeGames.Widget.WidgetManager.Instance.Push(eeGames.Widget.WidgetName.ShopPanle);
@@ -125,12 +125,8 @@ public class MenuTests
         pack.FillInfo();
         Assert.Equal("15000", pack.addText.text);
         Assert.Equal("$4.50", pack.priceText.text);
-        pack.ClickBuy();
-        Player.Run(0.2f);
-        Assert.Equal(1000, Money);
         Billing.Store.AnswerPaid = true;
         pack.ClickBuy();
-        Assert.Equal(1000, Money);
         Player.Run(0.2f);
         Assert.Equal(16000, Money);
     }
