@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using PromotSystem;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 using static Scenes;
@@ -30,13 +29,11 @@ public class ComponentTests
     [Fact]
     public void ControlChoiceIsSavedMarkedAndAppliedToTheBusWhenPauseCloses()
     {
-        Scenes.Start("ingame");
-        Player.Run(1.5f);
+        CarParkUICtrl ui = RouteTests.Begin();
         Transform controls = Object.FindObjectOfType<CarMachineCtrl>().carControlUi;
         System.Func<string, bool> on = n => controls.Find(n).gameObject.activeSelf;
         Assert.True(on("Buttons") && !on("Tilt"));
         PlayerPrefs.SetInt("CtrlType", 1);
-        CarParkUICtrl ui = Object.FindObjectOfType<CarParkUICtrl>();
         ui.OpenPause();
         Player.Frame();
         CtrlChoose choose = ui.pause.transform.GetComponentInChildren<CtrlChoose>();
@@ -234,9 +231,9 @@ public class ComponentTests
     [Fact]
     public void ATapOnTheMapsUpperImageChoosesTheStationRowBelowIt()
     {
-        Scenes.Start("ingame");
-        Player.Run(2.5f);
-        BusStationMappingButton row = MapSelectCreater.single.mappingBtns.Find(r => r.name == "Museum");
+        RouteTests.Begin();
+        Player.Run(1f);
+        BusStationMappingButton row = RouteTests.Row("Museum");
         int clicks = 0;
         row.GetComponent<Button>().onClick.AddListener(() => clicks++);
         Player.Click(row.transform.position + new Vector3(50, 0, 0));

@@ -7,10 +7,10 @@ public class DataTests
     public void CoinRewardWithoutAnimationAddsMoneyThatAFreshReadKeeps()
     {
         Player.Reset();
-        int before = Main.Sington().GetUserData().money;
+        int before = MenuTests.Money;
         RewardResponses rewards = new GameObject("Rewards").AddComponent<RewardResponses>();
         rewards.CoinReward(250);
-        Assert.Equal(before + 250, Main.Sington().GetUserData().money);
+        Assert.Equal(before + 250, MenuTests.Money);
     }
 
     [Fact]

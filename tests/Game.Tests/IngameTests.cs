@@ -11,8 +11,6 @@ public class IngameTests
         return CarParkGameRule.single;
     }
 
-    static int Money { get { return Main.Sington().GetUserData().money; } }
-
     static bool Shown(string name) { return GameObject.Find(name) != null; }
 
     [Fact]
@@ -90,7 +88,7 @@ public class IngameTests
     public void ReachingTheGoalPaysStarsSecondsAndUnlocksTheNextLevel()
     {
         CarParkGameRule rule = Start();
-        int before = Money;
+        int before = MenuTests.Money;
         rule.time = 45;
         rule.ingameMission.targets = new[] { rule.userCar.transform };
         Player.Frame();
@@ -102,7 +100,7 @@ public class IngameTests
         Assert.True(Shown("Win") && Shown("Star1") && Shown("Star2"));
         Assert.False(Shown("Star3"));
         int people = rule.busRoadInfo.totalMissionPeopleCount * 100;
-        Assert.Equal(before + 2 * 100 + 45 * 2 + people, Money);
+        Assert.Equal(before + 2 * 100 + 45 * 2 + people, MenuTests.Money);
         Assert.Equal((290 + people).ToString(), rule.uiCtrl.totalBonus.text);
         Assert.Equal("x2", rule.uiCtrl.starInfo.text);
         Assert.Equal("x45", rule.uiCtrl.timeInfo.text);
@@ -113,18 +111,18 @@ public class IngameTests
         GameObject extra = GameObject.Find("AdditionReward");
         Assert.NotNull(extra);
         rule.SuccessGetAdditionRewoard(extra);
-        Assert.Equal(before + 290 + people + 90 + people, Money);
+        Assert.Equal(before + 290 + people + 90 + people, MenuTests.Money);
         Assert.False(extra.activeSelf);
         // Replaying the won level for three stars pays only the new one.
         rule.OnReset();
         Player.Run(3f);
         rule = CarParkGameRule.single;
-        before = Money;
+        before = MenuTests.Money;
         rule.time = 70;
         rule.ingameMission.targets = new[] { rule.userCar.transform };
         Player.Run(2.2f);
         Assert.True(Shown("Star3"));
-        Assert.Equal(before + 100 + 70 * 2 + people, Money);
+        Assert.Equal(before + 100 + 70 * 2 + people, MenuTests.Money);
         Assert.Equal("x1", rule.uiCtrl.starInfo.text);
     }
 

@@ -15,13 +15,8 @@ public class MenuTests
         void Back() { got.Add("Back"); }
     }
 
-    // A tap lands during a frame, as the engine's input does.
-    public class Finger : MonoBehaviour { public System.Action tap; void Update() { tap(); Destroy(gameObject); } }
-
-    static void Tap(System.Action tap) { new GameObject("Finger").AddComponent<Finger>().tap = tap; Player.Frame(); }
-
     static SceneButton Card(int i) { return GameObject.Find("Card" + i).GetComponent<SceneButton>(); }
-    static int Money { get { return Main.Sington().GetUserData().money; } set { Main.Sington().GetUserData().money = value; } }
+    internal static int Money { get { return Main.Sington().GetUserData().money; } set { Main.Sington().GetUserData().money = value; } }
     static InfoWindowsCtrl Dialog() { return InfoWindowsCtrl.sington; }
     static GDESceneDataData Saved(string key) { GDESceneDataData d; Main.Sington().GetGameDate().TryGetCustom(key, out d); return d; }
 
@@ -51,7 +46,9 @@ public class MenuTests
         Assert.True(harbour.lockImage.gameObject.activeSelf);
         Card(0).OnClick();
         Assert.Equal("Garage", Application.loadedLevelName);
-        Tap(Card(0).OnClick);
+        // A tap lands during a frame, as the engine's input does.
+        Player.Defer(Card(0).OnClick);
+        Player.Frame();
         Assert.Equal("Loading", Application.loadedLevelName);
         Assert.Equal("ingame", Loading.targetScene);
         Assert.NotNull(GameObject.Find("scene1"));

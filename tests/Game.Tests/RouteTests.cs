@@ -12,7 +12,7 @@ public class RouteTests
     static BusMissionManage Trip { get { return BusMissionManage.single; } }
 
     // The in-game scene 1.5 s in: the station map is open on the first station.
-    static CarParkUICtrl Begin(int seated = 2)
+    internal static CarParkUICtrl Begin(int seated = 2)
     {
         Scenes.Start("ingame");
         MultiSceneManage.GetSingle().nowScene.nowPeopleNumber = seated;
@@ -20,12 +20,12 @@ public class RouteTests
         return Rule.uiCtrl;
     }
 
-    static BusStationMappingButton Row(string station)
+    internal static BusStationMappingButton Row(string station)
     {
         return MapSelectCreater.single.mappingBtns.Find(r => r.name == station);
     }
 
-    static void RunUntil(Func done, float seconds = 40)
+    internal static void RunUntil(Func done, float seconds = 40)
     {
         for (float t = 0; t < seconds && !done(); t += 0.02f)
             Player.Frame();
@@ -94,7 +94,7 @@ public class RouteTests
         Assert.Equal("Station2--Running...", Trip.nextMission.name);
         Assert.Equal(3, Node<GetOnBusNode>(2).getInList.Count);
 
-        int money = Main.Sington().GetUserData().money;
+        int money = MenuTests.Money;
         Arrive(Node<GetOffBusNode>(2));
         Player.Frame();
         Assert.True(Bus.checkFinishActionFlag);
@@ -108,7 +108,7 @@ public class RouteTests
         Player.Run(2.5f);
         Assert.False(ui.showReward.gameObject.activeSelf);
         Assert.True(ui.sceneSelectPanel.gameObject.activeSelf);
-        Assert.Equal(money + 4500, Main.Sington().GetUserData().money);
+        Assert.Equal(money + 4500, MenuTests.Money);
         Assert.False(Rule.isFail);
         // The station panel's button opens the map again for the next trip, from the station reached.
         ui.sceneSelectPanel.GetComponentInChildren<Button>().onClick.Invoke();

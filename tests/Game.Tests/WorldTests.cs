@@ -24,13 +24,6 @@ public class WorldTests
         return null;
     }
 
-    static void RunUntil(System.Func<bool> done)
-    {
-        for (int i = 0; i < 3000 && !done(); i++)
-            Player.Frame();
-        Assert.True(done());
-    }
-
     [Fact]
     public void TrafficLaysPointsSpawnsCarsThatDriveTheRoadsAndResetsTheBusOntoAPoint()
     {
@@ -50,10 +43,10 @@ public class WorldTests
         NpcCar car = Spawn(points[5]);
         Assert.InRange(Vector3.Distance(points[5].transform.position, car.transform.position), 0f, 0.5f);
         Assert.Equal("RoadA_CP2", car.target.name);
-        RunUntil(() => car.target.name == "RoadB_CP0");
+        RouteTests.RunUntil(() => car.target.name == "RoadB_CP0");
         Assert.Equal(54f, car.transform.position.z, 0);
-        RunUntil(() => car.target.name == "RoadB_CP2");
-        RunUntil(() => car.target.name == "RoadA_CP0");
+        RouteTests.RunUntil(() => car.target.name == "RoadB_CP2");
+        RouteTests.RunUntil(() => car.target.name == "RoadA_CP0");
         Assert.Equal(10f, car.transform.position.x, 0);
 
         Transform bus = CarParkGameRule.single.userCar.transform;
@@ -126,14 +119,13 @@ public class WorldTests
     [Fact]
     public void MinimapTracksTheBusAndTheChosenStationKeepsMarkersInBoundsAndOpensTheBigMapWithTimeFrozen()
     {
-        Scenes.Start("ingame");
-        Player.Run(2.5f);
-        BusStationMappingButton row = MapSelectCreater.single.mappingBtns.Find(r => r.name == "Museum");
+        CarParkUICtrl ui = RouteTests.Begin();
+        Player.Run(1f);
+        BusStationMappingButton row = RouteTests.Row("Museum");
         row.OnClick();
-        CarParkGameRule.single.uiCtrl.goNextSationEvent();
+        ui.goNextSationEvent();
         MiniMap mini = MiniMap.single;
-        for (int i = 0; i < 2000 && !mini.isActiveAndEnabled; i++)
-            Player.Frame();
+        RouteTests.RunUntil(() => mini.isActiveAndEnabled);
         Transform bus = CarParkGameRule.single.userCar.transform;
         MiniMapPoint player = bus.GetComponent<MiniMapPoint>(), museum = row.point;
         MiniMapPoint depot = GameObject.Find("Depot").GetComponent<MiniMapPoint>();
