@@ -241,6 +241,9 @@ public class IngameTests
         Assert.Equal("Radio3", rule.PlayNextMuisc());
         Assert.Equal("", rule.PlayNextMuisc());
         Assert.Equal("Radio1", rule.PlayNextMuisc());
+        // Stepping back from the first track stops the playlist too.
+        Assert.Equal("", rule.PlayNextMuisc(-1));
+        Assert.Equal("Radio1", rule.PlayNextMuisc());
         rule.enableCloseByRadioButton = false;
         Assert.Equal("Radio3", rule.PlayNextMuisc(-1));
         PlayerPrefs.SetInt(ModeInfo.GetSington().IsFreeMode, 0);
