@@ -1,4 +1,3 @@
-using GameDataEditor;
 using UnityEngine;
 using Xunit;
 
@@ -8,12 +7,10 @@ public class DataTests
     public void CoinRewardWithoutAnimationAddsMoneyThatAFreshReadKeeps()
     {
         Player.Reset();
-        int before = Main.Sington().GetUserData().money;
+        int before = MenuTests.Money;
         RewardResponses rewards = new GameObject("Rewards").AddComponent<RewardResponses>();
         rewards.CoinReward(250);
-        Assert.Equal(before + 250, Main.Sington().GetUserData().money);
-        GDEUserDataData fresh = Main.Sington().GetUserData();
-        Assert.Equal(before + 250, fresh.money);
+        Assert.Equal(before + 250, MenuTests.Money);
     }
 
     [Fact]
